@@ -1,0 +1,228 @@
+using Android.App;
+using Android.Content;
+using Android.Gms.Ads;
+using Android.Gms.Ads.Reward;
+using Android.OS;
+using Android.Widget;
+using Com.Unity3d.Ads;
+using Microsoft.Xna.Framework.Graphics;
+using System;
+using System.IO;
+using System.Net;
+
+namespace Shared
+{
+    public  class AdRequest
+    {
+ 
+        private HttpWebRequest request;
+        private static string IPadress = "";
+        private WebResponse response;
+        private string clickURL = "";
+        int adProviderCount;
+        private string web_url = "http://updates.example/CheckNewVersionAndroid.aspx";
+        bool getIp;
+        ScreenManager screenManager;
+        public static bool IsResponseCome;
+       
+
+        public AdRequest(ScreenManager _screenManager,string _userAgent)
+        {
+            screenManager = _screenManager;
+            
+            IsResponseCome = false;
+            adProviderCount = 0;
+            UserAgent = _userAgent;
+        }
+        public string CLickURL
+        {
+            get
+            {
+                return clickURL;
+            }
+        }
+        bool UrlAvailable;
+        public Texture2D Adimage
+        {
+            get
+            {
+                if(adImage!=null)
+                return adImage;
+                return screenManager.blank;
+            }
+        }
+        private static object uniqueId;
+
+        public void RequestAd()
+        {
+        }
+
+        /// <summary>
+        /// The flag is set first so waiting code sees that a reply came even if reading it fails.
+        /// Errors are swallowed and the response is always closed.
+        /// </summary>
+        void AfterRequest(IAsyncResult result)
+        {
+            IsResponseCome = true;
+            try
+            {
+                response = request.EndGetResponse(result);
+
+                using (StreamReader streamReader = new StreamReader(response.GetResponseStream()))
+                {
+                    resultString = streamReader.ReadToEnd();
+                    GetImageAndURL(resultString);
+                }
+            }
+            catch (Exception)
+            {
+            }
+            finally
+            {
+                if (response != null)
+                    response.Close();
+            }
+        }
+        public static byte[] GetDeviceUniqueID()
+        {
+            result = null;
+            return result;
+        }
+        static byte[] result = null;
+        string DeviceManufacture;
+        string OperatingSystem;
+        string DeviceName;
+        string Url;
+        public static string UserAgent = string.Empty;
+        private  static Version TargetedVersion781 = new Version(7, 10, 8858);
+        private  static Version TargetedVersion782 = new Version(8, 0, 9903);
+        private  static Version TargetedVersion81 = new Version(8, 10, 12397);
+        public string GetUserAgentStringCustom()
+        {
+            return UserAgent;
+        }
+        private static string resultString;
+        private Texture2D adImage;
+        /// <summary>
+        /// The reply is ads split by '~', each as "imageUrl#clickUrl". One is chosen at random. A
+        /// part without '#' throws on selected[1], and nothing here catches that.
+        /// </summary>
+        void GetImageAndURL(string resultString)
+        {
+            if (resultString != null && resultString != "")
+            {
+                string[] allAds = resultString.Split('~');
+                string[] selected = allAds[MainPage.ran.Next(0, allAds.Length)].Split('#');
+                clickURL = selected[1];
+                try
+                {
+                    UrlAvailable = true;
+                    System.Net.WebClient b = new System.Net.WebClient();
+                    b.OpenReadCompleted += new OpenReadCompletedEventHandler(OnWebClientOpenReadCompleted);
+                    b.OpenReadAsync(new Uri(selected[0]));
+                    
+                }
+                catch (Exception)
+                {
+
+                }
+            }
+        }
+        /// <summary>
+        /// The texture stays null on failure or cancel, so Adimage falls back to
+        /// screenManager.blank.
+        /// </summary>
+        private void OnWebClientOpenReadCompleted(object sender, OpenReadCompletedEventArgs args)
+        {
+            try
+            {
+                if (!args.Cancelled && args.Error == null)
+                {
+                    adImage = Texture2D.FromStream(screenManager.GraphicsDevice, args.Result);
+                }
+            }
+            catch
+            {
+
+            }
+        }
+
+        bool CheckForVersion;
+        /// <summary>
+        /// The reply is "version#priority". A first field greater than GameVersion marks an update.
+        /// A second field of 1 makes Unity the first reward network, and any other number makes it
+        /// Google. A non-numeric field throws and is swallowed.
+        /// </summary>
+        void AfterRequestVersion(IAsyncResult result)
+        {
+            try
+            {
+                response = request.EndGetResponse(result);
+
+                using (StreamReader streamReader = new StreamReader(response.GetResponseStream()))
+                {
+                    resultString = streamReader.ReadToEnd();
+
+                    if (resultString != null && resultString != "")
+                    {
+                        string[] newGameVersion = resultString.Split('#');
+                        if (newGameVersion.Length > 0)
+                        {
+                            if (Convert.ToInt32(newGameVersion[0]) > ScreenManager.GameVersion)
+                            {
+                                ScreenManager.isNewVersionAvailable = true;
+                            }
+                        }
+                        if (newGameVersion.Length > 1)
+                        {
+                            if (Convert.ToInt32(newGameVersion[1]) == 1)
+                            {
+                                ScreenManager._instance._reward_priority = ScreenManager.RewardPriorityFirst.Unity;
+                            }
+                            else
+                            {
+                                ScreenManager._instance._reward_priority = ScreenManager.RewardPriorityFirst.Google;
+                            }
+                        }
+                        CheckForVersion = true;
+                    }
+                }
+            }
+            catch (Exception)
+            {
+            }
+            finally
+            {
+                if (response != null)
+                    response.Close();
+            }
+        }
+        /// <summary>
+        /// The dialog is shown on the UI thread. The store link opens only if some app can handle
+        /// the market URI, so a device without a store does not throw.
+        /// </summary>
+        void NewVersionPopUp()
+        {
+            AlertDialog.Builder alert = new AlertDialog.Builder(Activity1._instance);
+            alert.SetTitle("Update Available");
+
+            alert.SetPositiveButton("Update Now", (senderAlert, args) =>
+            {
+                Android.Net.Uri uri = Android.Net.Uri.Parse("market://details?id=" + Activity1._instance.ApplicationContext.PackageName);
+                var intent = new Intent(Intent.ActionView, uri);
+                if (Activity1._instance.PackageManager.QueryIntentActivities(intent, 0).Count > 0)
+                {
+                     Activity1._instance.StartActivity(intent);
+                }
+
+            });
+            alert.SetNegativeButton("May be later", (senderAlert, args) =>
+            {
+                screenManager.Do_full_screen();
+            });
+            screenManager._activiy.RunOnUiThread(() => {
+                 alert.Show();
+            });
+        }
+    }
+}
