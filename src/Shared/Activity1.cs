@@ -74,10 +74,10 @@ namespace Shared
             Do_full_screen();
             // Reset before game.Run so no reward from an earlier session is counted as coins.
             free_coins = false;
-            game.Run();
             // Keeps the screen awake for the whole life of the window.
             Window.SetFlags(WindowManagerFlags.KeepScreenOn, WindowManagerFlags.KeepScreenOn);
             IronSourceInitialize();
+            game.Run();
         }
         /// <summary>
         /// Listeners are set before Init so no early ironSource callback is missed.

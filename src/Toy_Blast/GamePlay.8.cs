@@ -1,7 +1,7 @@
 using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using Toy_Blast.Shared;
+using Shared;
 using MonoGame.Extended.BitmapFonts;
 using Vector2 = Microsoft.Xna.Framework.Vector2;
 

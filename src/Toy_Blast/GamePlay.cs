@@ -118,7 +118,6 @@ namespace Toy_Blast
         bool isRearrangementDone;
 
         public bool canDetectTouch;
-        int countGap;
 
         float rotation;
         int delay;

@@ -21,15 +21,15 @@ namespace Toy_Blast
             // Rows run from the last index up to row 0, so lower-index rows are drawn later and
             // cover anything spilling up from the rows beneath. Later grid passes keep the same
             // order.
-            for (int i = this.rows - 1; i >= 0; i--)
+            for (int i = rows - 1; i >= 0; i--)
             {
-                for (int j = 0; j < this.cols; j++)
+                for (int j = 0; j < cols; j++)
                 {
                     // Only playable cells get the 80% black backdrop, and "None" cells stay
                     // transparent over the background.
-                    if (this._matrix[i, j] != "None")
+                    if (_matrix[i, j] != "None")
                     {
-                        this.spriteBatch.Draw(this.screenManager.blank, new Rectangle(this.leftGap + j * this.imageWidth, this.upperGap + i * this.imageHeight, this.imageWidth, this.imageHeight), Color.Black * 0.8f);
+                        this.spriteBatch.Draw(this.screenManager.blank, new Rectangle(leftGap + j * imageWidth, upperGap + i * imageHeight, imageWidth, imageHeight), Color.Black * 0.8f);
                     }
                 }
             }
@@ -52,11 +52,11 @@ namespace Toy_Blast
             {
                 this._listofSwapObjects[i].Draw(this.spriteBatch);
             }
-            for (int i = this.rows - 1; i >= 0; i--)
+            for (int i = rows - 1; i >= 0; i--)
             {
-                for (int j = 0; j < this.cols; j++)
+                for (int j = 0; j < cols; j++)
                 {
-                    if (this._matrix[i, j] == "None")
+                    if (_matrix[i, j] == "None")
                     {
                         continue;
                     }
@@ -65,9 +65,9 @@ namespace Toy_Blast
                     // this pass. Fixed_Ice and Fixed_Cage_Ice are drawn in the later pass.
                     if (CheckForFixed(i, j))
                     {
-                        imageName = this._image_mapping_data[this._matrix[i, j]].image_name;
-                        texture_index = this._image_mapping_data[this._matrix[i, j]].texture_index;
-                        this.spriteBatch.Draw(this._assets[texture_index], new Vector2((float)(this.leftGap + j * this.imageWidth + this.imageWidth / 2), (float)(this.upperGap + i * this.imageHeight + this.imageHeight / 2)), new Rectangle?(this._sprites[imageName]._source), Color.White, this._sprites[imageName].angle, this._sprites[imageName].center, this._image_mapping_data[this._matrix[i, j]].scale * scale_for_orientation, SpriteEffects.None, 0f);
+                        imageName = this._image_mapping_data[_matrix[i, j]].image_name;
+                        texture_index = this._image_mapping_data[_matrix[i, j]].texture_index;
+                        this.spriteBatch.Draw(this._assets[texture_index], new Vector2((float)(leftGap + j * imageWidth + imageWidth / 2), (float)(upperGap + i * imageHeight + imageHeight / 2)), new Rectangle?(_sprites[imageName]._source), Color.White, _sprites[imageName].angle, _sprites[imageName].center, this._image_mapping_data[_matrix[i, j]].scale * scale_for_orientation, SpriteEffects.None, 0f);
                     }
                     else if (CheckForCage(i, j))
                     {
@@ -92,20 +92,20 @@ namespace Toy_Blast
             {
                 this._list_of_new_created_blocks[i].Draw(this.spriteBatch, scale_for_orientation);
             }
-            for (int i = this.rows - 1; i >= 0; i--)
+            for (int i = rows - 1; i >= 0; i--)
             {
-                for (int j = 0; j < this.cols; j++)
+                for (int j = 0; j < cols; j++)
                 {
                     // Second pass over the grid, after gems, statues and new blocks are drawn, so
                     // ice covers whatever sits in its cell. Scale is applied before rotation. The
                     // 1.1 stretch on the sprite's own Y axis therefore widens the ice horizontally
                     // after the 90° turn. With a mapping scale of 0.5 and orientation scale 1, the
                     // sprite is scaled 0.5 by 0.55.
-                    if (this._matrix[i, j] == "Fixed_Ice")
+                    if (_matrix[i, j] == "Fixed_Ice")
                     {
-                        imageName = this._image_mapping_data[this._matrix[i, j]].image_name;
-                        texture_index = this._image_mapping_data[this._matrix[i, j]].texture_index;
-                        this.spriteBatch.Draw(this._assets[texture_index], new Vector2((float)(this.leftGap + j * this.imageWidth + this.imageWidth / 2), (float)(this.upperGap + i * this.imageHeight + this.imageHeight / 2)), new Rectangle?(this._sprites[imageName]._source), Color.White, this._sprites[imageName].angle + MathHelper.ToRadians(90f), this._sprites[imageName].center, new Vector2(this._image_mapping_data[this._matrix[i, j]].scale * scale_for_orientation, this._image_mapping_data[this._matrix[i, j]].scale * 1.1f * scale_for_orientation), SpriteEffects.None, 0f);
+                        imageName = this._image_mapping_data[_matrix[i, j]].image_name;
+                        texture_index = this._image_mapping_data[_matrix[i, j]].texture_index;
+                        this.spriteBatch.Draw(this._assets[texture_index], new Vector2((float)(leftGap + j * imageWidth + imageWidth / 2), (float)(upperGap + i * imageHeight + imageHeight / 2)), new Rectangle?(_sprites[imageName]._source), Color.White, _sprites[imageName].angle + MathHelper.ToRadians(90f), _sprites[imageName].center, new Vector2(this._image_mapping_data[_matrix[i, j]].scale * scale_for_orientation, this._image_mapping_data[_matrix[i, j]].scale * 1.1f * scale_for_orientation), SpriteEffects.None, 0f);
                     }
                     else if (_matrix[i, j] == "Fixed_Cage_Ice")
                     {
@@ -132,7 +132,7 @@ namespace Toy_Blast
                 int count = this._listOfIce.Count - 1;
                 // 1.57079637 rad is a quarter turn. The -1 px nudges the marker left of the cell
                 // centre.
-                this._ice_create.Draw(this.spriteBatch, 1.57079637f, new Vector2((float)(this.leftGap + this._listOfIce[count].Y * this.imageWidth + this.imageWidth / 2 - 1), (float)(this.upperGap + this._listOfIce[count].X * this.imageHeight + this.imageHeight / 2)), new Vector2(0.5f, 0.55f));
+                this._ice_create.Draw(this.spriteBatch, 1.57079637f, new Vector2((float)(leftGap + this._listOfIce[count].Y * imageWidth + imageWidth / 2 - 1), (float)(upperGap + this._listOfIce[count].X * imageHeight + imageHeight / 2)), new Vector2(0.5f, 0.55f));
             }
             // While no match is possible, each swap element is drawn at its current image position
             // rather than its grid cell, so it can be shown mid-move.
@@ -153,9 +153,9 @@ namespace Toy_Blast
             {
                 teddy_animations[i].Draw(this.spriteBatch);
             }
-            for (int i = this.rows - 1; i >= 0; i--)
+            for (int i = rows - 1; i >= 0; i--)
             {
-                for (int j = 0; j < this.cols; j++)
+                for (int j = 0; j < cols; j++)
                 {
                     // Bubbles come after rotors and teddy animations, so they cover whatever
                     // occupies their cell.
@@ -163,7 +163,7 @@ namespace Toy_Blast
                     {
                         imageName = this._image_mapping_data["Bubble"].image_name;
                         texture_index = this._image_mapping_data["Bubble"].texture_index;
-                        this.spriteBatch.Draw(this._assets[texture_index], new Vector2((float)(this.leftGap + j * this.imageWidth + this.imageWidth / 2), (float)(this.upperGap + i * this.imageHeight + this.imageHeight / 2)), new Rectangle?(this._sprites[imageName]._source), Color.White, this._sprites[imageName].angle, this._sprites[imageName].center, this._image_mapping_data["Bubble"].scale * scale_for_orientation, SpriteEffects.None, 0f);
+                        this.spriteBatch.Draw(this._assets[texture_index], new Vector2((float)(leftGap + j * imageWidth + imageWidth / 2), (float)(upperGap + i * imageHeight + imageHeight / 2)), new Rectangle?(_sprites[imageName]._source), Color.White, _sprites[imageName].angle, _sprites[imageName].center, this._image_mapping_data["Bubble"].scale * scale_for_orientation, SpriteEffects.None, 0f);
                     }
                 }
             }
@@ -171,7 +171,7 @@ namespace Toy_Blast
             {
                 // Shot bubbles are drawn at half size at their own positions, independent of the
                 // grid.
-                this.spriteBatch.Draw(GamePlay.Instance._assets[13], this.items_to_shoot[i]._position.Location, new Rectangle?(this._sprites["Bubble"]._source), Color.White, this._sprites["Bubble"].angle, this._sprites["Bubble"].center, 0.5f * GamePlay.Instance.scale_for_orientation, SpriteEffects.None, 0f);
+                this.spriteBatch.Draw(GamePlay.Instance._assets[13], this.items_to_shoot[i]._position.Location, new Rectangle?(_sprites["Bubble"]._source), Color.White, _sprites["Bubble"].angle, _sprites["Bubble"].center, 0.5f * GamePlay.Instance.scale_for_orientation, SpriteEffects.None, 0f);
             }
             for (int i = 0; i < this._listOfStack.Count; i++)
             {
@@ -298,19 +298,19 @@ namespace Toy_Blast
             }
             string imageName = "";
             int texture_index = 0;
-            for (int i = this.rows - 1; i >= 0; i--)
+            for (int i = rows - 1; i >= 0; i--)
             {
-                for (int j = 0; j < this.cols; j++)
+                for (int j = 0; j < cols; j++)
                 {
-                    if (this._matrix[i, j] == "None")
+                    if (_matrix[i, j] == "None")
                     {
                         continue;
                     }
                     if (CheckForFixed(i, j))
                     {
-                        imageName = this._image_mapping_data[this._matrix[i, j]].image_name;
-                        texture_index = this._image_mapping_data[this._matrix[i, j]].texture_index;
-                        this.spriteBatch.Draw(this._assets[texture_index], new Vector2((float)(this.leftGap + j * this.imageWidth + this.imageWidth / 2), (float)(this.upperGap + i * this.imageHeight + this.imageHeight / 2)), new Rectangle?(this._sprites[imageName]._source), Color.White, this._sprites[imageName].angle, this._sprites[imageName].center, this._image_mapping_data[this._matrix[i, j]].scale * scale_for_orientation, SpriteEffects.None, 0f);
+                        imageName = this._image_mapping_data[_matrix[i, j]].image_name;
+                        texture_index = this._image_mapping_data[_matrix[i, j]].texture_index;
+                        this.spriteBatch.Draw(this._assets[texture_index], new Vector2((float)(leftGap + j * imageWidth + imageWidth / 2), (float)(upperGap + i * imageHeight + imageHeight / 2)), new Rectangle?(_sprites[imageName]._source), Color.White, _sprites[imageName].angle, _sprites[imageName].center, this._image_mapping_data[_matrix[i, j]].scale * scale_for_orientation, SpriteEffects.None, 0f);
                     }
                     else if (CheckForCage(i, j))
                     {
@@ -325,15 +325,15 @@ namespace Toy_Blast
                     }
                 }
             }
-            for (int i = this.rows - 1; i >= 0; i--)
+            for (int i = rows - 1; i >= 0; i--)
             {
-                for (int j = 0; j < this.cols; j++)
+                for (int j = 0; j < cols; j++)
                 {
-                    if (this._matrix[i, j] == "Fixed_Ice")
+                    if (_matrix[i, j] == "Fixed_Ice")
                     {
-                        imageName = this._image_mapping_data[this._matrix[i, j]].image_name;
-                        texture_index = this._image_mapping_data[this._matrix[i, j]].texture_index;
-                        this.spriteBatch.Draw(this._assets[texture_index], new Vector2((float)(this.leftGap + j * this.imageWidth + this.imageWidth / 2), (float)(this.upperGap + i * this.imageHeight + this.imageHeight / 2)), new Rectangle?(this._sprites[imageName]._source), Color.White, this._sprites[imageName].angle + MathHelper.ToRadians(90f), this._sprites[imageName].center, new Vector2(this._image_mapping_data[this._matrix[i, j]].scale * scale_for_orientation, this._image_mapping_data[this._matrix[i, j]].scale * 1.1f * scale_for_orientation), SpriteEffects.None, 0f);
+                        imageName = this._image_mapping_data[_matrix[i, j]].image_name;
+                        texture_index = this._image_mapping_data[_matrix[i, j]].texture_index;
+                        this.spriteBatch.Draw(this._assets[texture_index], new Vector2((float)(leftGap + j * imageWidth + imageWidth / 2), (float)(upperGap + i * imageHeight + imageHeight / 2)), new Rectangle?(_sprites[imageName]._source), Color.White, _sprites[imageName].angle + MathHelper.ToRadians(90f), _sprites[imageName].center, new Vector2(this._image_mapping_data[_matrix[i, j]].scale * scale_for_orientation, this._image_mapping_data[_matrix[i, j]].scale * 1.1f * scale_for_orientation), SpriteEffects.None, 0f);
                     }
                     else if (_matrix[i, j] == "Fixed_Cage_Ice")
                     {
@@ -351,15 +351,15 @@ namespace Toy_Blast
             {
                 this._listOfRotor[i].Draw(this.spriteBatch);
             }
-            for (int i = 0; i < this.rows; i++)
+            for (int i = 0; i < rows; i++)
             {
-                for (int j = 0; j < this.cols; j++)
+                for (int j = 0; j < cols; j++)
                 {
                     if (this._Bubble_matrix[i, j])
                     {
                         imageName = this._image_mapping_data["Bubble"].image_name;
                         texture_index = this._image_mapping_data["Bubble"].texture_index;
-                        this.spriteBatch.Draw(this._assets[texture_index], new Vector2((float)(this.leftGap + j * this.imageWidth + this.imageWidth / 2), (float)(this.upperGap + i * this.imageHeight + this.imageHeight / 2)), new Rectangle?(this._sprites[imageName]._source), Color.White, this._sprites[imageName].angle, this._sprites[imageName].center, this._image_mapping_data["Bubble"].scale * scale_for_orientation, SpriteEffects.None, 0f);
+                        this.spriteBatch.Draw(this._assets[texture_index], new Vector2((float)(leftGap + j * imageWidth + imageWidth / 2), (float)(upperGap + i * imageHeight + imageHeight / 2)), new Rectangle?(_sprites[imageName]._source), Color.White, _sprites[imageName].angle, _sprites[imageName].center, this._image_mapping_data["Bubble"].scale * scale_for_orientation, SpriteEffects.None, 0f);
                     }
                 }
             }
@@ -452,7 +452,7 @@ namespace Toy_Blast
                         img_name = _image_mapping_data["Move_Block" + block_indexes[i]].image_name;
                         spriteBatch.Draw(_assets[26], new Rectangle(674, start_y + i * 72, 61, 66), Color.White);
                         // The block is centred in its 61×66 slot at (674 + 30, start_y + 33).
-                        spriteBatch.Draw(LevelPage.Instance._textures[13], new Vector2(674 + 30, start_y + i * 72 + 33), new Rectangle?(this._sprites[img_name]._source), Color.White, this._sprites[img_name].angle, this._sprites[img_name].center, new Vector2(0.75f, 0.75f), SpriteEffects.None, 0.0f);
+                        spriteBatch.Draw(LevelPage.Instance._textures[13], new Vector2(674 + 30, start_y + i * 72 + 33), new Rectangle?(_sprites[img_name]._source), Color.White, _sprites[img_name].angle, _sprites[img_name].center, new Vector2(0.75f, 0.75f), SpriteEffects.None, 0.0f);
                     }
                 }
                 else
@@ -542,7 +542,7 @@ namespace Toy_Blast
         /// </summary>
         private bool CheckForCage(int i, int j)
         {
-            if (this._matrix[i, j] == "Fixed_Cage1_Block1" || this._matrix[i, j] == "Fixed_Cage1_Block2" || this._matrix[i, j] == "Fixed_Cage1_Block3" || this._matrix[i, j] == "Fixed_Cage1_Block4" || this._matrix[i, j] == "Fixed_Cage1_Block5" || this._matrix[i, j] == "Fixed_Cage1_Block6" || this._matrix[i, j] == "Fixed_Toy_One" || this._matrix[i, j] == "Fixed_Toy_Two" || this._matrix[i, j] == "Fixed_Toy_Three" || this._matrix[i, j] == "Fixed_Toy_Four" || this._matrix[i, j] == "Fixed_Bomb_Blast" || this._matrix[i, j] == "Fixed_Horizontal_Blast" || this._matrix[i, j] == "Fixed_Vertical_Blast" || this._matrix[i, j] == "Fixed_Beach" || this._matrix[i, j] == "Fixed_Easter_Egg" || this._matrix[i, j] == "Fixed_Pig_Bank" || this._matrix[i, j] == "Fixed_Color_Blast_1" || this._matrix[i, j] == "Fixed_Color_Blast_2" || this._matrix[i, j] == "Fixed_Color_Blast_3" || this._matrix[i, j] == "Fixed_Color_Blast_4" || this._matrix[i, j] == "Fixed_Color_Blast_5" || this._matrix[i, j] == "Fixed_Color_Blast_6" || this._matrix[i, j] == "Fixed_Jar1" || this._matrix[i, j] == "Fixed_Jar2" || this._matrix[i, j] == "Fixed_Jar3" || this._matrix[i, j] == "Fixed_Jar4" || this._matrix[i, j] == "Fixed_Jar5" || this._matrix[i, j] == "Fixed_Jar6" || this._matrix[i, j] == "Fixed_Thief_Pig" || this._matrix[i, j] == "Fixed_Crab" || this._matrix[i, j] == "Fixed_Pumpkin_One")
+            if (_matrix[i, j] == "Fixed_Cage1_Block1" || _matrix[i, j] == "Fixed_Cage1_Block2" || _matrix[i, j] == "Fixed_Cage1_Block3" || _matrix[i, j] == "Fixed_Cage1_Block4" || _matrix[i, j] == "Fixed_Cage1_Block5" || _matrix[i, j] == "Fixed_Cage1_Block6" || _matrix[i, j] == "Fixed_Toy_One" || _matrix[i, j] == "Fixed_Toy_Two" || _matrix[i, j] == "Fixed_Toy_Three" || _matrix[i, j] == "Fixed_Toy_Four" || _matrix[i, j] == "Fixed_Bomb_Blast" || _matrix[i, j] == "Fixed_Horizontal_Blast" || _matrix[i, j] == "Fixed_Vertical_Blast" || _matrix[i, j] == "Fixed_Beach" || _matrix[i, j] == "Fixed_Easter_Egg" || _matrix[i, j] == "Fixed_Pig_Bank" || _matrix[i, j] == "Fixed_Color_Blast_1" || _matrix[i, j] == "Fixed_Color_Blast_2" || _matrix[i, j] == "Fixed_Color_Blast_3" || _matrix[i, j] == "Fixed_Color_Blast_4" || _matrix[i, j] == "Fixed_Color_Blast_5" || _matrix[i, j] == "Fixed_Color_Blast_6" || _matrix[i, j] == "Fixed_Jar1" || _matrix[i, j] == "Fixed_Jar2" || _matrix[i, j] == "Fixed_Jar3" || _matrix[i, j] == "Fixed_Jar4" || _matrix[i, j] == "Fixed_Jar5" || _matrix[i, j] == "Fixed_Jar6" || _matrix[i, j] == "Fixed_Thief_Pig" || _matrix[i, j] == "Fixed_Crab" || _matrix[i, j] == "Fixed_Pumpkin_One")
             {
                 return true;
             }
@@ -555,7 +555,7 @@ namespace Toy_Blast
         /// </summary>
         private bool CheckForFixed(int i, int j)
         {
-            if (this._matrix[i, j] == "Fixed_Brick" || this._matrix[i, j] == "Fixed_Metal" || this._matrix[i, j] == "Fixed_Brick_Layer_One" || this._matrix[i, j] == "Fixed_Brick_Layer_Two" || this._matrix[i, j] == "Fixed_Brick_Layer_Three" || this._matrix[i, j] == "Fixed_Brick_Block1" || this._matrix[i, j] == "Fixed_Brick_Layer_Four" || this._matrix[i, j] == "Fixed_Brick_Block2" || this._matrix[i, j] == "Fixed_Brick_Block3" || this._matrix[i, j] == "Fixed_Brick_Block4" || this._matrix[i, j] == "Fixed_Brick_Block5" || this._matrix[i, j] == "Fixed_Brick_Block6" || this._matrix[i, j] == "Fixed_Gum")
+            if (_matrix[i, j] == "Fixed_Brick" || _matrix[i, j] == "Fixed_Metal" || _matrix[i, j] == "Fixed_Brick_Layer_One" || _matrix[i, j] == "Fixed_Brick_Layer_Two" || _matrix[i, j] == "Fixed_Brick_Layer_Three" || _matrix[i, j] == "Fixed_Brick_Block1" || _matrix[i, j] == "Fixed_Brick_Layer_Four" || _matrix[i, j] == "Fixed_Brick_Block2" || _matrix[i, j] == "Fixed_Brick_Block3" || _matrix[i, j] == "Fixed_Brick_Block4" || _matrix[i, j] == "Fixed_Brick_Block5" || _matrix[i, j] == "Fixed_Brick_Block6" || _matrix[i, j] == "Fixed_Gum")
             {
                 return true;
             }

@@ -1,7 +1,7 @@
 using Android.Content.Res;
 using MonoGame.Extended.ViewportAdapters;
 using Microsoft.Xna.Framework.Graphics;
-using Toy_Blast.Shared;
+using Shared;
 using Microsoft.Xna.Framework;
 using Android.Content;
 using Microsoft.Xna.Framework.Input;
