@@ -53,8 +53,40 @@ namespace Shared
         }
         private static object uniqueId;
 
+        /// <summary>
+        /// The version is asked until a reply sets CheckForVersion, then the ads. One address
+        /// serves both: the ads request adds "?ads". TOYBLAST_SERVER_URL replaces web_url.
+        /// </summary>
         public void RequestAd()
         {
+            string url = Environment.GetEnvironmentVariable("TOYBLAST_SERVER_URL") ?? web_url;
+            try
+            {
+                if (CheckForVersion)
+                {
+                    request = (HttpWebRequest)WebRequest.Create(url + "?ads");
+                    request.BeginGetResponse(AfterRequest, null);
+                }
+                else
+                {
+                    request = (HttpWebRequest)WebRequest.Create(url);
+                    request.BeginGetResponse(result =>
+                    {
+                        AfterRequestVersion(result);
+                        if (ScreenManager.isNewVersionAvailable)
+                        {
+                            NewVersionPopUp();
+                        }
+                        if (CheckForVersion)
+                        {
+                            RequestAd();
+                        }
+                    }, null);
+                }
+            }
+            catch (Exception)
+            {
+            }
         }
 
         /// <summary>

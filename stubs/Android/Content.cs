@@ -89,9 +89,14 @@ namespace Android.Content.PM
 
     public class PackageManager
     {
-        // No desktop app handles an Android intent.
+        // A desktop browser handles http and https links; nothing else (e.g. market://) has a handler.
         public IList<ResolveInfo> QueryIntentActivities(Intent intent, int flags)
         {
+            string link = intent.Data.ToString();
+            if (link.StartsWith("http://") || link.StartsWith("https://"))
+            {
+                return new List<ResolveInfo> { new ResolveInfo() };
+            }
             return new List<ResolveInfo>();
         }
     }
