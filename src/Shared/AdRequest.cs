@@ -79,6 +79,9 @@ namespace Shared
                         }
                         if (CheckForVersion)
                         {
+                            // The ad's image needs the graphics device, which the game makes after
+                            // the first call (from ScreenManager's constructor).
+                            System.Threading.SpinWait.SpinUntil(() => screenManager.GraphicsDevice != null);
                             RequestAd();
                         }
                     }, null);

@@ -930,7 +930,7 @@ namespace Toy_Blast
                     AudioManager.PlaySound("rocket");
                     canDetectTouch = false;
                     is_rocket_tool = true;
-                    VerticalGemColumnBlast(rows, j, false, true, true, 15, false, false);
+                    VerticalGemColumnBlast(rows - 1, j, false, true, true, 15, false, false);
                     is_rocket_tool = false;
                     if (MainPage._power_count[2] > 0)
                     {

@@ -24,6 +24,8 @@ namespace ToyBlast.Tests
         public GameFixture()
         {
             Environment.SetEnvironmentVariable("ALSOFT_DRIVERS", "null");
+            // No server answers here unless a test starts the server stand-in.
+            Environment.SetEnvironmentVariable("TOYBLAST_SERVER_URL", "http://127.0.0.1:9/");
             Environment.SetEnvironmentVariable("TOYBLAST_DATA", Path.Combine(Path.GetTempPath(), "toyblast-tests-" + Guid.NewGuid().ToString("N")));
             thread = new Thread(() =>
             {
