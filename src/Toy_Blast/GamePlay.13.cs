@@ -118,27 +118,25 @@ namespace Toy_Blast
             }
             match.PlaySound();
             string name = _matrix[row, col];
-            List<Block> group = new List<Block>(_listOfMatchedBlock);
-            _listOfMatchedBlock.Clear();
             if (kind == "Block")
             {
                 string color = "" + _matching_mapping[name];
                 for (int i = 0; i < rows; i++)
                     for (int j = 0; j < cols; j++)
                         _is_adjacent_touch[i, j] = false;
-                foreach (Block block in group)
+                foreach (Block block in _listOfMatchedBlock)
                 {
                     foreach (Point side in _sides)
                     {
                         int r = block.Row + side.X, c = block.Col + side.Y;
-                        if (InBoard(r, c) && !_is_adjacent_touch[r, c] && !group.Exists(b => b.Row == r && b.Col == c))
+                        if (InBoard(r, c) && !_is_adjacent_touch[r, c] && !NotInMatchedBlocks(r, c))
                         {
                             _is_adjacent_touch[r, c] = true;
                             HitCell(r, c, color);
                         }
                     }
                 }
-                foreach (Block block in group)
+                foreach (Block block in _listOfMatchedBlock)
                     DeleteBlockFromList(block.Row, block.Col, -1, false, false);
 
                 string special = "";
@@ -165,7 +163,7 @@ namespace Toy_Blast
             }
             else
             {
-                foreach (Block block in group)
+                foreach (Block block in _listOfMatchedBlock)
                 {
                     if (name == "Move_Cat_Close")
                         _matrix[block.Row, block.Col] = "Move_Cat_Open";
@@ -173,6 +171,7 @@ namespace Toy_Blast
                         DeleteBlockFromList(block.Row, block.Col, -1, false, false);
                 }
             }
+            _listOfMatchedBlock.Clear();
             listOfMovingScore.Add(new ShowPoints(Vector2(leftGap + col * imageWidth + imageWidth / 2, upperGap + row * imageHeight), 20 * count * count, name));
             canSetMoveindexMatrix = true;
         }

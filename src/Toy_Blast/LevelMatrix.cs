@@ -56,7 +56,7 @@ namespace Toy_Blast
         ///   butterflies, lamps, rings, cakes (1 each) and pin plates (10 pins each) on the board,
         ///   counted; ice when no igloo keeps it growing. With fewer than two such goals, colour
         ///   goals (colour 1, then 2) of playable / 4 cubes, rounded down to 5s (at least 5);
-        /// - moves: 10 + half of all goal items;
+        /// - moves: 5 + playable / 8 + half of all goal items, a toy counting one item a row;
         /// - timer bombs count down from moves / 2, stackers have 3 rings.
         /// </summary>
         public void Level(int id, int[,] grid)
@@ -105,7 +105,7 @@ namespace Toy_Blast
                 if (found[g] > 0 && (Goals[g] != "Fixed_Ice" || !igloo))
                 {
                     gp._list_of_target.Add(new Target(Goals[g], found[g]));
-                    total += found[g];
+                    total += g < 4 ? found[g] * GamePlay.rows : found[g];
                 }
             }
             int cubes = Math.Max(5, playable / 4 / 5 * 5);
@@ -115,7 +115,7 @@ namespace Toy_Blast
                 total += cubes;
             }
 
-            GamePlay.moves = 10 + total / 2;
+            GamePlay.moves = 5 + playable / 8 + total / 2;
             gp._bombMovesCount = GamePlay.moves / 2;
             GamePlay.rotor_leaf = colours;
             GamePlay.stack_ring_count = 3;
