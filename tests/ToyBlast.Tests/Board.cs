@@ -26,6 +26,9 @@ namespace ToyBlast.Tests
         {
             game.Do(() =>
             {
+                // The level map is loaded first, as a player always passes it.
+                ScreenManager._instance.setCurrentScreen(LevelPage.Instance);
+                game.Game.RunOneFrame();
                 GamePlay.levelNumber = level;
                 ScreenManager._instance.setCurrentScreen(GamePlay.Instance, false, false);
             });
