@@ -3,6 +3,7 @@ using System.IO;
 using DBHelper;
 using Shared;
 using Shared.Helpers;
+using Toy_Blast;
 using Xunit;
 
 namespace ToyBlast.Tests
@@ -73,6 +74,102 @@ namespace ToyBlast.Tests
             game.Frames(2);
             string said = Console(() => game.Do(() => ScreenManager._instance.onBackKey()));
             Assert.Contains("AlertDialog", said);
+        }
+
+        GameScreen Screen => game.Get(() => ScreenManager.updateableGameScreen);
+
+        [Fact]
+        public void BackDuringALevelAsksToQuitAndObeys()
+        {
+            Board board = new Board(game);
+            board.Open(2);
+            game.Do(() => ScreenManager._instance.onBackKey());
+            game.Frames(2);
+            Assert.Same(Shared.MessageBox.Instance, Screen);
+            game.Do(() => ScreenManager._instance.onBackKey());
+            Assert.Same(board.GP, Screen);
+
+            game.Do(() => ScreenManager._instance.onBackKey());
+            game.Frames(2);
+            game.Tap(320, 480);
+            Assert.Same(board.GP, Screen);
+
+            game.Do(() => ScreenManager._instance.onBackKey());
+            game.Frames(2);
+            game.Tap(160, 480);
+            Assert.Same(LevelPage.Instance, Screen);
+        }
+
+        [Fact]
+        public void BackLeavesTheSummaryForTheMapAndTheMapForTheMenu()
+        {
+            Board board = new Board(game);
+            board.Open(2);
+            game.Do(() => board.GP.FailedGame());
+            game.Frames(5);
+            game.Do(() => ScreenManager._instance.onBackKey());
+            Assert.Same(LevelPage.Instance, Screen);
+            game.Do(() => ScreenManager._instance.onBackKey());
+            Assert.Same(MainPage.Instance, Screen);
+        }
+
+        [Fact]
+        public void OutOfMovesVideoGivesFiveMoves()
+        {
+            Board board = new Board(game);
+            board.Open(2, false);
+            try
+            {
+                Android.Gms.Ads.Reward.RewardedVideoAd.Available = true;
+                game.Do(() =>
+                {
+                    MainPage.TotalCoins = 10;
+                    GamePlay.moves = 1;
+                });
+                board.Place(8, 0, "Move_Block1");
+                board.Place(8, 1, "Move_Block1");
+                board.Place(8, 2, "Move_Block3");
+                board.Place(7, 0, "Move_Block2");
+                board.Place(7, 1, "Move_Block3");
+                Microsoft.Xna.Framework.Vector2 cell = board.Cell(8, 0);
+                game.Tap(cell.X, cell.Y);
+                game.Until(() => ScreenManager.updateableGameScreen == RewardVideoPopUp.Instance, 3000);
+                game.Frames(60);
+                game.Tap(240, 530);
+                Assert.False(Activity1.free_coins);
+                game.Do(() => game.Activity.OnRewarded(null));
+                Assert.Same(board.GP, Screen);
+                Assert.Equal(5, game.Get(() => GamePlay.moves));
+            }
+            finally
+            {
+                Android.Gms.Ads.Reward.RewardedVideoAd.Available = false;
+            }
+        }
+
+        [Fact]
+        public void FreeCoinsVideoGivesTenCoinsOnlyWhenAVideoIsThere()
+        {
+            Board board = new Board(game);
+            board.Open(2);
+            game.Tap(473 - 40, 705 - 30);
+            Assert.False(Activity1.free_coins);
+            try
+            {
+                Android.Gms.Ads.Reward.RewardedVideoAd.Available = true;
+                game.Do(() => MainPage.TotalCoins = 40);
+                game.Tap(473 - 40, 705 - 30);
+                Assert.True(Activity1.free_coins);
+                game.Do(() => game.Activity.OnRewarded(null));
+                Assert.Equal(50, game.Get(() => MainPage.TotalCoins));
+                Assert.Equal(50, new DatabaseHelperClass().ReadGameInfo().TotalCoins);
+                game.Do(() => game.Activity.OnRewardedVideoAdClosed());
+                Assert.False(Activity1.free_coins);
+            }
+            finally
+            {
+                Android.Gms.Ads.Reward.RewardedVideoAd.Available = false;
+            }
         }
     }
 }
