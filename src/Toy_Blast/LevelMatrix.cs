@@ -52,10 +52,12 @@ namespace Toy_Blast
         /// Moves, goals and colours have no table, so they follow from the grid by one rule:
         /// - colours: 1..4 when the board has fewer than 50 playable cells (code 99 is a hole),
         ///   else 1..5; a rotor has one leaf per colour;
-        /// - goals, in this order, at most 4: every toy kind, beach balls, pig banks, jars, caged
-        ///   butterflies, lamps, rings, cakes (1 each) and pin plates (10 pins each) on the board,
-        ///   counted; ice when no igloo keeps it growing. With fewer than two such goals, colour
-        ///   goals (colour 1, then 2) of playable / 4 cubes, rounded down to 5s (at least 5);
+        /// - goals, in this order, at most 4: every toy kind, beach balls (canons lay them), pig
+        ///   banks, jars, caged butterflies, lamps, rings, cakes, toasters, launch pads, bubbles and
+        ///   what makes them, eggs and egg cartons, coins, stackers, teddies, rotors (1 each) and pin
+        ///   plates (10 pins each) on the board, counted; ice when no igloo keeps it growing. With
+        ///   fewer than two such goals, colour goals (colour 1, then 2) of playable / 4 cubes,
+        ///   rounded down to 5s (at least 5);
         /// - moves: 5 + playable / 8 + half of all goal items, a toy counting one item a row;
         /// - timer bombs count down from moves / 2, stackers have 3 rings.
         /// </summary>
@@ -104,7 +106,9 @@ namespace Toy_Blast
             {
                 if (found[g] > 0 && (Goals[g] != "Fixed_Ice" || !igloo))
                 {
-                    gp._list_of_target.Add(new Target(Goals[g], found[g]));
+                    // A rotor's goal is named for its number of leaves, one per colour.
+                    string goal = Goals[g] == "Colored_Rotor" ? (colours == 4 ? "Four_" : "Five_") + Goals[g] : Goals[g];
+                    gp._list_of_target.Add(new Target(goal, found[g]));
                     total += g < 4 ? found[g] * GamePlay.rows : found[g];
                 }
             }
@@ -123,15 +127,18 @@ namespace Toy_Blast
         }
 
         private static readonly string[] Goals = { "Move_Toy_One", "Move_Toy_Two", "Move_Toy_Three", "Move_Toy_Four", "Move_Beach", "Move_Pig_Bank",
-            "Jar", "ButterFly", "Move_Ufo_Two", "Ring", "Bowling_Pin", "Colored_Bowling_Pin", "Fixed_Ice" };
+            "Jar", "ButterFly", "Move_Ufo_Two", "Ring", "Bowling_Pin", "Colored_Bowling_Pin", "Toast", "Move_Toy_Five", "Bubble",
+            "Move_Chocolate_Egg", "Fixed_Coin_Four", "Tube", "Box_Teddy", "Colored_Rotor", "Fixed_Ice" };
 
         private static readonly int[][] Codes =
         {
-            new[] { 8, 80, 508 }, new[] { 18, 180, 518 }, new[] { 28, 280, 528 }, new[] { 38, 380, 538 }, new[] { 7, 17, 507 },
+            new[] { 8, 80, 508 }, new[] { 18, 180, 518 }, new[] { 28, 280, 528 }, new[] { 38, 380, 538 }, new[] { 7, 17, 507, 209 },
             new[] { 57, 557, 570, 47, 547, 470 },
             new[] { 81, 82, 83, 84, 85, 86, 581, 582, 583, 584, 585, 586, 810, 820, 830, 840, 850, 860 },
             new[] { 91, 92, 93, 94, 95, 96, 910, 920, 930, 940, 950, 960 },
-            new[] { 97, 970 }, new[] { 729 }, new[] { 89 }, new[] { 309, 319, 329, 339, 349, 359 }, new[] { 79, 790, 579 }
+            new[] { 97, 970 }, new[] { 729 }, new[] { 89 }, new[] { 309, 319, 329, 339, 349, 359 },
+            new[] { 189, 419, 429, 439, 449, 459, 469 }, new[] { 749 }, new[] { 10, 11, 12, 13, 14, 15, 16, 239, 107 }, new[] { 77, 409 },
+            new[] { 709, 7090 }, new[] { 479 }, new[] { 187, 1870 }, new[] { 69, 690 }, new[] { 79, 790, 579 }
         };
     }
 }
