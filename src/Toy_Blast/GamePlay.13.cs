@@ -201,7 +201,8 @@ namespace Toy_Blast
         }
 
         /// <summary>
-        /// The goal a piece counts for when it leaves the board.
+        /// The goal a piece counts for when it leaves the board: cubes by colour, jars, freed
+        /// butterflies; other pieces (toys, beach balls, pig banks, lamps, ice) by their name.
         /// </summary>
         string GoalOf(string name)
         {
@@ -212,8 +213,6 @@ namespace Toy_Blast
                 return "Jar";
             if (name.Contains("Fly") || name == "Move_Cat_Open")
                 return "ButterFly";
-            if (name.StartsWith("Fixed_Toy") || name == "Fixed_Beach" || name.Contains("Pig"))
-                return name.Replace("Fixed_", "Move_").Replace("Thief_Pig", "Pig_Bank");
             return name;
         }
 
