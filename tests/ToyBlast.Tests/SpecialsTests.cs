@@ -68,12 +68,12 @@ namespace ToyBlast.Tests
             board.Place(4, 4, "Move_Color_Blast_2");
             var reds = board.Find("Move_Block2");
             Assert.NotEmpty(reds);
+            Point other = board.Find("Move_Block1").Concat(board.Find("Move_Block3")).First(p => p.X == 8);
             board.Tap(4, 4);
             foreach (Point p in reds)
             {
                 Assert.True(board.WasBlank(p.X, p.Y));
             }
-            Point other = board.Find("Move_Block1").Concat(board.Find("Move_Block3")).First(p => p.X == 8);
             Assert.False(board.WasBlank(other.X, other.Y));
         }
 
