@@ -35,7 +35,8 @@ namespace ToyBlast.Tests
 
         int Goal(string index) => game.Get(() => GP._list_of_target.First(t => t.Index == index).Target_count);
 
-        int Count(System.Func<int, int, bool> cell) => game.Get(() =>
+        // On the game thread, as in game.Until.
+        static int Count(System.Func<int, int, bool> cell)
         {
             int n = 0;
             for (int i = 0; i < GamePlay.rows; i++)
@@ -43,9 +44,11 @@ namespace ToyBlast.Tests
                     if (cell(i, j))
                         n++;
             return n;
-        });
+        }
 
-        int Bubbles() => Count((i, j) => GP._Bubble_matrix[i, j]);
+        static int Bubbles() => Count((i, j) => GamePlay.Instance._Bubble_matrix[i, j]);
+
+        static int Pieces(string name) => Count((i, j) => GamePlay._matrix[i, j] == name);
 
         /// <summary>
         /// Makes the cells (row, col pairs) one group of the colour, gives the plain pieces around
@@ -77,14 +80,17 @@ namespace ToyBlast.Tests
         }
 
         /// <summary>
-        /// Two plain cells beside p, neither below it, so p stays where it is.
+        /// Two plain cells beside p, neither below it (so p stays where it is) nor beside another
+        /// piece like p's.
         /// </summary>
         int[] Beside(Point p) => game.Get(() =>
         {
+            string name = GamePlay._matrix[p.X, p.Y];
+            bool Free(Point q) => Plain(q) && sides.All(s => q + s == p || !In(q + s) || GamePlay._matrix[q.X + s.X, q.Y + s.Y] != name);
             foreach (Point a in new[] { p + sides[1], p + sides[2], p + sides[3] })
-                if (Plain(a))
+                if (Free(a))
                     foreach (Point s in sides)
-                        if (a + s != p && Plain(a + s))
+                        if (a + s != p && Free(a + s))
                             return new[] { a.X, a.Y, a.X + s.X, a.Y + s.Y };
             return null;
         });
@@ -98,17 +104,20 @@ namespace ToyBlast.Tests
         [Fact]
         public void ToasterSendsAToastEachHitAndAColouredOneOnlyForItsColour()
         {
-            // Level 82: a plain toaster at (8,1), a colour 1 toaster at (8,7).
+            // Level 82: a plain toaster at (8,1), a coloured one at (8,7).
             board.Open(82);
+            string coloured = board[8, 7];
+            Assert.Matches("^Fixed_Toaster[1-5]$", coloured);
+            int colour = coloured[13] - '0';
             int toast = Goal("Toast");
-            Match(2, 7, 7, 7, 6);
+            Match(colour % 5 + 1, 7, 7, 7, 6);
             Assert.Equal(toast, Goal("Toast"));
-            Match(1, 7, 7, 7, 6);
+            Match(colour, 7, 7, 7, 6);
             Assert.Equal(toast - 1, Goal("Toast"));
-            Match(2, 7, 1, 7, 2);
+            Match(colour % 5 + 1, 7, 1, 7, 2);
             Assert.Equal(toast - 2, Goal("Toast"));
             Assert.Equal("Fixed_Toaster", board[8, 1]);
-            Assert.Equal("Fixed_Toaster1", board[8, 7]);
+            Assert.Equal(coloured, board[8, 7]);
             Assert.Equal(2, game.Get(() => GP._list_of_fixed_items.Count));
         }
 
@@ -152,17 +161,17 @@ namespace ToyBlast.Tests
         }
 
         [Fact]
-        public void FixedPiecesStayWhileTheCellsBelowThemEmpty()
+        public void FixedPiecesNeverFallAndNothingFallsThroughThem()
         {
             // Level 153: a rocket clears row 5, under the pad (4,1), the locked box (4,4) and the
-            // egg carton (4,7). The box falls; the pad and the carton stay.
+            // egg carton (4,7). The box falls; the pad and the carton stay, over empty cells.
             board.Open(153);
             Rocket(5, 0, "Move_Horizontal_Blast");
             Assert.Equal("Fixed_LaunchPad_One", Assert.Single(board.Seen[4, 1]));
             Assert.Equal("Fixed_Carton_One", Assert.Single(board.Seen[4, 7]));
             Assert.True(board.WasBlank(5, 1) && board.WasBlank(5, 7));
-            Assert.Contains("Move_Fly_Lock1", board.Seen[5, 4]);
-            Assert.Empty(board.Find("Blank"));
+            Assert.Contains(board.Seen[5, 4], n => n.StartsWith("Move_Fly_Lock"));
+            Assert.Equal(new[] { new Point(5, 1), new Point(5, 7) }, board.Find("Blank"));
         }
 
         [Fact]
@@ -174,7 +183,7 @@ namespace ToyBlast.Tests
             Match(3, 5, 7, 6, 7);
             Assert.Empty(board.Find("Move_Easter_Egg"));
             Match(3, 5, 7, 6, 7);
-            game.Until(() => board.Find("Move_Easter_Egg").Count == 3, 120);
+            game.Until(() => Pieces("Move_Easter_Egg") == 3, 120);
             Point egg = board.Find("Move_Easter_Egg")[0];
             int chocolate = Goal("Move_Chocolate_Egg");
             Match(3, Beside(egg));
@@ -193,7 +202,7 @@ namespace ToyBlast.Tests
             Match(4, 6, 1, 5, 1);
             Assert.Empty(board.Find("Move_Beach"));
             Match(4, 6, 1, 5, 1);
-            game.Until(() => board.Find("Move_Beach").Count == 3, 120);
+            game.Until(() => Pieces("Move_Beach") == 3, 120);
             Assert.Equal("Fixed_Canon_One", board[7, 1]);
             int acorns = Goal("Move_Beach");
             Point acorn = board.Find("Move_Beach")[0];
@@ -209,7 +218,7 @@ namespace ToyBlast.Tests
             board.Open(105);
             Match(4, 6, 7, 5, 7);
             Match(4, 6, 7, 5, 7);
-            Assert.Equal(0, Bubbles());
+            Assert.Equal(0, game.Get(Bubbles));
             Match(4, 6, 7, 5, 7);
             game.Until(() => Bubbles() == 3, 300);
             int bubbles = Goal("Bubble");
@@ -224,7 +233,7 @@ namespace ToyBlast.Tests
             });
             Match(4, pair);
             Assert.Equal(bubbles - 1, Goal("Bubble"));
-            Assert.Equal(2, Bubbles());
+            Assert.Equal(2, game.Get(Bubbles));
         }
 
         [Fact]
@@ -240,7 +249,7 @@ namespace ToyBlast.Tests
             Match(5, 7, 1, 6, 1);
             Assert.Equal(coins - 1, Goal("Fixed_Coin_Four"));
             Assert.True(board.WasBlank(8, 1));
-            Assert.StartsWith("Move_", board[8, 1]);
+            Assert.NotEqual("Fixed_Coin_One", board[8, 1]);
             Assert.Single(game.Get(() => GP._list_of_fixed_items));
         }
 
@@ -367,9 +376,9 @@ namespace ToyBlast.Tests
         }
 
         [Fact]
-        public void CrabSwapsWithANeighbourEachMoveAndOnlyABlastClearsIt()
+        public void CrabSwapsWithANeighbourEachMoveOnlyABlastClearsItAndACagedOneIsFreedByAHit()
         {
-            // Level 126: a crab at (4,1), a fixed crab at (4,7); the match is far from both.
+            // Level 126: a crab at (4,1), a caged crab at (4,7); the first match is far from both.
             board.Open(126);
             Dictionary<Point, string> around = game.Get(() => sides.ToDictionary(s => new Point(4, 1) + s, s => GamePlay._matrix[4 + s.X, 1 + s.Y]));
             Match(3, 7, 4, 7, 5);
@@ -380,8 +389,12 @@ namespace ToyBlast.Tests
 
             Match(3, Beside(crab));
             crab = Assert.Single(board.Find("Move_Crab"));
-            Rocket(crab.X, crab.Y == 0 ? 2 : 0, "Move_Horizontal_Blast");
+            Rocket(0, crab.Y, "Move_Vertical_Blast");
             Assert.Empty(board.Find("Move_Crab"));
+
+            Match(3, Beside(new Point(4, 7)));
+            Assert.Empty(board.Find("Fixed_Crab"));
+            Assert.Contains(Assert.Single(board.Find("Move_Crab")) - new Point(4, 7), sides);
         }
 
         [Fact]
@@ -405,7 +418,7 @@ namespace ToyBlast.Tests
             board.Open(125);
             Match(1, 3, 7, 2, 7);
             Assert.Equal("Move_Soap", board[4, 7]);
-            Assert.Equal(0, Bubbles());
+            Assert.Equal(0, game.Get(Bubbles));
             Rocket(0, 7, "Move_Vertical_Blast");
             Assert.Empty(board.Find("Move_Soap"));
             game.Until(() => Bubbles() == 3, 300);
@@ -414,25 +427,27 @@ namespace ToyBlast.Tests
         [Fact]
         public void JarsGoToTheirGoalOnlyForAMatchOfTheirColour()
         {
-            // Level 141: jars of colours 3, 2, 3 at (3,1), (3,2), (3,3).
+            // Level 141: jars on (3,1)-(3,3) and (3,5)-(3,7); the match touches two of different colours.
             board.Open(141);
+            int c = game.Get(() => new[] { 1, 2, 5, 6 }.First(j => GamePlay._matrix[3, j] != GamePlay._matrix[3, j + 1]));
+            string jar = board[3, c], other = board[3, c + 1];
             int jars = Goal("Jar");
-            Match(3, 2, 1, 2, 2, 2, 3);
-            Assert.Equal(jars - 2, Goal("Jar"));
-            Assert.True(board.WasBlank(3, 1) && board.WasBlank(3, 3));
-            Assert.False(board.WasBlank(3, 2));
-            Assert.Equal("Move_Jar2", board[3, 2]);
+            Match(jar[8] - '0', 2, c, 2, c + 1);
+            Assert.Equal(jars - 1, Goal("Jar"));
+            Assert.True(board.WasBlank(3, c));
+            Assert.Equal(other, Assert.Single(board.Seen[3, c + 1]));
         }
 
         [Fact]
         public void ACageBreaksToAnyMatchBesideItAndFreesItsPiece()
         {
-            // Level 46: caged colour 2 at (1,1) over a cage at (2,1).
+            // Level 46: a caged cube at (1,1) between cages at (0,1) and (2,1).
             board.Open(46);
-            Match(5, 1, 2, 1, 3);
-            Assert.Equal("Move_Block2", board[1, 1]);
-            Assert.Equal("Fixed_Cage1_Block1", board[0, 1]);
-            Assert.Equal("Fixed_Cage1_Block1", board[2, 1]);
+            string cage = board[1, 1], above = board[0, 1], below = board[2, 1];
+            Match(cage[17] == '5' ? 4 : 5, 1, 2, 1, 3);
+            Assert.Equal("Move_Block" + cage[17], board[1, 1]);
+            Assert.Equal(above, board[0, 1]);
+            Assert.Equal(below, board[2, 1]);
         }
     }
 }

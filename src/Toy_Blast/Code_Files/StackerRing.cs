@@ -15,6 +15,9 @@ namespace Toy_Blast.Code_Files
     {
         public bool can_remove;
         private bool is_touched;
+        // GamePlay.moves when the last ring came off: a tap in the first frame at rest comes
+        // before Update clears is_touched, and is a new move all the same.
+        private int touched_at = -1;
         private Vector2 position;
         private Point[] _listOfPoint = new Point[4];
         private List<int> rings = new List<int>();
@@ -47,9 +50,10 @@ namespace Toy_Blast.Code_Files
             {
                 if (_row == _listOfPoint[i].X && _col == _listOfPoint[i].Y)
                 {
-                    if (!is_touched && rings.Count > 0 && (_color == "" || _color == rings[rings.Count - 1].ToString()))
+                    if ((!is_touched || touched_at != GamePlay.moves) && rings.Count > 0 && (_color == "" || _color == rings[rings.Count - 1].ToString()))
                     {
                         is_touched = true;
+                        touched_at = GamePlay.moves;
                         rings.RemoveAt(rings.Count - 1);
                         GamePlay.Instance.colored_brick.PlaySound();
                         GamePlay.Instance.screenManager.tweenManager.killTarget(_shake);
