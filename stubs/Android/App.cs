@@ -4,6 +4,7 @@ using Android.Content;
 using Android.Content.PM;
 using Android.OS;
 using Android.Views;
+using Microsoft.Xna.Framework.Input;
 
 namespace Android.App
 {
@@ -64,12 +65,18 @@ namespace Android.App
 
     public class AlertDialog
     {
-        // Builds nothing visible: Show writes the dialog's title and buttons to the console.
+        // The dialog on screen. Desktop draws none: it is answered from the game window's keys (TouchScreen).
+        private static volatile Builder shown;
+
         public class Builder
         {
             private string title;
             private string positive;
             private string negative;
+            private EventHandler<DialogClickEventArgs> onPositive;
+            private EventHandler<DialogClickEventArgs> onNegative;
+            private bool cancelable = true;
+            private IDialogInterfaceOnCancelListener onCancel;
 
             public Builder(Context context)
             {
@@ -84,28 +91,57 @@ namespace Android.App
             public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler)
             {
                 positive = text;
+                onPositive = handler;
                 return this;
             }
 
             public Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler)
             {
                 negative = text;
+                onNegative = handler;
                 return this;
             }
 
             public Builder SetCancelable(bool cancelable)
             {
+                this.cancelable = cancelable;
                 return this;
             }
 
             public Builder SetOnCancelListener(IDialogInterfaceOnCancelListener listener)
             {
+                onCancel = listener;
                 return this;
             }
 
+            // Writes the title and the key that picks each button.
             public void Show()
             {
-                Console.WriteLine("AlertDialog: " + title + " [" + positive + "] [" + negative + "]");
+                Console.WriteLine("AlertDialog: " + title + " [Y: " + positive + "] [N: " + negative + "]" + (cancelable ? " [Escape: cancel]" : ""));
+                shown = this;
+            }
+
+            // A shown dialog takes every key, as it is modal: Y and N pick its buttons, back (Escape) cancels it if it
+            // may be cancelled. The handler runs on the calling (game) thread. False when no dialog is shown.
+            internal static bool Answer(Keys key)
+            {
+                Builder dialog = shown;
+                if (dialog == null)
+                {
+                    return false;
+                }
+                EventHandler<DialogClickEventArgs> handler = key == Keys.Y ? dialog.onPositive : key == Keys.N ? dialog.onNegative : null;
+                if (handler != null)
+                {
+                    shown = null;
+                    handler(null, new DialogClickEventArgs());
+                }
+                else if (key == Keys.Escape && dialog.cancelable)
+                {
+                    shown = null;
+                    dialog.onCancel?.OnCancel(null);
+                }
+                return true;
             }
         }
     }

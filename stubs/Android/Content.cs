@@ -89,11 +89,11 @@ namespace Android.Content.PM
 
     public class PackageManager
     {
-        // A desktop browser handles http and https links; nothing else (e.g. market://) has a handler.
+        // A desktop browser handles http and https links, and the store link (market://) is taken as the store's app.
         public IList<ResolveInfo> QueryIntentActivities(Intent intent, int flags)
         {
             string link = intent.Data.ToString();
-            if (link.StartsWith("http://") || link.StartsWith("https://"))
+            if (link.StartsWith("http://") || link.StartsWith("https://") || link.StartsWith("market://"))
             {
                 return new List<ResolveInfo> { new ResolveInfo() };
             }

@@ -1,5 +1,7 @@
-// Stands in for the Android touch screen: the left mouse button is one finger on TouchPanel.
+// Stands in for the Android touch screen and keys: the left mouse button is one finger on TouchPanel, Escape is
+// the back key, and a shown dialog takes the keys that answer it.
 using System.Reflection;
+using Android.App;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Input.Touch;
@@ -14,6 +16,7 @@ namespace Android
 
         private bool down;
         private Vector2 last;
+        private KeyboardState lastKeys;
 
         public TouchScreen(Game game) : base(game)
         {
@@ -31,6 +34,20 @@ namespace Android
         {
             MouseState mouse = Mouse.GetState();
             Feed(mouse.LeftButton == ButtonState.Pressed, new Vector2(mouse.X, mouse.Y));
+            Feed(Keyboard.GetState());
+        }
+
+        // Keys count once a press. Back reaches the game as MonoGame-Android reports it: the GamePad's Back button.
+        public void Feed(KeyboardState keys)
+        {
+            foreach (Keys key in keys.GetPressedKeys())
+            {
+                if (lastKeys.IsKeyUp(key) && !AlertDialog.Builder.Answer(key) && key == Keys.Escape)
+                {
+                    GamePad.Back = true;
+                }
+            }
+            lastKeys = keys;
         }
 
         // One finger: pressed, moved while held, released; position in window pixels.

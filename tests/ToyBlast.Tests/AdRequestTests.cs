@@ -52,6 +52,8 @@ namespace ToyBlast.Tests
                 ad.RequestAd();
                 game.Until(() => ad.Adimage != ScreenManager._instance.blank, 600);
                 Assert.Contains("Update Available", said.ToString());
+                game.Press(Microsoft.Xna.Framework.Input.Keys.Y);
+                Assert.Contains("StartActivity: android.intent.action.VIEW market://details?id=ToyBlast", said.ToString());
                 Assert.True(ScreenManager.isNewVersionAvailable);
                 Assert.Equal(ScreenManager.RewardPriorityFirst.Unity, ScreenManager._instance._reward_priority);
                 Assert.Equal("https://example.org/ad", ad.CLickURL);

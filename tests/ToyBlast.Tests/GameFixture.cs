@@ -128,6 +128,23 @@ namespace ToyBlast.Tests
             });
         }
 
+        /// <summary>A key pressed and let go in the game window, through the touch screen's keys.</summary>
+        public void Press(Microsoft.Xna.Framework.Input.Keys key)
+        {
+            Do(() =>
+            {
+                foreach (IGameComponent component in Game.Components)
+                {
+                    if (component is Android.TouchScreen touch)
+                    {
+                        touch.Feed(new Microsoft.Xna.Framework.Input.KeyboardState(key));
+                        touch.Feed(new Microsoft.Xna.Framework.Input.KeyboardState());
+                    }
+                }
+                Step();
+            });
+        }
+
         public void Dispose()
         {
             work.CompleteAdding();

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using DBHelper;
+using Microsoft.Xna.Framework.Input;
 using Shared;
 using Shared.Helpers;
 using Toy_Blast;
@@ -68,12 +69,26 @@ namespace ToyBlast.Tests
         }
 
         [Fact]
-        public void BackOnTheMainMenuAsksToExit()
+        public void BackKeyOnTheMainMenuAsksToExitAndTheDialogObeysItsKeys()
         {
             game.Do(() => ScreenManager._instance.setCurrentScreen(MainPage.Instance));
             game.Frames(2);
-            string said = Console(() => game.Do(() => ScreenManager._instance.onBackKey()));
-            Assert.Contains("AlertDialog", said);
+            string said = Console(() =>
+            {
+                game.Press(Keys.Escape);
+                game.Press(Keys.Escape);
+                game.Press(Keys.N);
+            });
+            Assert.Equal(1, said.Split("Do you want to exit ?").Length - 1);
+            Assert.DoesNotContain("MoveTaskToBack", said);
+            Assert.Same(MainPage.Instance, Screen);
+
+            said = Console(() =>
+            {
+                game.Press(Keys.Escape);
+                game.Press(Keys.Y);
+            });
+            Assert.Contains("MoveTaskToBack(True)", said);
         }
 
         GameScreen Screen => game.Get(() => ScreenManager.updateableGameScreen);
@@ -83,18 +98,18 @@ namespace ToyBlast.Tests
         {
             Board board = new Board(game);
             board.Open(2);
-            game.Do(() => ScreenManager._instance.onBackKey());
+            game.Press(Keys.Escape);
             game.Frames(2);
             Assert.Same(Shared.MessageBox.Instance, Screen);
-            game.Do(() => ScreenManager._instance.onBackKey());
+            game.Press(Keys.Escape);
             Assert.Same(board.GP, Screen);
 
-            game.Do(() => ScreenManager._instance.onBackKey());
+            game.Press(Keys.Escape);
             game.Frames(2);
             game.Tap(320, 480);
             Assert.Same(board.GP, Screen);
 
-            game.Do(() => ScreenManager._instance.onBackKey());
+            game.Press(Keys.Escape);
             game.Frames(2);
             game.Tap(160, 480);
             Assert.Same(LevelPage.Instance, Screen);
@@ -107,9 +122,9 @@ namespace ToyBlast.Tests
             board.Open(2);
             game.Do(() => board.GP.FailedGame());
             game.Frames(5);
-            game.Do(() => ScreenManager._instance.onBackKey());
+            game.Press(Keys.Escape);
             Assert.Same(LevelPage.Instance, Screen);
-            game.Do(() => ScreenManager._instance.onBackKey());
+            game.Press(Keys.Escape);
             Assert.Same(MainPage.Instance, Screen);
         }
 
