@@ -112,8 +112,14 @@ namespace Shared
         {
         }
 
+        // Every screen calls this last: a screen with the house ad draws its image where a tap opens its
+        // link (ScreenManager.isClickOnAdd).
         public virtual void Draw(GameTime gameTime)
         {
+            if (isServerAddAvailable)
+            {
+                spriteBatch.Draw(screenManager._bannerAd.Adimage, screenManager.adProviderRectangle, Color.White);
+            }
         }
 
         public virtual void UpdateConfiguration()

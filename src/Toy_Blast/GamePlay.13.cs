@@ -358,17 +358,18 @@ namespace Toy_Blast
         /// </summary>
         void HitWithBlast(int row, int col, string name)
         {
-            if (name == "Move_Horizontal_Blast" || name == "Move_Vertical_Blast" || name.StartsWith("Move_Color_Blast"))
+            // As a tap fires them: each special takes its own cell as it goes off.
+            if (name == "Move_Horizontal_Blast" || name == "Move_Vertical_Blast")
             {
-                // Blanked first so no other blast fires it again.
-                _matrix[row, col] = "Blank";
                 if (name == "Move_Horizontal_Blast")
                     HorizontalGemRowBlast(row, col);
-                else if (name == "Move_Vertical_Blast")
-                    VerticalGemColumnBlast(row, col);
                 else
-                    ColorBlastCode(row, col, name.Substring(name.Length - 1));
+                    VerticalGemColumnBlast(row, col);
+                // The hammer's Action_After_Effect empties the matched list right after this hit.
+                line_Bullets[line_Bullets.Count - 1].TakeBlocks();
             }
+            else if (name.StartsWith("Move_Color_Blast"))
+                ColorBlastCode(row, col, name.Substring(name.Length - 1));
             else if (name == "Move_Bomb_Blast")
                 BombGemDeletion(row, col, true);
             else if (name == "Move_Cat_Close")

@@ -68,8 +68,11 @@ namespace ToyBlast.Tests
                 game.Frames(5);
                 game.Do(() => GamePlay.Instance.FailedGame());
                 game.Frames(120);
+                // The served image (plain orange) is drawn where a tap opens its link.
+                Microsoft.Xna.Framework.Rectangle ad_area = game.Get(() => ScreenManager._instance.adProviderRectangle);
+                Assert.Equal(new Microsoft.Xna.Framework.Color(255, 160, 0), game.Pixel(ad_area.Center.X, ad_area.Center.Y));
                 said.GetStringBuilder().Clear();
-                game.Tap(240, 40);
+                game.Tap(ad_area.Center.X, ad_area.Center.Y);
                 Assert.Contains("StartActivity: android.intent.action.VIEW https://example.org/ad", said.ToString());
             }
             finally

@@ -108,14 +108,33 @@ namespace ToyBlast.Tests
             Assert.True(met, "condition not met in " + maxFrames + " frames");
         }
 
+        // A point of the 480x800 game screen in window pixels.
+        static Vector2 Window(float x, float y)
+        {
+            ScreenManager sm = ScreenManager._instance;
+            MyCamera.Camera2D camera = (MyCamera.Camera2D)typeof(ScreenManager).GetField("_camera", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(sm);
+            return Vector2.Transform(new Vector2(x, y), camera.GetViewMatrix()) + new Vector2(sm.GraphicsDevice.Viewport.X, sm.GraphicsDevice.Viewport.Y);
+        }
+
+        /// <summary>The colour drawn at a point of the game screen by the next frame.</summary>
+        public Color Pixel(float x, float y)
+        {
+            return Get(() =>
+            {
+                Step();
+                Vector2 window = Window(x, y);
+                Color[] pixel = new Color[1];
+                Game.GraphicsDevice.GetBackBufferData(new Rectangle((int)window.X, (int)window.Y, 1, 1), pixel, 0, 1);
+                return pixel[0];
+            });
+        }
+
         /// <summary>A finger tap at a point of the 480x800 game screen, through the touch screen.</summary>
         public void Tap(float x, float y)
         {
             Do(() =>
             {
-                ScreenManager sm = ScreenManager._instance;
-                MyCamera.Camera2D camera = (MyCamera.Camera2D)typeof(ScreenManager).GetField("_camera", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(sm);
-                Vector2 window = Vector2.Transform(new Vector2(x, y), camera.GetViewMatrix()) + new Vector2(sm.GraphicsDevice.Viewport.X, sm.GraphicsDevice.Viewport.Y);
+                Vector2 window = Window(x, y);
                 foreach (IGameComponent component in Game.Components)
                 {
                     if (component is Android.TouchScreen touch)

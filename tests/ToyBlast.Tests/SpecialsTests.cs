@@ -199,6 +199,18 @@ namespace ToyBlast.Tests
         }
 
         [Fact]
+        public void HammerOnARocketFiresIt()
+        {
+            GiveBooster(0, 2);
+            board.Place(4, 4, "Move_Horizontal_Blast");
+            Booster(0);
+            board.Tap(4, 4);
+            AssertBlank(4, 4, 0, 8);
+            Assert.False(board.WasBlank(5, 4));
+            AssertUsedOne(0);
+        }
+
+        [Fact]
         public void RowBoosterClearsTheRow()
         {
             GiveBooster(1, 2);

@@ -7,6 +7,8 @@ namespace Toy_Blast.Code_Files
     {
         public int Row, Col;
         public string attaching_object;
+        // Hit already, e.g. by a big bomb that empties the matched list, so its rocket passes it by.
+        public bool is_deleted;
 
         public Block(int row, int col, string attaching_object)
         {
@@ -20,6 +22,7 @@ namespace Toy_Blast.Code_Files
         /// </summary>
         public void DeleteBlockFromList(int row, int col, bool is_merge)
         {
+            is_deleted = true;
             GamePlay.Instance.DeleteBlockFromList(row, col, -1, true, is_merge);
         }
 

@@ -22,6 +22,7 @@ namespace Pet_Blast_Rescue.Script.Code_Files
         float _distance;
         float _max_distance;
         float _fog;
+        List<Block> _blocks = new List<Block>();
 
         public Rocket(string direction, int row, int col, int bullet_number, bool show_rocket, bool create_fog, int rocket, bool can_blank, bool check_collect)
         {
@@ -51,30 +52,40 @@ namespace Pet_Blast_Rescue.Script.Code_Files
             }
         }
 
+        /// <summary>
+        /// Keeps the blocks tagged with this rocket in GamePlay._listOfMatchedBlock, which its
+        /// owner may empty before the missiles reach them.
+        /// </summary>
+        public void TakeBlocks()
+        {
+            foreach (Block block in GamePlay.Instance._listOfMatchedBlock)
+                if (block.attaching_object == _tag && !_blocks.Contains(block))
+                    _blocks.Add(block);
+        }
+
         public void Shooting(GameTime gameTime)
         {
             _distance += _speed;
             if (_fog > 0)
                 _fog -= 0.05f;
 
-            List<Block> blocks = GamePlay.Instance._listOfMatchedBlock;
-            for (int i = 0; i < blocks.Count; i++)
+            TakeBlocks();
+            for (int i = 0; i < _blocks.Count; i++)
             {
-                if (blocks[i].attaching_object == _tag)
+                Vector2 cell = new Vector2(GamePlay.leftGap + _blocks[i].Col * GamePlay.imageWidth + GamePlay.imageWidth / 2, GamePlay.upperGap + _blocks[i].Row * GamePlay.imageHeight + GamePlay.imageHeight / 2);
+                float far = _direction == "H" ? Math.Abs(cell.X - _origin.X) : Math.Abs(cell.Y - _origin.Y);
+                if (far <= _distance)
                 {
-                    Vector2 cell = new Vector2(GamePlay.leftGap + blocks[i].Col * GamePlay.imageWidth + GamePlay.imageWidth / 2, GamePlay.upperGap + blocks[i].Row * GamePlay.imageHeight + GamePlay.imageHeight / 2);
-                    float far = _direction == "H" ? Math.Abs(cell.X - _origin.X) : Math.Abs(cell.Y - _origin.Y);
-                    if (far <= _distance)
-                    {
-                        Block block = blocks[i];
-                        blocks.RemoveAt(i);
-                        i--;
+                    Block block = _blocks[i];
+                    _blocks.RemoveAt(i);
+                    i--;
+                    GamePlay.Instance._listOfMatchedBlock.Remove(block);
+                    if (!block.is_deleted)
                         block.DeleteBlockFromList(block.Row, block.Col, false);
-                    }
                 }
             }
 
-            if (_distance >= _max_distance && !blocks.Exists(b => b.attaching_object == _tag))
+            if (_distance >= _max_distance && _blocks.Count == 0)
             {
                 GamePlay.Instance.line_Bullets.Remove(this);
                 // The last rocket down lets the board fall.
