@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
@@ -108,6 +109,9 @@ namespace ToyBlast.Tests
             Assert.True(met, "condition not met in " + maxFrames + " frames");
         }
 
+        // The touch-screen stand-in that SetContentView added to the game.
+        Android.TouchScreen Touch => Game.Components.OfType<Android.TouchScreen>().First();
+
         // A point of the 480x800 game screen in window pixels.
         static Vector2 Window(float x, float y)
         {
@@ -135,14 +139,8 @@ namespace ToyBlast.Tests
             Do(() =>
             {
                 Vector2 window = Window(x, y);
-                foreach (IGameComponent component in Game.Components)
-                {
-                    if (component is Android.TouchScreen touch)
-                    {
-                        touch.Feed(true, window);
-                        touch.Feed(false, window);
-                    }
-                }
+                Touch.Feed(true, window);
+                Touch.Feed(false, window);
                 Step();
             });
         }
@@ -152,14 +150,8 @@ namespace ToyBlast.Tests
         {
             Do(() =>
             {
-                foreach (IGameComponent component in Game.Components)
-                {
-                    if (component is Android.TouchScreen touch)
-                    {
-                        touch.Feed(new Microsoft.Xna.Framework.Input.KeyboardState(key));
-                        touch.Feed(new Microsoft.Xna.Framework.Input.KeyboardState());
-                    }
-                }
+                Touch.Feed(new Microsoft.Xna.Framework.Input.KeyboardState(key));
+                Touch.Feed(new Microsoft.Xna.Framework.Input.KeyboardState());
                 Step();
             });
         }
