@@ -62,10 +62,7 @@ namespace Shared
         {
             base.OnCreate(bundle);
             userAgent = "";
-            if (_instance == null)
-            {
-                _instance = this;
-            }
+            _instance = this;
             DBHelper.DatabaseHelperClass DatabaseHelper = new DBHelper.DatabaseHelperClass();
             DatabaseHelper.CreateDatabase();
             Start game = new Start();
@@ -158,7 +155,8 @@ namespace Shared
         }
         /// <summary>
         /// If the player closes a moves video before being rewarded, GamePlay is told so it can go
-        /// on without the moves. A closed coins video clears free_coins for the next video.
+        /// on without the moves. A closed coins video keeps free_coins, since ironSource may send
+        /// its reward after the close; the moves video clears it when it is asked for.
         /// </summary>
         public void OnRewardedVideoAdClosed()
         {
@@ -168,10 +166,6 @@ namespace Shared
                 {
                     Toy_Blast.GamePlay.Instance.UserClosedVideoWithoutReward();
                 }
-            }
-            else
-            {
-                free_coins = false;
             }
         }
         public void OnRewardedVideoAdFailedToLoad(int errorCode)

@@ -173,12 +173,19 @@ namespace Shared
             {
                 if (!args.Cancelled && args.Error == null)
                 {
-                    adImage = Texture2D.FromStream(screenManager.GraphicsDevice, args.Result);
+                    using (Stream stream = args.Result)
+                    {
+                        adImage = Texture2D.FromStream(screenManager.GraphicsDevice, stream);
+                    }
                 }
             }
             catch
             {
 
+            }
+            finally
+            {
+                ((System.Net.WebClient)sender).Dispose();
             }
         }
 

@@ -19,7 +19,7 @@ namespace Shared
         private static AudioManager audioManager = null;
         public static AudioManager Instance { get { return audioManager; } }
         /// <summary>
-        /// If an alias is already taken, the first instance is kept and the new one is thrown away.
+        /// If an alias is already taken, the first instance is kept and the new one is disposed.
         /// </summary>
         public static void LoadSound(string contentName, string alias, ContentManager contentManager)
         {
@@ -28,6 +28,10 @@ namespace Shared
             if (!soundBank.ContainsKey(alias))
             {
                 soundBank.Add(alias, sound);
+            }
+            else
+            {
+                sound.Dispose();
             }
         }
         public static void LoadSong(string contentName, string alias, ContentManager contentManager)
@@ -168,7 +172,7 @@ namespace Shared
         }
         public static void PlaySound(string soundName, bool isLooped)
         {
-            if (MainPage.settingArray[1] == 0)
+            if (MainPage.settingArray[0] == 0)
             {
                 if (soundBank.ContainsKey(soundName))
                 {

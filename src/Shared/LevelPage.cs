@@ -46,7 +46,7 @@ namespace Shared
 
         int ygap = 90;
 
-        public Texture2D[] _textures = new Texture2D[14];
+        public Texture2D[] _textures = new Texture2D[15];
 
         public static Texture2D[] star = new Texture2D[2];
 
@@ -625,7 +625,7 @@ namespace Shared
             actualLevel = MainPage.LevelNumber;
             current_episode = 0;
             currentPage = 1;
-            for (int i = 0; i <= this.noOfPages; i++)
+            for (int i = 1; i <= this.noOfPages; i++)
             {
                 if (actualLevel <= i * NumberOfColoumn * NumberOfRow)
                 {                    

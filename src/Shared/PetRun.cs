@@ -26,6 +26,7 @@ namespace Shared
         /// </summary>
         public PetRun(string index, float x,float y)
         {
+            Toy_Name = index;
             direction = "Left";
             speed = 5;
             _position = new Vector2(x, y);

@@ -71,8 +71,8 @@ namespace Shared
         public override void Update(GameTime gameTime)
         {
 
-            // There is no settle check here, so taps count during the slide-in. The hit boxes use
-            // the settled positions, with the tween offset at zero.
+            // There is no settle check here, so taps count during the slide-in. The hit boxes move
+            // with the tween offset, as the buttons are drawn.
             while (TouchPanel.IsGestureAvailable)
             {
                 gesture = TouchPanel.ReadGesture();
@@ -80,13 +80,13 @@ namespace Shared
                 {
                     // The rewarded video is started through the activity's RunOnUiThread, because
                     // Android UI work must run on the UI thread.
-                    if (screenManager.checkPoints(new Rectangle((Device_Width - GamePlay.Instance._assets[10].Width) / 2, 520, GamePlay.Instance._assets[10].Width, GamePlay.Instance._assets[10].Height)))
+                    if (screenManager.checkPoints(new Rectangle((Device_Width - GamePlay.Instance._assets[10].Width) / 2, 520 + (int)_tween.Location.Y, GamePlay.Instance._assets[10].Width, GamePlay.Instance._assets[10].Height)))
                     {
-
+                        Activity1.free_coins = false;
                         ((Android.App.Activity)screenManager._activiy).RunOnUiThread(screenManager.ShowRewardedVideo);
                         break;
                     }
-                    else if (screenManager.checkPoints(new Rectangle(370, 310, LevelPage.Instance._textures[10].Width, LevelPage.Instance._textures[10].Height)))
+                    else if (screenManager.checkPoints(new Rectangle(370, 310 + (int)_tween.Location.Y, LevelPage.Instance._textures[10].Width, LevelPage.Instance._textures[10].Height)))
                     {
                         GamePlay.Instance.UserClosedVideoWithoutReward();
                         break;

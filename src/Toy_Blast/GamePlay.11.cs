@@ -368,7 +368,7 @@ namespace Toy_Blast
 			}
             else
             {
-				Tween.set(_tweenObject, 3).target(0.2f, 0.2f);
+				Tween.set(_tweenObject, 3).target(0.2f, 0.2f).start(screenManager.tweenManager);
 				Tween.to(_tweenObject, 1, 0.5f).target(pos.X, pos.Y).ease(TweenEquations.easeInBack).Delay(delay).start(screenManager.tweenManager);
 			}
 		}
@@ -392,8 +392,8 @@ namespace Toy_Blast
 					}
 				}
 			}
-			spriteBatch.Draw(gameBackground, Rectangle(0, upperGap, leftGap, imageHeight * cols),
-									Rectangle(gameBackgroundSource.X, gameBackgroundSource.Y + upperGap, leftGap, imageHeight * cols), Color.White);
+			spriteBatch.Draw(gameBackground, Rectangle(0, upperGap, leftGap, imageHeight * rows),
+									Rectangle(gameBackgroundSource.X, gameBackgroundSource.Y + upperGap, leftGap, imageHeight * rows), Color.White);
 		}
 
 		/// <summary>

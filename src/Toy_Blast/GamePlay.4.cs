@@ -440,25 +440,26 @@ namespace Toy_Blast
 
             // This converts on-board counts into how many still need spawning. For example, a
             // target of 10 with 3 on the board leaves 7. A count above the target goes negative,
-            // and the loops below then add nothing. A toy kind with no matching target keeps its
-            // on-board count, and that many are queued.
+            // and the loops below then add nothing. The counts are negated first, so a toy kind
+            // with no matching target stays at or below zero and none are queued.
+            red = -red; yellow = -yellow; blue = -blue; green = -green;
             for (int i = 0; i < _list_of_target.Count; i++)
             {
                 if (_list_of_target[i].Index == "Move_Toy_One")
                 {
-                    red = _list_of_target[i].Target_count - red;
+                    red = _list_of_target[i].Target_count + red;
                 }
                 else if (_list_of_target[i].Index == "Move_Toy_Two")
                 {
-                    yellow = _list_of_target[i].Target_count - yellow;
+                    yellow = _list_of_target[i].Target_count + yellow;
                 }
                 else if (_list_of_target[i].Index == "Move_Toy_Three")
                 {
-                    blue = _list_of_target[i].Target_count - blue;
+                    blue = _list_of_target[i].Target_count + blue;
                 }
                 else if (_list_of_target[i].Index == "Move_Toy_Four")
                 {
-                    green = _list_of_target[i].Target_count - green;
+                    green = _list_of_target[i].Target_count + green;
                 }
             }
 

@@ -925,8 +925,8 @@ namespace Toy_Blast
             float delta_x = 112 * help_box_scale;
             float delta_y = 0 * help_box_scale;
 
-            // Drawn 70 pixels below yHelp. The text offset uses the same 70, so the two must
-            // change together.
+            // Drawn 70 pixels below yHelp. The text, the continue button and its hit box in Update
+            // use the same 70, so they must change together.
             spriteBatch.Draw(SpriteArray[5], new Rectangle(xHelp, yHelp + 70, w_greyBox, h_grayBox), Color.White);
             String[] message_array = message.Split('#');
             for (index = 0; index < message_array.Length; ++index)
@@ -942,13 +942,12 @@ namespace Toy_Blast
 
             }
             // The continue button is placed at the box's right edge, with its vertical centre on
-            // the box's bottom edge. Its y position does not include the 70-pixel offset used for
-            // the box, so it is tied to the box only while that offset stays 70.
-            spriteBatch.Draw(_assets[25], new Vector2(xHelp + w_greyBox - _assets[25].Width, yHelp + h_grayBox - _assets[25].Height / 2),
+            // the box's bottom edge.
+            spriteBatch.Draw(_assets[25], new Vector2(xHelp + w_greyBox - _assets[25].Width, yHelp + 70 + h_grayBox - _assets[25].Height / 2),
                                     Color.White);
             // The label is centred on the button at a fixed scale of 0.35 and sits 13 pixels below
             // the button's top edge.
-            spriteBatch.DrawString(NEW_FONT, "CONTINUE", new Vector2(xHelp + w_greyBox - _assets[25].Width + (_assets[25].Width - 0.35f * NEW_FONT.MeasureString("CONTINUE").Width) / 2, yHelp + h_grayBox - _assets[25].Height / 2 + 13),
+            spriteBatch.DrawString(NEW_FONT, "CONTINUE", new Vector2(xHelp + w_greyBox - _assets[25].Width + (_assets[25].Width - 0.35f * NEW_FONT.MeasureString("CONTINUE").Width) / 2, yHelp + 70 + h_grayBox - _assets[25].Height / 2 + 13),
                 Color.White, 0.0f, new Vector2(0, 0), 0.35f, SpriteEffects.None, 0.0f);
         }
     }

@@ -137,6 +137,7 @@ namespace Toy_Blast
         public bool canGoFurther;
         bool noMoreMatch;
         bool noMoreMatchText;
+        int shuffle_tries;
 
         public static bool is_user_rewarded;
 

@@ -515,10 +515,10 @@ namespace Toy_Blast
                     if (isDrawHelp)
                     {
                         // The close button's hit box sits at the right edge of the scaled help
-                        // box, centred vertically on its bottom edge.
+                        // box, drawn 70 pixels below yHelp, centred vertically on its bottom edge.
                         int _textWidth = (int)(SpriteArray[5].Width * help_box_scale);
                         int _textHeight = (int)(SpriteArray[5].Height * help_box_scale);
-                        if (screenManager.checkPoints(Vector2(xHelp + _textWidth - _assets[25].Width, yHelp + _textHeight - _assets[25].Height / 2), _assets[25].Width, _assets[25].Height))
+                        if (screenManager.checkPoints(Vector2(xHelp + _textWidth - _assets[25].Width, yHelp + 70 + _textHeight - _assets[25].Height / 2), _assets[25].Width, _assets[25].Height))
                         {
                             _DrawHelp = false;
                             isDrawHelp = false;

@@ -514,9 +514,11 @@ namespace Toy_Blast
                 _matrix[row, col] = _list_of_swap_elements[i]._image._imageName;
                 _bombMovesMatrix[row, col] = _list_of_swap_elements[i].bomb_count;
             }
-            // The shuffle is kept only if it leaves a match.
-            if(is_Match_Available_Check())
+            // The shuffle is kept if it leaves a match, or after 100 rejected tries, since some
+            // boards can form no match in any arrangement.
+            if(is_Match_Available_Check() || ++shuffle_tries >= 100)
             {
+                shuffle_tries = 0;
                 for(int i=0;i<_list_of_swap_elements.Count;i++)
                 {
                     _matrix[_swap_elements[i].Row, _swap_elements[i].Col] = "Blank";
@@ -527,7 +529,7 @@ namespace Toy_Blast
             else
             {
                 // On rejection, names and bomb counters go back to their source cells and the
-                // shuffle is retried recursively until a match appears.
+                // shuffle is retried recursively.
                 for (int i = 0; i < _list_of_swap_elements.Count; i++)
                 {
                     int row = _list_of_swap_elements[i].row;

@@ -20,7 +20,7 @@ namespace Toy_Blast
         public static Vector2 shoot_position;
         private static int sound;
 
-        public JumpingMatrixObjects(int row, int col, string setIndex, int _maxDelay = 0)
+        public JumpingMatrixObjects(int row, int col, string setIndex, int _maxDelay = 1)
         {
             this.row = row;
             this.col = col;
@@ -32,7 +32,7 @@ namespace Toy_Blast
         public void Update()
         {
             // Delay counts Update calls, not time. _shoot exists only once delay reaches maxDelay,
-            // so the arrival branch relies on a maxDelay of at least 1.
+            // so the arrival branch relies on a maxDelay of at least 1, the default.
             if (delay < maxDelay)
             {
                 delay++;

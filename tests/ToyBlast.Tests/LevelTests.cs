@@ -42,6 +42,13 @@ namespace ToyBlast.Tests
             Assert.Equal(9, game.Get(() => GamePlay.rows));
             Assert.NotEmpty(game.Get(() => board.GP._list_of_target));
             Assert.True(game.Get(() => GamePlay.moves) > 0);
+
+            // With no level reached yet the map still opens on chapter one.
+            int reached = game.Get(() => MainPage.LevelNumber);
+            game.Do(() => MainPage.LevelNumber = 0);
+            game.Do(() => ScreenManager._instance.setCurrentScreen(LevelPage.Instance));
+            Assert.Equal(1, game.Get(() => (int)typeof(LevelPage).GetField("currentPage", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(LevelPage.Instance)));
+            game.Do(() => MainPage.LevelNumber = reached);
         }
 
         [Fact]
@@ -94,6 +101,22 @@ namespace ToyBlast.Tests
             game.Until(() => board.GP.canDetectTouch && HasPair() && !GamePlay._matrix.Cast<string>().Contains("Blank"), 1500);
             string[] after = game.Get(() => GamePlay._matrix.Cast<string>().ToArray());
             Assert.Equal(before.OrderBy(s => s), after.OrderBy(s => s));
+
+            // Cubes walled apart by bricks can never match: the shuffle gives up, and the board
+            // plays on once a match is there.
+            for (int i = 0; i < 9; i++)
+            {
+                for (int j = 0; j < 9; j++)
+                {
+                    board.Place(i, j, j % 2 == 0 && i == 8 ? "Move_Block" + (1 + j / 2) : "Fixed_Brick_Layer_Three");
+                }
+            }
+            game.Do(() => board.GP.Rearrange_finish());
+            game.Frames(300);
+            board.Place(0, 0, "Move_Block1");
+            board.Place(0, 1, "Move_Block1");
+            board.Idle();
+            Assert.Equal(7, game.Get(() => GamePlay._matrix.Cast<string>().Count(s => s?.StartsWith("Move_Block") == true)));
         }
 
         static bool HasPair()
@@ -126,6 +149,13 @@ namespace ToyBlast.Tests
             Assert.Equal(3, new DatabaseHelperClass().ReadGameInfo().LevelNumber);
             Assert.True(game.Get(() => MainPage.Instance.adventure_starList_[1]) >= 1);
             Assert.NotNull(new DatabaseHelperClass().ReadLevelInfo(2));
+            // A bonus special made with no delay leaves on its first update.
+            game.Do(() =>
+            {
+                JumpingMatrixObjects special = new JumpingMatrixObjects(0, 0, "Move_Bomb_Blast");
+                special.Update();
+                special.Update();
+            });
 
             // Next opens level 3.
             game.Frames(200);
@@ -184,7 +214,23 @@ namespace ToyBlast.Tests
             // Steps show on the furthest level reached.
             game.Do(() => MainPage.LevelNumber = 3);
             board.Open(3, false);
-            Assert.True(game.Get(() => (bool)typeof(GamePlay).GetField("isDrawHelp", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(board.GP)));
+            Assert.True(HelpShown());
+            // Continue sits on the bottom right corner of the box, drawn 70 px below yHelp.
+            Microsoft.Xna.Framework.Vector2 button = game.Get(() => new Microsoft.Xna.Framework.Vector2(
+                (int)Field("xHelp") + (int)(board.GP.SpriteArray[5].Width * (float)Field("help_box_scale")) - board.GP._assets[25].Width / 2,
+                (int)Field("yHelp") + 70 + (int)(board.GP.SpriteArray[5].Height * (float)Field("help_box_scale"))));
+            game.Tap(button.X, button.Y);
+            Assert.False(HelpShown());
+        }
+
+        object Field(string name) => typeof(GamePlay).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(board.GP);
+
+        bool HelpShown() => game.Get(() => (bool)Field("isDrawHelp"));
+
+        [Fact]
+        public void APetLoadsTheSkeletonItIsNamedFor()
+        {
+            game.Do(() => new PetRun("board_girl", 100, 400).Update(16, 0));
         }
     }
 }

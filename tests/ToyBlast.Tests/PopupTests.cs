@@ -140,6 +140,8 @@ namespace ToyBlast.Tests
                 {
                     MainPage.TotalCoins = 10;
                     GamePlay.moves = 1;
+                    // As a coins video closed without its reward leaves it.
+                    Activity1.free_coins = true;
                 });
                 board.Place(8, 0, "Move_Block1");
                 board.Place(8, 1, "Move_Block1");
@@ -179,7 +181,12 @@ namespace ToyBlast.Tests
                 Assert.Equal(50, game.Get(() => MainPage.TotalCoins));
                 Assert.Equal(50, new DatabaseHelperClass().ReadGameInfo().TotalCoins);
                 game.Do(() => game.Activity.OnRewardedVideoAdClosed());
-                Assert.False(Activity1.free_coins);
+
+                // ironSource may send the reward after the close.
+                game.Tap(473 - 40, 705 - 30);
+                game.Do(() => game.Activity.OnRewardedVideoAdClosed());
+                game.Do(() => game.Activity.OnRewardedVideoAdRewarded(new Com.Ironsource.Mediationsdk.Model.Placement(10)));
+                Assert.Equal(60, game.Get(() => MainPage.TotalCoins));
             }
             finally
             {
