@@ -63,8 +63,7 @@ namespace Shared
             base.OnCreate(bundle);
             userAgent = "";
             _instance = this;
-            DBHelper.DatabaseHelperClass DatabaseHelper = new DBHelper.DatabaseHelperClass();
-            DatabaseHelper.CreateDatabase();
+            new DBHelper.DatabaseHelperClass().CreateDatabase();
             Start game = new Start();
             SetContentView((View)game.Services.GetService(typeof(View)));
             CreateAd();

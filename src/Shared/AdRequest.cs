@@ -16,21 +16,21 @@ namespace Shared
     {
  
         private HttpWebRequest request;
-        private static string IPadress = "";
+        private static string IPaddress = "";
         private WebResponse response;
         private string clickURL = "";
         int adProviderCount;
         private string web_url = "http://updates.example/CheckNewVersionAndroid.aspx";
         bool getIp;
         ScreenManager screenManager;
-        public static bool IsResponseCome;
+        public static bool IsResponseReceived;
        
 
         public AdRequest(ScreenManager _screenManager,string _userAgent)
         {
             screenManager = _screenManager;
             
-            IsResponseCome = false;
+            IsResponseReceived = false;
             adProviderCount = 0;
             UserAgent = _userAgent;
         }
@@ -98,7 +98,7 @@ namespace Shared
         /// </summary>
         void AfterRequest(IAsyncResult result)
         {
-            IsResponseCome = true;
+            IsResponseReceived = true;
             try
             {
                 response = request.EndGetResponse(result);
@@ -152,9 +152,9 @@ namespace Shared
                 try
                 {
                     UrlAvailable = true;
-                    System.Net.WebClient b = new System.Net.WebClient();
-                    b.OpenReadCompleted += new OpenReadCompletedEventHandler(OnWebClientOpenReadCompleted);
-                    b.OpenReadAsync(new Uri(selected[0]));
+                    System.Net.WebClient webClient = new System.Net.WebClient();
+                    webClient.OpenReadCompleted += new OpenReadCompletedEventHandler(OnWebClientOpenReadCompleted);
+                    webClient.OpenReadAsync(new Uri(selected[0]));
                     
                 }
                 catch (Exception)
@@ -207,17 +207,17 @@ namespace Shared
 
                     if (resultString != null && resultString != "")
                     {
-                        string[] newGameVersion = resultString.Split('#');
-                        if (newGameVersion.Length > 0)
+                        string[] replyFields = resultString.Split('#');
+                        if (replyFields.Length > 0)
                         {
-                            if (Convert.ToInt32(newGameVersion[0]) > ScreenManager.GameVersion)
+                            if (Convert.ToInt32(replyFields[0]) > ScreenManager.GameVersion)
                             {
                                 ScreenManager.isNewVersionAvailable = true;
                             }
                         }
-                        if (newGameVersion.Length > 1)
+                        if (replyFields.Length > 1)
                         {
-                            if (Convert.ToInt32(newGameVersion[1]) == 1)
+                            if (Convert.ToInt32(replyFields[1]) == 1)
                             {
                                 ScreenManager._instance._reward_priority = ScreenManager.RewardPriorityFirst.Unity;
                             }

@@ -11,9 +11,9 @@ namespace Shared
         string sound_name;
         int max_instance;
         int instance_number;
-        public AudioEffect(string _sound, int _max_instance)
+        public AudioEffect(string _sound_name, int _max_instance)
         {
-            sound_name = _sound;
+            sound_name = _sound_name;
             max_instance = _max_instance;
         }
         public void PlaySound()

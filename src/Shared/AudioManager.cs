@@ -184,7 +184,7 @@ namespace Shared
                 }
             }
         }
-        public static bool ReturnSoundState(string soundName)
+        public static bool IsSoundPlaying(string soundName)
         {
             if (MainPage.settingArray[0] == 0)
             {
@@ -206,11 +206,11 @@ namespace Shared
         /// </summary>
         public static void PlayEffect(string effectName)
         {
-            if (ReturnSoundState(effectName))
+            if (IsSoundPlaying(effectName))
             {
-                if (ReturnSoundState(effectName + "1"))
+                if (IsSoundPlaying(effectName + "1"))
                 {
-                    if (ReturnSoundState(effectName + "2"))
+                    if (IsSoundPlaying(effectName + "2"))
                     {
                         PlaySound(effectName);
                     }

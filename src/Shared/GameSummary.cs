@@ -129,14 +129,14 @@ namespace Shared
                 DBHelper.DatabaseHelperClass dbh = new DBHelper.DatabaseHelperClass();
                 // The best score is read before this level's result has been written back to the
                 // database.
-                DBHelper.tblStar tb = dbh.ReadLevelInfo(GamePlay.levelNumber);
+                DBHelper.tblStar levelRecord = dbh.ReadLevelInfo(GamePlay.levelNumber);
                 starCount = GamePlay.starCount;
                 
                 currentScore = GamePlay.levelScore;
-                if(tb!=null)
+                if(levelRecord!=null)
                 {
                     // With no stored record for the level, the best score stays 0.
-                    best_score = Convert.ToInt32(tb.Score);
+                    best_score = Convert.ToInt32(levelRecord.Score);
                 }
                
                 _coins.Clear();
@@ -191,7 +191,7 @@ namespace Shared
             _tweenObject.Location = new Vector2(-500f, 0f);
             // The tween is set up with duration 500 here. The outgoing tween in UpdateScale uses
             // 600.
-            screenManager.UpdateTween(_tweenObject, 0, 1, 500);
+            screenManager.UpdateTween(_tweenObject, (int)GamePlay.TweenObjectValues.POSITION_X, 1, 500);
 
 		    base.ReInitialize();
 		}
@@ -249,7 +249,7 @@ namespace Shared
                                 screenManager.tweenManager.killTarget(_tweenObject);
                                 _tweenObject.Equation = TweenEngine.TweenEquations.easeInOutElastic;
                                 _tweenObject.Location = new Vector2(0f, 0f);
-                                screenManager.UpdateTween(_tweenObject, 0, 1, 600);
+                                screenManager.UpdateTween(_tweenObject, (int)GamePlay.TweenObjectValues.POSITION_X, 1, 600);
                             }
                            
                         }
@@ -336,25 +336,25 @@ namespace Shared
             int ygap = y_extra_gap_orientation;
             int xGap = x_extra_gap_orientation;
             
-            spriteBatch.Draw(GamePlay.Instance.SpriteArray[10], new Vector2(_tweenObject.Location.X  + Device_Width / 2, Device_Height / 2), null, Color.White, 0f, new Vector2(GamePlay.Instance.SpriteArray[10].Width / 2, GamePlay.Instance.SpriteArray[10].Height / 2), 0.65f, SpriteEffects.None, 0f);
+            spriteBatch.Draw(GamePlay.Instance.SpriteArray[(int)SpriteEnum.Bg_Popup], new Vector2(_tweenObject.Location.X  + Device_Width / 2, Device_Height / 2), null, Color.White, 0f, new Vector2(GamePlay.Instance.SpriteArray[(int)SpriteEnum.Bg_Popup].Width / 2, GamePlay.Instance.SpriteArray[(int)SpriteEnum.Bg_Popup].Height / 2), 0.65f, SpriteEffects.None, 0f);
              spriteBatch.DrawString(Bitmap_Font, "LEVEL FAILED", new Vector2(70 + (Device_Width - 0.8f * Bitmap_Font.MeasureString("LEVEL FAILED").Width) / 2 + _tweenObject.Location.X,   315  + y_extra_gap_orientation), Color.DeepSkyBlue, 0.0f, new Vector2(0f, 0f), 0.8f, SpriteEffects.None, 0f, null);
 
              ygap = y_extra_gap_orientation;
 
-             Vector2 _tempTransLation = _tweenObject.Location;
+             Vector2 _translation = _tweenObject.Location;
             // The goal icons are centred from their count at 65 per icon but spaced 70 apart. The
             // extra 55 shifts the whole row to the right.
             float x = (Device_Width - GamePlay.Instance._list_of_target.Count * 65) / 2 + 55;
              for (int i = 0; i < GamePlay.Instance._list_of_target.Count; i++)
              {
-                 GamePlay.Instance._list_of_target[i].Draw(spriteBatch, new Vector2( x + i * 70, Initial_YGap + 240 + ygap) + _tempTransLation, 1f);
+                 GamePlay.Instance._list_of_target[i].Draw(spriteBatch, new Vector2( x + i * 70, Initial_YGap + 240 + ygap) + _translation, 1f);
 
                  // Each goal gets one of two marks depending on whether its Level_display_count is
                  // still above 0.
                  if (GamePlay.Instance._list_of_target[i].Level_display_count > 0)
-                     spriteBatch.Draw(GamePlay.Instance.SpriteArray[8], new Vector2( x + i * 70 - 3, Initial_YGap + 240 + ygap + 28) + new Vector2(62, 0) + _tempTransLation, null, Color.White, 0f, new Vector2(GamePlay.Instance.SpriteArray[8].Width / 2, GamePlay.Instance.SpriteArray[8].Height / 2), 0.75f, SpriteEffects.None, 0f);
+                     spriteBatch.Draw(GamePlay.Instance.SpriteArray[8], new Vector2( x + i * 70 - 3, Initial_YGap + 240 + ygap + 28) + new Vector2(62, 0) + _translation, null, Color.White, 0f, new Vector2(GamePlay.Instance.SpriteArray[8].Width / 2, GamePlay.Instance.SpriteArray[8].Height / 2), 0.75f, SpriteEffects.None, 0f);
                  else
-                     spriteBatch.Draw(GamePlay.Instance.SpriteArray[9], new Vector2(x + i * 70 - 3, Initial_YGap + 240 + ygap + 28) + new Vector2(62, 0) + _tempTransLation, null, Color.White, 0f, new Vector2(GamePlay.Instance.SpriteArray[9].Width / 2, GamePlay.Instance.SpriteArray[9].Height / 2), 0.75f, SpriteEffects.None, 0f);
+                     spriteBatch.Draw(GamePlay.Instance.SpriteArray[9], new Vector2(x + i * 70 - 3, Initial_YGap + 240 + ygap + 28) + new Vector2(62, 0) + _translation, null, Color.White, 0f, new Vector2(GamePlay.Instance.SpriteArray[9].Width / 2, GamePlay.Instance.SpriteArray[9].Height / 2), 0.75f, SpriteEffects.None, 0f);
                     
             }
 
@@ -438,7 +438,7 @@ namespace Shared
 
                     if (isStartCoins ==false)
                     {
-                        float radius = 0.0f;
+                        float delay = 0.0f;
                         for (int i=0;i<_coins.Count;i++)
                         {
                             // Coin i starts 0.2 s later than coin i-1, so five coins start at 0,
@@ -447,21 +447,21 @@ namespace Shared
                             // (47, 44) near the coin counter.
                             Timeline.createParallel().beginParallel().
                                beginSequence().
-                               push(Tween.to(_coins[i], 3, 0.5f).target(1.2f, 1.2f).
+                               push(Tween.to(_coins[i], (int)GamePlay.TweenTexture2DValues.SCALE, 0.5f).target(1.2f, 1.2f).
                                ease(TweenEquations.easeNone)).
                                 
-                               push(Tween.to(_coins[i], 3, 1f).target(1f, 1f).
+                               push(Tween.to(_coins[i], (int)GamePlay.TweenTexture2DValues.SCALE, 1f).target(1f, 1f).
                                ease(TweenEquations.easeNone)).
 
                                 end().
-                                push(Tween.to(_coins[i], 1, 1.5f).target(47f, 44f).      //47,44
+                                push(Tween.to(_coins[i], (int)GamePlay.TweenTexture2DValues.POSITION_X, 1.5f).target(47f, 44f).      //47,44
                                 ease(TweenEquations.easeInBack)).
                                 end().
 
-                                Delay(radius).
+                                Delay(delay).
                                 start(screenManager.tweenManager);
 
-                            radius +=0.2f;
+                            delay +=0.2f;
                         }
                         // The coin tweens are started only once per showing. ReInitialize sets
                         // this flag back to false.

@@ -25,14 +25,14 @@ namespace Shared
 
         public static int actualLevel = 0;
         private int xGap;
-        private float CurrentYCord;
+        private float CurrentYCoord;
         Vector2 tappingPosition;
         bool isTap = false;
         private int tempLevelNumber;
 
         int NumberOfRow = 6;
 
-        int NumberOfColoumn = 4;
+        int NumberOfColumn = 4;
 
         int button_height = 90;
 
@@ -76,12 +76,12 @@ namespace Shared
 
         private int lengthOfInt;
 
-        private int temp;
+        private int buttonLevelNumber;
 
         private Vector2 levelButtonPosition;
 
 
-        string str1;
+        string levelText;
 
         int storer;
 
@@ -627,7 +627,7 @@ namespace Shared
             currentPage = 1;
             for (int i = 1; i <= this.noOfPages; i++)
             {
-                if (actualLevel <= i * NumberOfColoumn * NumberOfRow)
+                if (actualLevel <= i * NumberOfColumn * NumberOfRow)
                 {                    
                     currentPage = i;
                     break;
@@ -636,7 +636,7 @@ namespace Shared
             }
 
             _tween.Equation = TweenEngine.TweenEquations.easeOutBack;
-            screenManager.UpdateTween(_tween, 0, 0.5f, -((currentPage - 1) * Device_Width) );
+            screenManager.UpdateTween(_tween, (int)GamePlay.TweenObjectValues.POSITION_X, 0.5f, -((currentPage - 1) * Device_Width) );
 
             isTweenUpdate = true;
            
@@ -646,13 +646,13 @@ namespace Shared
             _tweenObject.Location = new Vector2(0, -15);
             _tweenObject.Equation = TweenEngine.TweenEquations.easeOutBounce;
 
-            Tween.to(_tweenObject, 1, 1f)
+            Tween.to(_tweenObject, (int)GamePlay.TweenObjectValues.POSITION_Y, 1f)
                 .target(0, 0)
                 .ease(TweenEngine.TweenEquations.easeOutBounce).repeatYoyo(100,0.1f).start(this.screenManager.tweenManager);
 
 
             isTap = false;
-            this.CurrentYCord = 0;
+            this.CurrentYCoord = 0;
             TotalStars = 0;
 
             _tween.Equation = TweenEngine.TweenEquations.easeOutBack;
@@ -703,7 +703,7 @@ namespace Shared
 
         public override void LoadContent()
         {
-            xGap = (Device_Width - (button_width * NumberOfColoumn + xGapBetweenButtons * (NumberOfColoumn - 1))) / 2;
+            xGap = (Device_Width - (button_width * NumberOfColumn + xGapBetweenButtons * (NumberOfColumn - 1))) / 2;
 
             star[0] = LoadAsset<Texture2D>("gamePage\\star");
             star[1] = LoadAsset<Texture2D>("gamePage\\star1");
@@ -733,7 +733,7 @@ namespace Shared
             GamePlay._sprites.Clear();
 
             PList plist = new PList();
-            PList p33list = new PList();
+            PList frameList = new PList();
 
             //files to read
             string[] fileName = { "_images.xml", "animation.xml", "numbers.xml" };
@@ -744,12 +744,12 @@ namespace Shared
             {
                 PList plist1 = new PList();
                 plist1.Load(fileName[f]);
-                p33list = (PList)plist1["frames"];
-                foreach (KeyValuePair<string, object> entry in p33list)
+                frameList = (PList)plist1["frames"];
+                foreach (KeyValuePair<string, object> entry in frameList)
                 {
 
                     string key = entry.Key.Replace(".png", "");
-                    PList pl = (PList)p33list[entry.Key];
+                    PList pl = (PList)frameList[entry.Key];
                     string rectangle = (string)pl["frame"];
                     bool rotated = (bool)pl["rotated"];
 
@@ -777,7 +777,7 @@ namespace Shared
 
 
             PList plist = new PList();
-            PList p33list = new PList();
+            PList frameList = new PList();
 
             //files to read
             string[] fileName = { "480X320_3.xml" };
@@ -788,12 +788,12 @@ namespace Shared
             {
                 PList plist1 = new PList();
                 plist1.Load(fileName[f]);
-                p33list = (PList)plist1["frames"];
-                foreach (KeyValuePair<string, object> entry in p33list)
+                frameList = (PList)plist1["frames"];
+                foreach (KeyValuePair<string, object> entry in frameList)
                 {
 
                     string key = entry.Key.Replace(".png", "");
-                    PList pl = (PList)p33list[entry.Key];
+                    PList pl = (PList)frameList[entry.Key];
                     string rectangle = (string)pl["textureRect"];
                     bool rotated = (bool)pl["textureRotated"];
                     GamePlay._sprites.Add(key, new SpriteFrame(rectangle, rotated, false, false));
@@ -805,13 +805,13 @@ namespace Shared
         public override void UpdateConfiguration()
         {
             play_button_y = 600;
-            _close_button_position = new Point((int)(375), 170);
+            _close_button_position = new Point(375, 170);
 
             level_button_scale = 0.4f;
 
 
 
-            this.CurrentYCord = 0;
+            this.CurrentYCoord = 0;
 
             int[] _maxMoves = new int[] { 25, 30, 14, 22, 23, 24, 24, 24, 18,
 
@@ -890,20 +890,20 @@ namespace Shared
                 for (int i = 0; i < this.NumberOfRow; i++)
                 {
 
-                    for (int k = 0; k < this.NumberOfColoumn; k++)
+                    for (int k = 0; k < this.NumberOfColumn; k++)
                     {
                         levelButtonPosition.X = j * Device_Width + xGap + (button_width + xGapBetweenButtons) * k + _tween.Location.X;
                         levelButtonPosition.Y = ygap + (button_height + yGapBetweenButtons) * i + 2;
-                        temp = j * NumberOfRow * NumberOfColoumn + (NumberOfColoumn * i + k + 1);
-                        str1 = Convert.ToString(temp);
-                        lengthOfInt = str1.Length;
+                        buttonLevelNumber = j * NumberOfRow * NumberOfColumn + (NumberOfColumn * i + k + 1);
+                        levelText = Convert.ToString(buttonLevelNumber);
+                        lengthOfInt = levelText.Length;
                         
 
 
                         if (actualLevel == 0) actualLevel = 1;
-                        if (actualLevel >= temp)
+                        if (actualLevel >= buttonLevelNumber)
                         {
-                            if (actualLevel == temp)
+                            if (actualLevel == buttonLevelNumber)
                             {
                                 spriteBatch.Draw(GamePlay.Instance.SpriteArray[35], levelButtonPosition - new Vector2(0, 15) + _tweenObject.Location, default(Rectangle?), Color.White);
                             }
@@ -912,9 +912,9 @@ namespace Shared
                                 spriteBatch.Draw(unlock_image, levelButtonPosition, default(Rectangle?), Color.White);
 
                                
-                                spriteBatch.DrawString(NEW_FONT, str1, levelButtonPosition + new Vector2((button_width - NEW_FONT.MeasureString(str1).Width / 2) / 2, 20), Color.White, 0, new Vector2(0, 0), 0.5f, SpriteEffects.None, 0);
+                                spriteBatch.DrawString(NEW_FONT, levelText, levelButtonPosition + new Vector2((button_width - NEW_FONT.MeasureString(levelText).Width / 2) / 2, 20), Color.White, 0, new Vector2(0, 0), 0.5f, SpriteEffects.None, 0);
 
-                                int _star = MainPage.Instance.adventure_starList_[temp - 1];
+                                int _star = MainPage.Instance.adventure_starList_[buttonLevelNumber - 1];
                                 if (_star == 1)
                                 {
                                     spriteBatch.Draw(GamePlay.Instance._assets[30], levelButtonPosition, default(Rectangle?), Color.White);
@@ -1032,8 +1032,8 @@ namespace Shared
 
             #region Call Close Button
 
-            int width = (int)MainPage.Instance.button.Width;
-            int height = (int)MainPage.Instance.button.Height;
+            int width = MainPage.Instance.button.Width;
+            int height = MainPage.Instance.button.Height;
 
             spriteBatch.Draw(_textures[10], new Vector2(_close_button_position.X, _close_button_position.Y) + _tweenObject.Location, Color.White);
 
@@ -1167,8 +1167,8 @@ namespace Shared
 
             #region Call Close Button
 
-            int width = (int)MainPage.Instance.button.Width;
-            int height = (int)MainPage.Instance.button.Height;
+            int width = MainPage.Instance.button.Width;
+            int height = MainPage.Instance.button.Height;
 
             spriteBatch.Draw(_textures[10], new Vector2(_close_button_position.X, _close_button_position.Y) + _tweenObject.Location, Color.White);
 
@@ -1193,54 +1193,54 @@ namespace Shared
                     case 0:
                         isTweenUpdate = false;
                         currentPage = Math.Abs(pageNumber) + 1;
-                        initialNumber_of_page = (currentPage - 1) * NumberOfRow * NumberOfColoumn;
+                        initialNumber_of_page = (currentPage - 1) * NumberOfRow * NumberOfColumn;
                         break;
                     case -1:
                         isTweenUpdate = false;
                         currentPage = 1 + 1;
-                        initialNumber_of_page = (currentPage - 1) * NumberOfRow * NumberOfColoumn;
+                        initialNumber_of_page = (currentPage - 1) * NumberOfRow * NumberOfColumn;
                         break;
                     case -2:
                         isTweenUpdate = false;
                         currentPage = 2 + 1;
-                        initialNumber_of_page = (currentPage - 1) * NumberOfRow * NumberOfColoumn;
+                        initialNumber_of_page = (currentPage - 1) * NumberOfRow * NumberOfColumn;
                         break;
                     case -3:
                         isTweenUpdate = false;
                         currentPage = 3 + 1;
-                        initialNumber_of_page = (currentPage - 1) * NumberOfRow * NumberOfColoumn;
+                        initialNumber_of_page = (currentPage - 1) * NumberOfRow * NumberOfColumn;
                         break;
                     case -4:
                        
                         isTweenUpdate = false;
                         currentPage = 4 + 1;
-                        initialNumber_of_page = (currentPage - 1) * NumberOfRow * NumberOfColoumn;
+                        initialNumber_of_page = (currentPage - 1) * NumberOfRow * NumberOfColumn;
                         break;
                     case -5:
                         isTweenUpdate = false;
                         currentPage = 5 + 1;
-                        initialNumber_of_page = (currentPage - 1) * NumberOfRow * NumberOfColoumn;
+                        initialNumber_of_page = (currentPage - 1) * NumberOfRow * NumberOfColumn;
                         break;
                     case -6:
                         isTweenUpdate = false;
                         currentPage = 6 + 1;
-                        initialNumber_of_page = (currentPage - 1) * NumberOfRow * NumberOfColoumn;
+                        initialNumber_of_page = (currentPage - 1) * NumberOfRow * NumberOfColumn;
                         break;
                     case -7:
                         isTweenUpdate = false;
                         currentPage = 7 + 1;
-                        initialNumber_of_page = (currentPage - 1) * NumberOfRow * NumberOfColoumn;
+                        initialNumber_of_page = (currentPage - 1) * NumberOfRow * NumberOfColumn;
                         break;
 
                     case -8:
                         isTweenUpdate = false;
                         currentPage = 8 + 1;
-                        initialNumber_of_page = (currentPage - 1) * NumberOfRow * NumberOfColoumn;
+                        initialNumber_of_page = (currentPage - 1) * NumberOfRow * NumberOfColumn;
                         break;
                     default:
                         isTweenUpdate = false;
                         currentPage = Math.Abs(pageNumber) + 1;
-                        initialNumber_of_page = (currentPage - 1) * NumberOfRow * NumberOfColoumn;
+                        initialNumber_of_page = (currentPage - 1) * NumberOfRow * NumberOfColumn;
                         break;
 
                 }
@@ -1297,7 +1297,7 @@ namespace Shared
                                     if (gesture.Delta.X < 0)
                                     {
                                         _tween.Equation = TweenEngine.TweenEquations.easeOutBack;
-                                        screenManager.UpdateTween(_tween, 0, 0.5f, -Device_Width);
+                                        screenManager.UpdateTween(_tween, (int)GamePlay.TweenObjectValues.POSITION_X, 0.5f, -Device_Width);
 
                                         isTweenUpdate = true;
                                     }
@@ -1309,14 +1309,14 @@ namespace Shared
                                             if (gesture.Delta.X > 0)
                                             {
                                                 _tween.Equation = TweenEngine.TweenEquations.easeOutBack;
-                                                screenManager.UpdateTween(_tween, 0, 0.5f, Device_Width);
+                                                screenManager.UpdateTween(_tween, (int)GamePlay.TweenObjectValues.POSITION_X, 0.5f, Device_Width);
 
                                                 isTweenUpdate = true;
                                             }
                                             else if (gesture.Delta.X < 0)
                                             {
                                                 _tween.Equation = TweenEngine.TweenEquations.easeOutBack;
-                                                screenManager.UpdateTween(_tween, 0, 0.5f, -Device_Width);
+                                                screenManager.UpdateTween(_tween, (int)GamePlay.TweenObjectValues.POSITION_X, 0.5f, -Device_Width);
 
                                                 isTweenUpdate = true;
                                             }
@@ -1326,7 +1326,7 @@ namespace Shared
                                             if (gesture.Delta.X > 0)
                                             {
                                                 _tween.Equation = TweenEngine.TweenEquations.easeOutBack;
-                                                screenManager.UpdateTween(_tween, 0, 0.5f, Device_Width);
+                                                screenManager.UpdateTween(_tween, (int)GamePlay.TweenObjectValues.POSITION_X, 0.5f, Device_Width);
 
                                                 isTweenUpdate = true;
                                             }
@@ -1338,7 +1338,7 @@ namespace Shared
                             {
                                 gestureCounter = 1;
                                 
-                                initialNumber_of_page = (currentPage - 1) * NumberOfRow * NumberOfColoumn;
+                                initialNumber_of_page = (currentPage - 1) * NumberOfRow * NumberOfColumn;
                             }
                         }
                         break;
@@ -1350,11 +1350,11 @@ namespace Shared
                                 if (currentPage > 1)
                                 {
                                     _tween.Equation = TweenEngine.TweenEquations.easeOutBack;
-                                    screenManager.UpdateTween(_tween, 0, 0.5f, Device_Width);
+                                    screenManager.UpdateTween(_tween, (int)GamePlay.TweenObjectValues.POSITION_X, 0.5f, Device_Width);
 
                                     isTweenUpdate = true;
 
-                                    initialNumber_of_page = (currentPage - 1) * NumberOfRow * NumberOfColoumn;
+                                    initialNumber_of_page = (currentPage - 1) * NumberOfRow * NumberOfColumn;
                                 }
                             }
                             else if (screenManager.checkPoints(Rectangle(Device_Width / 2 + 160, 12, 76, 76)))
@@ -1362,11 +1362,11 @@ namespace Shared
                                 if (currentPage < noOfPages)
                                 {
                                     _tween.Equation = TweenEngine.TweenEquations.easeOutBack;
-                                    screenManager.UpdateTween(_tween, 0, 0.5f, -Device_Width);
+                                    screenManager.UpdateTween(_tween, (int)GamePlay.TweenObjectValues.POSITION_X, 0.5f, -Device_Width);
 
                                     isTweenUpdate = true;
 
-                                    initialNumber_of_page = (currentPage - 1) * NumberOfRow * NumberOfColoumn;
+                                    initialNumber_of_page = (currentPage - 1) * NumberOfRow * NumberOfColumn;
                                 }
                             }
                             else
@@ -1390,7 +1390,7 @@ namespace Shared
             actualLevel = MainPage.LevelNumber;
             initialNumber_of_page = 0;
             isTap = false;
-            this.CurrentYCord = 0;
+            this.CurrentYCoord = 0;
         }
 
 
@@ -1408,11 +1408,11 @@ namespace Shared
         {
             if (isTap)
             {
-                if (screenManager.checkPoints(Rectangle(Convert.ToInt32(xGap), Convert.ToInt32(ygap), Convert.ToInt32(Device_Width - 2 * xGap), Convert.ToInt32(button_height * NumberOfRow + yGapBetweenButtons * (NumberOfRow - 1))), tappingPosition))
+                if (screenManager.checkPoints(Rectangle(xGap, ygap, Device_Width - 2 * xGap, button_height * NumberOfRow + yGapBetweenButtons * (NumberOfRow - 1)), tappingPosition))
                 {
                     for (int i = 0; i < NumberOfRow; i++)
                     {
-                        for (int j = 0; j < NumberOfColoumn; j++)
+                        for (int j = 0; j < NumberOfColumn; j++)
                         {
                             levelButtonPosition.X = xGap + (button_width + xGapBetweenButtons) * j;
                             levelButtonPosition.Y = ygap  + (button_height + yGapBetweenButtons) * i;
@@ -1420,7 +1420,7 @@ namespace Shared
 
                             if (screenManager.checkPoints(Rectangle(Convert.ToInt32(levelButtonPosition.X), Convert.ToInt32(levelButtonPosition.Y), button_width, button_height), tappingPosition))
                             {
-                                int number = initialNumber_of_page + (NumberOfColoumn * i + j + 1);
+                                int number = initialNumber_of_page + (NumberOfColumn * i + j + 1);
 
                                 if (actualLevel >= number)
                                 {
@@ -1455,7 +1455,7 @@ namespace Shared
 
             Timeline.createSequence().
                      beginSequence().
-                     push(Tween.to(_tweenObject, 1, 1.5f)
+                     push(Tween.to(_tweenObject, (int)GamePlay.TweenObjectValues.POSITION_Y, 1.5f)
                      .target(0)
                      .ease(TweenEngine.TweenEquations.easeOutElastic)).
                      end().start(this.screenManager.tweenManager);

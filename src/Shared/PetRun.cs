@@ -24,20 +24,20 @@ namespace Shared
         /// A spawn point on the left half of the screen walks right, mirrored, and starts 50 px
         /// further right. For example, with device_width 800 and x 300 it walks right from X 350.
         /// </summary>
-        public PetRun(string index, float x,float y)
+        public PetRun(string toy_name, float x,float y)
         {
-            Toy_Name = index;
+            Toy_Name = toy_name;
             direction = "Left";
             speed = 5;
             _position = new Vector2(x, y);
-            bool falg = false;
+            bool isFlip = false;
             if (x<ScreenManager._instance.device_width/2)
             {
                 direction = "Right";
-                falg =true;
+                isFlip =true;
                 _position.X += 50;
             }
-            LoadSpine(falg);
+            LoadSpine(isFlip);
         }
 
         void LoadSpine(bool isFlip)

@@ -54,7 +54,7 @@ namespace Shared
             _tween.Location = new Vector2(0, -500);
             _tween.Equation = TweenEquations.easeOutBack;
 
-            screenManager.UpdateTweenTarget(_tween, 1, 1, 0);
+            screenManager.UpdateTweenTarget(_tween, (int)GamePlay.TweenObjectValues.POSITION_Y, 1, 0);
             base.ReInitialize();
         }
 
@@ -100,7 +100,7 @@ namespace Shared
         {
             spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.9f);
 
-            int offSetY = 15;
+            int offsetY = 15;
             spriteBatch.Draw(GamePlay.Instance.SpriteArray[(int)SpriteEnum.small_popup], new Vector2(Device_Width / 2, Device_Height / 2) + _tween.Location, null, Color.White, 0f, new Vector2(GamePlay.Instance.SpriteArray[(int)SpriteEnum.small_popup].Width / 2, GamePlay.Instance.SpriteArray[(int)SpriteEnum.small_popup].Height / 2), 0.8f, 0, 0f);
 
             // '#' separates message lines. Each line is centred in a 250 px column starting at x
@@ -108,11 +108,11 @@ namespace Shared
             // at x 230.
             string[] lines = FeedbackHelper.Default.Message.Split('#');
             for (int i = 0; i < lines.Length; i++)
-                spriteBatch.DrawString(Bitmap_Font, lines[i], new Vector2(170 + (250 - Bitmap_Font.MeasureString(lines[i]).Width * 0.65f) / 2, 360 + (i * 28) - offSetY) + _tween.Location, Color.DeepSkyBlue, 0, new Vector2(0, 0), 0.65f, 0, 0);
+                spriteBatch.DrawString(Bitmap_Font, lines[i], new Vector2(170 + (250 - Bitmap_Font.MeasureString(lines[i]).Width * 0.65f) / 2, 360 + (i * 28) - offsetY) + _tween.Location, Color.DeepSkyBlue, 0, new Vector2(0, 0), 0.65f, 0, 0);
             spriteBatch.Draw(LevelPage.Instance._textures[10], new Vector2(380, 240) + _tween.Location, Color.White);
-            spriteBatch.Draw(GamePlay.Instance._assets[8], new Vector2(190, 480 + (int)_tween.Location.Y - offSetY), Color.White);
+            spriteBatch.Draw(GamePlay.Instance._assets[8], new Vector2(190, 480 + (int)_tween.Location.Y - offsetY), Color.White);
 
-            spriteBatch.DrawString(NEW_FONT, "Rate Now", new Vector2(190 + (GamePlay.Instance._assets[8].Width - NEW_FONT.MeasureString("Rate Now").Width * (0.5f)) / 2, 493 + (int)_tween.Location.Y - offSetY), Color.White, 0, new Vector2(0, 0), 0.5f, 0, 0);
+            spriteBatch.DrawString(NEW_FONT, "Rate Now", new Vector2(190 + (GamePlay.Instance._assets[8].Width - NEW_FONT.MeasureString("Rate Now").Width * (0.5f)) / 2, 493 + (int)_tween.Location.Y - offsetY), Color.White, 0, new Vector2(0, 0), 0.5f, 0, 0);
 
             base.Draw(gameTime);
         }

@@ -52,7 +52,7 @@ namespace Shared
             _tween.Location = new Vector2(0, -500);
             _tween.Equation = TweenEquations.easeOutBack;
 
-            screenManager.UpdateTweenTarget(_tween, 1, 1, 0);
+            screenManager.UpdateTweenTarget(_tween, (int)GamePlay.TweenObjectValues.POSITION_Y, 1, 0);
             base.ReInitialize();
         }
         public override void Draw(GameTime gameTime)

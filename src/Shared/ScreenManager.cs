@@ -58,7 +58,7 @@ namespace Shared
         public static SpriteFont ArialFont;
         public static GestureSample gesture1;
         public Texture2D blank;
-        public static Texture2D massageBox;
+        public static Texture2D messageBox;
         public static MouseState mouseState1;
         public TweenManager tweenManager;
         public static GameScreen updateableGameScreen;
@@ -70,7 +70,7 @@ namespace Shared
         Rectangle fadedRect;
 
         public static XDocument languageManagerDocument;
-        public static XDocument launguageDocument;
+        public static XDocument languageDocument;
         string currentCulture;
 
         private static List<string> workingList = new List<string>();
@@ -86,9 +86,9 @@ namespace Shared
         public static int GameVersion;
         public static bool isNewVersionAvailable;
 
-        public static float _backgoundScale;
+        public static float _backgroundScale;
         //To Maintain Ad
-        System.Timers.Timer t;
+        System.Timers.Timer adTimer;
         int bannerAdCount=0;
         public AdRequest _bannerAd;
         public Coin _coin_reward=new Coin();
@@ -125,7 +125,7 @@ namespace Shared
             GameVersion = 4;
             _activiy = Activity1._instance;
             MainPage.GetCScoreList();
-            // The banner request is made once here; after that the timer in t_Elapsed repeats it.
+            // The banner request is made once here; after that the timer in adTimer_Elapsed repeats it.
             _bannerAd = new AdRequest(this,"");
             _bannerAd.RequestAd();
         }
@@ -142,12 +142,12 @@ namespace Shared
             bannerAdCount = 0;
             // The timer is made only once, so a repeated Initialize does not add a second Elapsed
             // handler.
-            if (t == null)
+            if (adTimer == null)
             {
-                t = new System.Timers.Timer();
-                t.Interval = 1000;
-                t.Elapsed += new System.Timers.ElapsedEventHandler(t_Elapsed);
-                t.Start();
+                adTimer = new System.Timers.Timer();
+                adTimer.Interval = 1000;
+                adTimer.Elapsed += new System.Timers.ElapsedEventHandler(adTimer_Elapsed);
+                adTimer.Start();
             }
             base.Initialize();
         }
@@ -156,7 +156,7 @@ namespace Shared
         /// Runs on a timer pool thread once a second, not on the game or UI thread. This is why the
         /// ad calls are posted to the UI thread with RunOnUiThread.
         /// </summary>
-        protected void t_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
+        protected void adTimer_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
         {
             try
             {
@@ -491,11 +491,11 @@ namespace Shared
                 .targetRelative(relativeTargetPosition)
                 .start(tweenManager);
         }
-        public void UpdateTweenTarget(TweenAccesors.TweenObject _tweenObject, int _accessor, float duration, float relativeTargetPosition)
+        public void UpdateTweenTarget(TweenAccesors.TweenObject _tweenObject, int _accessor, float duration, float targetPosition)
         {
             Tween.to(_tweenObject, _accessor, duration)
                 .ease(_tweenObject.Equation)
-                .target(relativeTargetPosition)
+                .target(targetPosition)
                 .start(tweenManager);
         }
 
@@ -539,12 +539,12 @@ namespace Shared
             _tweenObject.setPosition(device_width / 2, device_height / 2);
             _tweenObject.setScale(0, 0);
             TweenEngine.Timeline.createSequence().beginParallel()
-                     .push(Tween.to(_tweenObject, 3, 1.5f).target(1.5f, 1.5f).ease(TweenEquations.easeOutBack))
-                    .push(Tween.to(_tweenObject, 5, 1.5f).target(1).ease(TweenEquations.easeNone))
+                     .push(Tween.to(_tweenObject, (int)Toy_Blast.GamePlay.TweenTexture2DValues.SCALE, 1.5f).target(1.5f, 1.5f).ease(TweenEquations.easeOutBack))
+                    .push(Tween.to(_tweenObject, (int)Toy_Blast.GamePlay.TweenTexture2DValues.ALPHA, 1.5f).target(1).ease(TweenEquations.easeNone))
                     .end()
                     .beginParallel()
-                    .push(Tween.to(_tweenObject, 1, 1).target(target.X, target.Y).ease(TweenEquations.easeInSine))
-                    .push(Tween.to(_tweenObject, 3, 1).target(scale, scale).ease(TweenEquations.easeInSine))
+                    .push(Tween.to(_tweenObject, (int)Toy_Blast.GamePlay.TweenTexture2DValues.POSITION_X, 1).target(target.X, target.Y).ease(TweenEquations.easeInSine))
+                    .push(Tween.to(_tweenObject, (int)Toy_Blast.GamePlay.TweenTexture2DValues.SCALE, 1).target(scale, scale).ease(TweenEquations.easeInSine))
                     .end().start(tweenManager);
             
         }
@@ -552,10 +552,10 @@ namespace Shared
         {
 
             TweenEngine.Timeline.createSequence()
-                     .push(Tween.to(_tweenObject, 3, 1f).target(1f, 1f).ease(TweenEquations.easeOutBack))
+                     .push(Tween.to(_tweenObject, (int)Toy_Blast.GamePlay.TweenTexture2DValues.SCALE, 1f).target(1f, 1f).ease(TweenEquations.easeOutBack))
                     .beginParallel()
-                    .push(Tween.to(_tweenObject, 1, .75f).target(target.X, target.Y).ease(TweenEquations.easeInSine))
-                    .push(Tween.to(_tweenObject, 5, .75f).target(0).ease(TweenEquations.easeInSine))
+                    .push(Tween.to(_tweenObject, (int)Toy_Blast.GamePlay.TweenTexture2DValues.POSITION_X, .75f).target(target.X, target.Y).ease(TweenEquations.easeInSine))
+                    .push(Tween.to(_tweenObject, (int)Toy_Blast.GamePlay.TweenTexture2DValues.ALPHA, .75f).target(0).ease(TweenEquations.easeInSine))
                     .end().start(tweenManager);
             
         }
@@ -565,20 +565,20 @@ namespace Shared
                 .target(_targetPosition.X, _targetPosition.Y)
                 .start(tweenManager);
         }
-        public void UpdateHand(TweenAccesors.TweenTexture2D _tweenObject, Vector2 target, bool isRotateBolck=false)
+        public void UpdateHand(TweenAccesors.TweenTexture2D _tweenObject, Vector2 target, bool isRotateBlock=false)
         {
             _tweenObject.setScale(.5f, .5f);
             // Both hint animations repeat 100 times, so they run for a long time unless the tween
             // is killed.
-            if(isRotateBolck)
-                Tween.to(_tweenObject, 3, 1).target(.3f, .3f).ease(TweenEquations.easeNone)
+            if(isRotateBlock)
+                Tween.to(_tweenObject, (int)Toy_Blast.GamePlay.TweenTexture2DValues.SCALE, 1).target(.3f, .3f).ease(TweenEquations.easeNone)
                     .Delay(0)
                     .repeatYoyo(100, 0)
                   .start(tweenManager);
             else 
             TweenEngine.Timeline.createParallel().beginParallel()
-            .push(Tween.to(_tweenObject, 1, 1).target(target.X, target.Y).ease(TweenEquations.easeNone))
-            .push(Tween.to(_tweenObject, 5, 2).target(.1f, .1f).ease(TweenEquations.easeNone))
+            .push(Tween.to(_tweenObject, (int)Toy_Blast.GamePlay.TweenTexture2DValues.POSITION_X, 1).target(target.X, target.Y).ease(TweenEquations.easeNone))
+            .push(Tween.to(_tweenObject, (int)Toy_Blast.GamePlay.TweenTexture2DValues.ALPHA, 2).target(.1f, .1f).ease(TweenEquations.easeNone))
             .end()
             .Delay(0)
                 .repeat(100, 0)
@@ -684,35 +684,35 @@ namespace Shared
             }
         }
 
-        public void UpdateAds(bool isTopadd, bool isBottomAd)
+        public void UpdateAds(bool isTopAd, bool isBottomAd)
         {
             if (isBottomAd)
                 _activiy.layoutBottom.Visibility = ViewStates.Visible;
             else
                 _activiy.layoutBottom.Visibility = ViewStates.Invisible;
         }
-        public bool checkPoints(Rectangle rectangleName)
+        public bool checkPoints(Rectangle rectangle)
         {
             // Converts the last gesture's screen position to virtual coordinates before
             // hit-testing. It uses gesture1, so that field must hold the current touch.
             Vector2 p = _camera.ScreenToWorld(gesture1.Position);
-            return rectangleName.Contains(Convert.ToInt32(p.X), Convert.ToInt32(p.Y));
+            return rectangle.Contains(Convert.ToInt32(p.X), Convert.ToInt32(p.Y));
         }
-        public bool checkPoints(Vector2 vectorName, int assets_Width, int assets_height)
+        public bool checkPoints(Vector2 position, int assets_width, int assets_height)
         {
             Vector2 p = _camera.ScreenToWorld(gesture1.Position);
-            if (p.X > vectorName.X && p.X < (vectorName.X + assets_Width) && p.Y > vectorName.Y && p.Y < (vectorName.Y + assets_height)) {
+            if (p.X > position.X && p.X < (position.X + assets_width) && p.Y > position.Y && p.Y < (position.Y + assets_height)) {
            
                 return true;
             }
             return false;
 
          }
-        public bool checkPoints(Rectangle rectangleName,Vector2 tappingPos)
+        public bool checkPoints(Rectangle rectangle,Vector2 tappingPos)
         {
 
             Vector2 p = _camera.ScreenToWorld(tappingPos);
-            return rectangleName.Contains(p.X, p.Y);
+            return rectangle.Contains(p.X, p.Y);
          }
 
         /// <summary>

@@ -123,7 +123,7 @@ namespace Toy_Blast
         /// </summary>
         void AddPinsAfterRotate(int row, int col)
         {
-            int _temp_listOfPins_Count = _listOfPins.Count;
+            int _pins_count_before = _listOfPins.Count;
 
             _listOfPins.Clear();
             position = new Vector2(GamePlay.leftGap + (col + 1) * GamePlay.imageWidth, GamePlay.upperGap + (row + 1) * GamePlay.imageHeight);
@@ -133,7 +133,7 @@ namespace Toy_Blast
 
             for (int i = 0; i < 4; i++)
             {
-                if (_listOfPins.Count < _temp_listOfPins_Count)
+                if (_listOfPins.Count < _pins_count_before)
                 {
                     _listOfPins.Add(new Vector2(X, Y));
                     X += 20;
@@ -147,7 +147,7 @@ namespace Toy_Blast
 
             for (int i = 0; i < 3; i++)
             {
-                if (_listOfPins.Count < _temp_listOfPins_Count)
+                if (_listOfPins.Count < _pins_count_before)
                 {
                     _listOfPins.Add(new Vector2(X, Y));
                     X += 20;
@@ -161,7 +161,7 @@ namespace Toy_Blast
 
             for (int i = 0; i < 2; i++)
             {
-                if (_listOfPins.Count < _temp_listOfPins_Count)
+                if (_listOfPins.Count < _pins_count_before)
                 {
                     _listOfPins.Add(new Vector2(X, Y));
                     X += 20;
@@ -175,7 +175,7 @@ namespace Toy_Blast
 
             for (int i = 0; i < 1; i++)
             {
-                if (_listOfPins.Count < _temp_listOfPins_Count)
+                if (_listOfPins.Count < _pins_count_before)
                 {
                     _listOfPins.Add(new Vector2(X, Y));
                     X += 20;
@@ -233,10 +233,10 @@ namespace Toy_Blast
                             // matching goal counter, if the level has that goal.
                             if (cake_layer_count == 6)
                             {
-                                int _position = -1;
-                                if (GamePlay.Instance.ResourcesToCollect("Bowling_Pin", out _position))
+                                int _collect_index = -1;
+                                if (GamePlay.Instance.ResourcesToCollect("Bowling_Pin", out _collect_index))
                                 {
-                                    GamePlay.Instance._listOfCollect.Add(new Collect(position, _position, 13, "brownie_plate_goal", 0.5f));
+                                    GamePlay.Instance._listOfCollect.Add(new Collect(position, _collect_index, 13, "brownie_plate_goal", 0.5f));
                                 }
                             }
 
@@ -247,17 +247,17 @@ namespace Toy_Blast
                             // and ease back to zero.
                             GamePlay.Instance.screenManager.tweenManager.killTarget(_tween);
                             _tween.Location = new Vector2(10, 0);
-                            Tween.to(_tween, 2, 0.3f).ease(TweenEquations.easeOutBack).target(0, 0).start(GamePlay.Instance.screenManager.tweenManager);
+                            Tween.to(_tween, (int)GamePlay.TweenObjectValues.POSITION_XY, 0.3f).ease(TweenEquations.easeOutBack).target(0, 0).start(GamePlay.Instance.screenManager.tweenManager);
 
                             GamePlay.Instance.screenManager.tweenManager.killTarget(_tween_pin);
                             _tween_pin.Location = new Vector2(15, 0);
-                            Tween.to(_tween_pin, 2, 0.4f).ease(TweenEquations.easeOutBack).target(0, 0).start(GamePlay.Instance.screenManager.tweenManager);
+                            Tween.to(_tween_pin, (int)GamePlay.TweenObjectValues.POSITION_XY, 0.4f).ease(TweenEquations.easeOutBack).target(0, 0).start(GamePlay.Instance.screenManager.tweenManager);
                         }
                     }
                     else
                     {
 
-                        int _position = -1;
+                        int _collect_index = -1;
 
                         // On a pin plate, a hit with no color always knocks a pin off and a
                         // matching color knocks one off. Any other color only shakes the plate.
@@ -265,9 +265,9 @@ namespace Toy_Blast
                         // out of range.
                         if (_color == "")
                         {
-                            if (GamePlay.Instance.ResourcesToCollect("Colored_Bowling_Pin", out _position))
+                            if (GamePlay.Instance.ResourcesToCollect("Colored_Bowling_Pin", out _collect_index))
                             {
-                                GamePlay.Instance._listOfCollect.Add(new Collect(_listOfPins[_listOfPins.Count - 1], _position, 0));
+                                GamePlay.Instance._listOfCollect.Add(new Collect(_listOfPins[_listOfPins.Count - 1], _collect_index, 0));
                             }
 
 
@@ -280,9 +280,9 @@ namespace Toy_Blast
                         }
                         else if (_color == _pin_color)
                         {
-                            if (GamePlay.Instance.ResourcesToCollect("Colored_Bowling_Pin", out _position))
+                            if (GamePlay.Instance.ResourcesToCollect("Colored_Bowling_Pin", out _collect_index))
                             {
-                                GamePlay.Instance._listOfCollect.Add(new Collect(_listOfPins[_listOfPins.Count - 1], _position, 0));
+                                GamePlay.Instance._listOfCollect.Add(new Collect(_listOfPins[_listOfPins.Count - 1], _collect_index, 0));
                             }
 
 
@@ -292,11 +292,11 @@ namespace Toy_Blast
 
                         GamePlay.Instance.screenManager.tweenManager.killTarget(_tween);
                         _tween.Location = new Vector2(10, 0);
-                        Tween.to(_tween, 2, 0.3f).ease(TweenEquations.easeOutBack).target(0, 0).start(GamePlay.Instance.screenManager.tweenManager);
+                        Tween.to(_tween, (int)GamePlay.TweenObjectValues.POSITION_XY, 0.3f).ease(TweenEquations.easeOutBack).target(0, 0).start(GamePlay.Instance.screenManager.tweenManager);
 
                         GamePlay.Instance.screenManager.tweenManager.killTarget(_tween_pin);
                         _tween_pin.Location = new Vector2(15, 0);
-                        Tween.to(_tween_pin, 2, 0.4f).ease(TweenEquations.easeOutBack).target(0, 0).start(GamePlay.Instance.screenManager.tweenManager);
+                        Tween.to(_tween_pin, (int)GamePlay.TweenObjectValues.POSITION_XY, 0.4f).ease(TweenEquations.easeOutBack).target(0, 0).start(GamePlay.Instance.screenManager.tweenManager);
                     }
 
                     // A full cake or an empty pin plate frees all four cells and returns true.
@@ -320,8 +320,7 @@ namespace Toy_Blast
                             // Three particle sprite indices per color, so color "2" gives 125, 126
                             // and 127.
                             int _index = Convert.ToInt32(_pin_color) - 1;
-                            SuperNova_Particle_Effect _temp = new SuperNova_Particle_Effect(0, position, new int[] { 122 + _index * 3, 122 + _index * 3 + 1, 122 + _index * 3 + 2, 141, 140, 141, 141, 140 });
-                            GamePlay.Instance._supernova_particle_effects.Add(_temp);
+                            GamePlay.Instance._supernova_particle_effects.Add(new SuperNova_Particle_Effect(0, position, new int[] { 122 + _index * 3, 122 + _index * 3 + 1, 122 + _index * 3 + 2, 141, 140, 141, 141, 140 }));
 
                             for (int j = 0; j < _listOfPoint.Length; j++)
                             {

@@ -62,7 +62,7 @@ namespace Toy_Blast
             _tween.Location = new Vector2(0, -300);
             _tween.Equation = TweenEquations.easeOutBack;
             // The panel starts 300 above its resting place and eases down to 0 over one second.
-            Tween.to(_tween, 1, 1f).target(0).ease(_tween.Equation).start(screenManager.tweenManager);
+            Tween.to(_tween, (int)GamePlay.TweenObjectValues.POSITION_Y, 1f).target(0).ease(_tween.Equation).start(screenManager.tweenManager);
 
             base.ReInitialize();
         }
@@ -128,12 +128,12 @@ namespace Toy_Blast
             spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.7f);
 
             spriteBatch.Draw(
-                    GamePlay.Instance.SpriteArray[10],
+                    GamePlay.Instance.SpriteArray[(int)SpriteEnum.Bg_Popup],
                     new Vector2(Device_Width / 2, Device_Height / 2) + _tween.Location,
                     null,
                     Color.White,
                     0f,
-                    new Vector2(GamePlay.Instance.SpriteArray[10].Width / 2, GamePlay.Instance.SpriteArray[10].Height / 2),
+                    new Vector2(GamePlay.Instance.SpriteArray[(int)SpriteEnum.Bg_Popup].Width / 2, GamePlay.Instance.SpriteArray[(int)SpriteEnum.Bg_Popup].Height / 2),
                     0.8f,
                     SpriteEffects.None,
                     0f);

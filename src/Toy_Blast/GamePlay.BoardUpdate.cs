@@ -102,9 +102,9 @@ namespace Toy_Blast
                     // New ice is detected by comparing the ice count before and after CreateIce.
                     // When it grew, touch is blocked and isCreateIce holds the board step on later
                     // calls.
-                    int _count = _listOfIce.Count;
+                    int _ice_count_before = _listOfIce.Count;
                     CreateIce();
-                    if(_count < _listOfIce.Count)
+                    if(_ice_count_before < _listOfIce.Count)
                     {
                         canDetectTouch = false;
                         isCreateIce = true;
@@ -189,15 +189,15 @@ namespace Toy_Blast
                         screenManager.tweenManager.killTarget(_tweenObject);
                         _tweenObject.Location = new Vector2(0, 0);
                         // This tween and the star sequence below both last 0.75 s (0.5 + 0.25).
-                        TweenEngine.Tween.to(_tweenObject, 0, 0.75f).target(1).ease(TweenEngine.TweenEquations.easeNone).start(screenManager.tweenManager);
+                        TweenEngine.Tween.to(_tweenObject, (int)TweenObjectValues.POSITION_X, 0.75f).target(1).ease(TweenEngine.TweenEquations.easeNone).start(screenManager.tweenManager);
 
                         _crystal_star.setScale(0.5f, 0.5f);
                         _crystal_star.setRotation(0);
                         TweenEngine.Timeline.createParallel().beginSequence().beginParallel()
-                        .push(TweenEngine.Tween.to(_crystal_star, 5, 0.5f).target(1).ease(TweenEngine.TweenEquations.easeNone))
-                        .push(TweenEngine.Tween.to(_crystal_star, 4, 0.5f).target(75).ease(TweenEngine.TweenEquations.easeNone))
+                        .push(TweenEngine.Tween.to(_crystal_star, (int)TweenTexture2DValues.ALPHA, 0.5f).target(1).ease(TweenEngine.TweenEquations.easeNone))
+                        .push(TweenEngine.Tween.to(_crystal_star, (int)TweenTexture2DValues.ROTATION, 0.5f).target(75).ease(TweenEngine.TweenEquations.easeNone))
                         .end()
-                        .push(TweenEngine.Tween.to(_crystal_star, 5, 0.25f).target(0).ease(TweenEngine.TweenEquations.easeNone))
+                        .push(TweenEngine.Tween.to(_crystal_star, (int)TweenTexture2DValues.ALPHA, 0.25f).target(0).ease(TweenEngine.TweenEquations.easeNone))
                         .end()
                         .start(screenManager.tweenManager);
                     }
@@ -268,16 +268,16 @@ namespace Toy_Blast
             // Retries random directions until one succeeds. This ends only because the caller
             // checks isMovement_Available first, so the tests in CrabMovement and
             // isMovement_Available must stay identical.
-            int _random = ran.Next(0, 4);
-            if (CrabMovement(_random, _row, _col))
+            int _direction = ran.Next(0, 4);
+            if (CrabMovement(_direction, _row, _col))
                 return;
             else
                 CheckForCrabMovement(_row, _col);
         }
-        private bool CrabMovement(int random, int _row, int _col)
+        private bool CrabMovement(int direction, int _row, int _col)
         {
 
-            switch (random)
+            switch (direction)
             {
                 case 0:
                     if (_row + 1 < rows)
@@ -446,10 +446,10 @@ namespace Toy_Blast
         }
         private void CreateRandomIce()
         {
-            int _count = ran.Next(0, _listOfIce.Count);
-            if (_matrix[_listOfIce[_count].X, _listOfIce[_count].Y][6].ToString() != "C")
+            int _ice_index = ran.Next(0, _listOfIce.Count);
+            if (_matrix[_listOfIce[_ice_index].X, _listOfIce[_ice_index].Y][6].ToString() != "C")
             {
-                if (CreateAdjacentIce(_listOfIce[_count].X, _listOfIce[_count].Y))
+                if (CreateAdjacentIce(_listOfIce[_ice_index].X, _listOfIce[_ice_index].Y))
                 {
                     return;
                 }
@@ -519,7 +519,7 @@ namespace Toy_Blast
         {
             screenManager.UpdateTween(_tweenObject, _accessor, duration, _targetPosition, _equation);
         }
-        private void ReArrangeMentDone()
+        private void ReArrangementDone()
         {
                 if (isRearrangementDone)
             {

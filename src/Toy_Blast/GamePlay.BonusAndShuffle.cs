@@ -15,7 +15,7 @@ namespace Toy_Blast
 {
     sealed partial class GamePlay : GameScreen
     {
-		#region Fileds
+		#region Fields
         public static Dictionary<string, SpriteFrame> _sprites = new Dictionary<string, SpriteFrame>();                 //  Frame
         public static List<Point> treasureBorder = new List<Point>();
         public static int[] treasureIndex = new int[2];
@@ -54,46 +54,46 @@ namespace Toy_Blast
         public void CheckForUseHammer(int _row, int _col)
         {
             String tName = _matrix[_row, _col];
-            bool flag = false;
+            bool isHammerTarget = false;
             if (tName == "Fixed_Brick" || tName == "Move_Soap")
-                flag = true;
+                isHammerTarget = true;
             else if (tName == "Fixed_Brick_Layer_One")
-                flag = true;
+                isHammerTarget = true;
             else if (tName == "Fixed_Brick_Layer_Two")
-                flag = true;
+                isHammerTarget = true;
             else if (tName == "Fixed_Brick_Layer_Three")
-                flag = true;
+                isHammerTarget = true;
             else if (tName == "Fixed_Brick_Layer_Four")
-                flag = true;
+                isHammerTarget = true;
             else if (tName == "Move_Easter_Egg")
-                flag = true;
+                isHammerTarget = true;
             else if (tName == "Fixed_Easter_Egg")
-                flag = true;
+                isHammerTarget = true;
             else if (tName == "Move_Cat_Close")
-                flag = true;
+                isHammerTarget = true;
             else if (tName == "Move_Cat_Open")
-                flag = true;
+                isHammerTarget = true;
             else if (tName == "Fixed_Beach" || tName == "Move_Ufo_One" || tName == "Move_Ufo_Two")
-                flag = true;
+                isHammerTarget = true;
             else if (tName == "Move_Pumpkin_One" || tName == "Move_Pumpkin_Two" || tName == "Move_Pumpkin_Three" || tName == "Fixed_Pumpkin_One")
-                flag = true;
+                isHammerTarget = true;
             else if (tName == "Fixed_Ice" || tName == "Fixed_Metal")
-                flag = true;
+                isHammerTarget = true;
             else if (tName == "Move_Beach")
-                flag = true;
+                isHammerTarget = true;
             else if (tName.Contains("Cage") || tName.Contains("Move_Block") || tName.Contains("Color_Blast") || tName.Contains("Fixed_Toy") || tName.Contains("Move_Jar") || tName.Contains("Fly"))
-                flag = true;
+                isHammerTarget = true;
             else if (tName.Contains("Fixed_Brick_Block"))
-                flag = true;
+                isHammerTarget = true;
             else if (tName.Contains("Move_Hat"))
-                flag = true;
+                isHammerTarget = true;
             else if (tName == ("Fixed_Toaster") || tName == ("Fixed_Toaster1") || tName == ("Fixed_Toaster2") || tName == ("Fixed_Toaster3") || tName == ("Fixed_Toaster4") || tName == ("Fixed_Toaster5") || tName == ("Fixed_Toaster6") || tName == ("Move_Crab") || tName == ("Fixed_Crab") || tName == ("Move_Vertical_Blast") || tName == ("Move_Horizontal_Blast") || tName == ("Move_Bomb_Blast"))
-                flag = true;
+                isHammerTarget = true;
             else if (tName == ("Fixed_Horizontal_Blast") || tName == ("Fixed_Vertical_Blast") || tName == ("Fixed_Bomb_Blast") || tName == ("Move_Chocolate_Egg"))
-                flag = true;
+                isHammerTarget = true;
             else
-                flag = false;
-            if (flag)
+                isHammerTarget = false;
+            if (isHammerTarget)
             {
                 // Touch stays off while the hammer animation plays.
                 canDetectTouch = false;
@@ -136,9 +136,9 @@ namespace Toy_Blast
 
 
                 //for converging bomb in one sequence
-                int a = 1;
+                int jumpDelay = 1;
                 // Delays run 1, 11, 21 ... update calls, so the specials launch one after another;
-                // a still advances when a cell is skipped.
+                // jumpDelay still advances when a cell is skipped.
                 for (int i = 0; i < bonusGemsList.Count; i++)
                 {
                     // Each bonus piece is a horizontal, vertical or bomb blast, with equal chance.
@@ -157,8 +157,8 @@ namespace Toy_Blast
                             break;
                     }
                     if(_matrix[bonusGemsList[i].X, bonusGemsList[i].Y] != "Fixed")//just skipping the fixed elements
-                    _listOfJumping.Add(new JumpingMatrixObjects(bonusGemsList[i].X, bonusGemsList[i].Y, name, a));
-                    a += 10;
+                    _listOfJumping.Add(new JumpingMatrixObjects(bonusGemsList[i].X, bonusGemsList[i].Y, name, jumpDelay));
+                    jumpDelay += 10;
                 }
                 // Cleared so the next bonus run starts from an empty list.
                 bonusGemsList.Clear();
@@ -173,14 +173,14 @@ namespace Toy_Blast
         {
             if (moves > 0)
             {
-                int rand1 = ran.Next(0, rows);
-                int rand2 = ran.Next(0, cols);
-                if (CheckSimpleBlock(rand1,rand2)  || _matrix[rand1, rand2].Contains("Cry"))
+                int row = ran.Next(0, rows);
+                int col = ran.Next(0, cols);
+                if (CheckSimpleBlock(row,col)  || _matrix[row, col].Contains("Cry"))
                 {
                     //check for Repetion
-                    if (!AlreadyInBonusList(rand1, rand2))
+                    if (!AlreadyInBonusList(row, col))
                     {
-                        bonusGemsList.Add(new Point(rand1, rand2));
+                        bonusGemsList.Add(new Point(row, col));
                         moves--;
                         CreateList(moves);
                     }
@@ -228,7 +228,7 @@ namespace Toy_Blast
                 for (int i = 0; i < rows; i++)
                     for (int j = 0; j < cols; j++)
                         if (_matrix[i, j].Contains(("Blast")))
-                            if (_matrix[i, j].ToString()[0].ToString() == ("M"))
+                            if (_matrix[i, j][0].ToString() == ("M"))
                             {
                                 // A piece whose name starts with M and contains Blast makes a
                                 // match available by itself.
@@ -249,9 +249,9 @@ namespace Toy_Blast
                     // position read here. ShowScreen polls _no_match_callback.
                     Timeline.createSequence()
                       .beginSequence()
-                        .push(Tween.to(_no_more_match, 3, 0.25f).target(0.9f, 0.9f).ease(TweenEquations.easeNone))
+                        .push(Tween.to(_no_more_match, (int)TweenTexture2DValues.SCALE, 0.25f).target(0.9f, 0.9f).ease(TweenEquations.easeNone))
                         .beginParallel()
-                        .push(Tween.to(_no_more_match, 1, 1.25f)
+                        .push(Tween.to(_no_more_match, (int)TweenTexture2DValues.POSITION_X, 1.25f)
                              .target(_no_more_match.getPosition().X + 10, _no_more_match.getPosition().Y - 100)
                             .ease(TweenEquations.easeNone)
                             .waypoint(_no_more_match.getPosition().X + 10, _no_more_match.getPosition().Y - 10)
@@ -259,7 +259,7 @@ namespace Toy_Blast
                             .waypoint(_no_more_match.getPosition().X + 10, _no_more_match.getPosition().Y - 40)
                             .waypoint(_no_more_match.getPosition().X + 0, _no_more_match.getPosition().Y - 60)
                             .waypoint(_no_more_match.getPosition().X + 10, _no_more_match.getPosition().Y - 80))
-                        .push(Tween.to(_no_more_match, 5, 1.25f)
+                        .push(Tween.to(_no_more_match, (int)TweenTexture2DValues.ALPHA, 1.25f)
                             .target(0)
                             .ease(TweenEquations.easeNone))
                         .end()
@@ -292,7 +292,7 @@ namespace Toy_Blast
             for (int i = 0; i < rows; i++)
                 for (int j = 0; j < cols; j++)
                     if (_matrix[i, j].Contains(("Blast")))
-                        if (_matrix[i, j].ToString()[0].ToString() == ("M"))
+                        if (_matrix[i, j][0].ToString() == ("M"))
                         {
                             available_match = true;
                             CheckForSpecialAdjacent(i, j);
@@ -399,7 +399,7 @@ namespace Toy_Blast
                             else if (virtualMatrix[i, j] % 10 == 1)
                                 virtualMatrix[i, j] = AssignIntegerValueCorrespondToStringValue(specific_colmun_element[j][ran.Next(0, specific_colmun_element[j].Count)]);
                             else if (virtualMatrix[i, j] == 410 || virtualMatrix[i, j] == 910)
-                                virtualMatrix[i, j] = (int)(virtualMatrix[i, j] / 100) * 100 + 10 * _initial_indexes[ran.Next(0, _initial_indexes.Count)];
+                                virtualMatrix[i, j] = virtualMatrix[i, j] / 100 * 100 + 10 * _initial_indexes[ran.Next(0, _initial_indexes.Count)];
                         }
                     }
                     else
@@ -409,7 +409,7 @@ namespace Toy_Blast
                             if (virtualMatrix[i, j] % 10 == 1)
                                 virtualMatrix[i, j] = virtualMatrix[i, j] - virtualMatrix[i, j] % 10 + _initial_indexes[ran.Next(0, _initial_indexes.Count)];
                             else if (virtualMatrix[i, j] == 410 || virtualMatrix[i, j] == 910)
-                                virtualMatrix[i, j] = (int)(virtualMatrix[i, j] / 100) * 100 + 10 * _initial_indexes[ran.Next(0, _initial_indexes.Count)];
+                                virtualMatrix[i, j] = virtualMatrix[i, j] / 100 * 100 + 10 * _initial_indexes[ran.Next(0, _initial_indexes.Count)];
                         }
                     }
                 }
@@ -423,7 +423,7 @@ namespace Toy_Blast
                         if (virtualMatrix[i, j] % 10 == 1)//randomize the simple block values from 1 to 7
                             virtualMatrix[i, j] = virtualMatrix[i, j] - virtualMatrix[i, j] % 10 + _initial_indexes[ran.Next(0, _initial_indexes.Count)];
                         else if (virtualMatrix[i, j] == 410 || virtualMatrix[i, j] == 910)//randomize the special one
-                            virtualMatrix[i, j] = (int)(virtualMatrix[i, j] / 100) * 100 + 10 * _initial_indexes[ran.Next(0, _initial_indexes.Count)];
+                            virtualMatrix[i, j] = virtualMatrix[i, j] / 100 * 100 + 10 * _initial_indexes[ran.Next(0, _initial_indexes.Count)];
                     }
                 }
             }
@@ -522,7 +522,7 @@ namespace Toy_Blast
                 for(int i=0;i<_list_of_swap_elements.Count;i++)
                 {
                     _matrix[_swap_elements[i].Row, _swap_elements[i].Col] = "Blank";
-                    UpdateTween(_list_of_swap_elements[i]._image, 1, 0.75f, _list_of_swap_elements[i]._image.getScale(), TweenEquations.easeInBack);
+                    UpdateTween(_list_of_swap_elements[i]._image, (int)TweenTexture2DValues.POSITION_X, 0.75f, _list_of_swap_elements[i]._image.getScale(), TweenEquations.easeInBack);
                 }
                 _swap_elements.Clear();
             }

@@ -527,8 +527,8 @@ namespace Toy_Blast
 
         public override void SetAdRectangle()
         {
-            // The banner is centred horizontally at HorizontalGem wide, 50 high, and y = 750.
-            screenManager.adProviderRectangle = new Rectangle((Device_Width - HorizontalGem) / 2, 750, HorizontalGem, 50);
+            // The banner is centred horizontally at 300 wide, 50 high, and y = 750.
+            screenManager.adProviderRectangle = new Rectangle((Device_Width - 300) / 2, 750, 300, 50);
             base.SetAdRectangle();
         }
 
@@ -543,154 +543,154 @@ namespace Toy_Blast
         /// </summary>
         void LoadSpine(string _toy_name)
         {
-            string s = _toy_name;
-            float b = 1f;
+            string file_name = _toy_name;
+            float scale = 1f;
             if (_toy_name == "js_640")
             {
-                b = .55f;
+                scale = .55f;
             }
             else if (_toy_name == "ui_tuto_hand")
             {
 
-                s = "hand";
+                file_name = "hand";
             }
             else if (_toy_name == "bao_lan" || _toy_name == "sky_gift_effect" )
             {
 
-                b = 0.4f;
+                scale = 0.4f;
             }
             else if (_toy_name == "star_effect")
             {
-                s = "danxiao_remove_1";
-                b = 0.75f;
+                file_name = "danxiao_remove_1";
+                scale = 0.75f;
             }
             else if (_toy_name == "tnt")
             {
-                b = 0.5f;
+                scale = 0.5f;
             }
             else if (_toy_name == "logo")
             {
-                b = 0.75f;
+                scale = 0.75f;
             }
             else if (_toy_name == "tnt_big_effect")
             {
-                b = 0.7f;
+                scale = 0.7f;
             }
             else if (_toy_name == "tnt_small_effect")
             {
-                b = 0.35f;
-                s = "tnt_big_effect";
+                scale = 0.35f;
+                file_name = "tnt_big_effect";
             }
             else if (_toy_name == "helperPersonageCat")
             {
-                b = 0.12f;
+                scale = 0.12f;
             }
             else if (_toy_name == "helperPersonageMonkey")
             {
-                b = 0.1f;
+                scale = 0.1f;
             }
 
             else if (_toy_name == "shuffling")
             {
-                b = 0.7f;
+                scale = 0.7f;
             }
 
             else if (_toy_name == "helperPersonagePenguin")
             {
-                b = 0.1f;
+                scale = 0.1f;
             }
 
             else if (_toy_name == "helperPersonageRabbit")
             {
-                b = 0.05f;
+                scale = 0.05f;
             }
             else if (_toy_name == "lihe")
             {
-                b =.4f;
+                scale =.4f;
             }
             else if (_toy_name == "lihe2")
             {
-                b = .2f;
-                s = "lihe";
+                scale = .2f;
+                file_name = "lihe";
             }
             else if (_toy_name == "lion_ani2")
             {
                 // Dropping the digit selects the shared asset, so "lion_ani2" and "lion_ani3" both
                 // read "lion_ani" at different scales.
-                s = _toy_name.Replace("2", "");
-                b = 0.78f;
+                file_name = _toy_name.Replace("2", "");
+                scale = 0.78f;
             }
             else if (_toy_name == "rabbit_ani2")
             {
-                s = _toy_name.Replace("2", "");
-                b = 0.7f;
+                file_name = _toy_name.Replace("2", "");
+                scale = 0.7f;
             }
             else if (_toy_name == "panda_ani2")
             {
-                s = _toy_name.Replace("2", "");
-                b = 0.77f;
+                file_name = _toy_name.Replace("2", "");
+                scale = 0.77f;
             }
             else if (_toy_name == "soodal_ani2")
             {
-                s = _toy_name.Replace("2", "");
-                b = 0.9f;
+                file_name = _toy_name.Replace("2", "");
+                scale = 0.9f;
             }
             else if (_toy_name == "lion_ani3")
             {
-                s = _toy_name.Replace("3", ""); 
-                b = 0.702f;
+                file_name = _toy_name.Replace("3", ""); 
+                scale = 0.702f;
             }
             else if (_toy_name == "rabbit_ani3")
             {
-                s = _toy_name.Replace("3", "");
-                b = 0.63f;
+                file_name = _toy_name.Replace("3", "");
+                scale = 0.63f;
             }
             else if (_toy_name == "panda_ani3")
             {
-                s = _toy_name.Replace("3", "");
-                b = 0.693f;
+                file_name = _toy_name.Replace("3", "");
+                scale = 0.693f;
             }
             else if (_toy_name == "soodal_ani3")
             {
-                s = _toy_name.Replace("3", "");
-                b =0.8099999f;
+                file_name = _toy_name.Replace("3", "");
+                scale =0.8099999f;
             }
             else if (_toy_name == "double_rubik_effect")
             {
-                b = 0.8f;
+                scale = 0.8f;
             }
             else if (_toy_name == "board_girl2" || _toy_name == "board_girl")
             {
-                b = .6f;
-                s = "board_girl";
+                scale = .6f;
+                file_name = "board_girl";
             }
             else if (_toy_name == "missile_up" || _toy_name == "missile_down" || _toy_name == "missile_left" || _toy_name == "missile_right")
             {
-                s = "missile";
+                file_name = "missile";
             }
             else if (_toy_name == "missile_big_up" || _toy_name == "missile_big_down" || _toy_name == "missile_big_left" || _toy_name == "missile_big_right")
             {
-                b = 1f;
-                s = "missile_big";
+                scale = 1f;
+                file_name = "missile_big";
             }
             else if (_toy_name == "ui_tuto_hand")
             {
-                b = 1.5f;
+                scale = 1.5f;
             }
             else if (_toy_name == "winAnim")
             {
-                b = .5f;
+                scale = .5f;
             }
 
             string p = "";
 
-            Atlas atlas = new Atlas(p + s + ".atlas", new Spine.XnaTextureLoader(Instance.screenManager.GraphicsDevice));
+            Atlas atlas = new Atlas(p + file_name + ".atlas", new Spine.XnaTextureLoader(Instance.screenManager.GraphicsDevice));
             SkeletonJson json = new SkeletonJson(atlas);
 
             // The scale is applied while the json is read, so it must be set before
             // ReadSkeletonData.
-            json.Scale = b;
-            SkeletonData skeletonData = json.ReadSkeletonData(p + s + ".json");
+            json.Scale = scale;
+            SkeletonData skeletonData = json.ReadSkeletonData(p + file_name + ".json");
             // The data is keyed by the requested name, not the file name, so each scaled variant
             // is stored separately. Dictionary.Add throws if the same name is loaded twice.
             _skeletonData.Add(_toy_name, skeletonData);
@@ -716,23 +716,23 @@ namespace Toy_Blast
         /// </summary>
         private void UpdateBackground()
         {
-            int[] arbitaryLevel = { 25, 30, 14, 22, 23, 24, 24, 24, 18, 18, 13, 20, 12, 24, 11, 23,
+            int[] levelCounts = { 25, 30, 14, 22, 23, 24, 24, 24, 18, 18, 13, 20, 12, 24, 11, 23,
                                     25, 30, 14, 22, 23, 24, 24, 24, 18, 18, 13, 20, 12, 24, 11, 23,
                                     25, 30, 14, 22, 23, 24, 24, 24, 18, 18, 13, 20, 12, 24, 11, 23,
                                     25, 30, 14, 22, 23, 24, 24, 24, 18, 18, 13, 20, 12, 24, 11, 23};
             int count = 0;
-            for (int i = 0; i < arbitaryLevel.Length; i++)
+            for (int i = 0; i < levelCounts.Length; i++)
             {
                 if (levelNumber <= count)
                 {
                     Load_BackGround("portrait.jpg");
                     break;
                 }
-                count += arbitaryLevel[i];
+                count += levelCounts[i];
             }
             // This is the level's position within its world, at 48 levels per world. For example,
             // level 60 in world 2 gives 12.
-            calCulateLevel = levelNumber - ((worldNumber - 1) * 48);
+            calculateLevel = levelNumber - ((worldNumber - 1) * 48);
         }
 
         private void Load_BackGround(string path)

@@ -33,7 +33,7 @@ namespace Toy_Blast
                     }
                 }
             }
-            for (int i = 0; i < (int)this._listOfBowling.Count; i++)
+            for (int i = 0; i < this._listOfBowling.Count; i++)
             {
                 this._listOfBowling[i].Draw(this.spriteBatch);
             }
@@ -41,7 +41,7 @@ namespace Toy_Blast
             int texture_index = 0;
             // Only animations that move with the matrix are drawn here, offset by the board's
             // tween location. The rest are drawn near the end, above the header.
-            for (int i = 0; i < (int)this._xml_animations.Count; i++)
+            for (int i = 0; i < this._xml_animations.Count; i++)
             {
                 if (this._xml_animations[i].is_move_with_matrix)
                 {
@@ -76,7 +76,7 @@ namespace Toy_Blast
                         GemsTypeDraw(i, j);
                         imageName = "Cage";
                         texture_index = 13;
-                        _ice_shine.Draw(spriteBatch, 0.0f, new Vector2((float)(leftGap + j * imageWidth + imageWidth / 2), (float)(upperGap + i * imageHeight + imageHeight / 2 + 2.5f)), 0.55f);
+                        _ice_shine.Draw(spriteBatch, 0.0f, new Vector2((float)(leftGap + j * imageWidth + imageWidth / 2), upperGap + i * imageHeight + imageHeight / 2 + 2.5f), 0.55f);
                     }
                     else if (Convert.ToString(_matrix[i, j][0]) == "M")
                     {
@@ -116,7 +116,7 @@ namespace Toy_Blast
                         spriteBatch.Draw(_assets[texture_index], new Vector2((float)(leftGap + j * imageWidth + imageWidth / 2), (float)(upperGap + i * imageHeight + imageHeight / 2)), new Rectangle?(_sprites[imageName]._source), Color.White, _sprites[imageName].angle, _sprites[imageName].center, _image_mapping_data["Fixed_Ice"].scale * scale_for_orientation, SpriteEffects.None, 0f);
                         imageName = "Cage";
                         texture_index = 13;
-                        _ice_shine.Draw(spriteBatch, 0.0f, new Vector2((float)(leftGap + j * imageWidth + imageWidth / 2), (float)(upperGap + i * imageHeight + imageHeight / 2 + 2.5f)), 0.55f);
+                        _ice_shine.Draw(spriteBatch, 0.0f, new Vector2((float)(leftGap + j * imageWidth + imageWidth / 2), upperGap + i * imageHeight + imageHeight / 2 + 2.5f), 0.55f);
                     }
                 }
             }
@@ -129,10 +129,10 @@ namespace Toy_Blast
             // reverse of the (row, col) order used by _matrix.
             if (this.isCreateIce)
             {
-                int count = this._listOfIce.Count - 1;
+                int lastIceIndex = this._listOfIce.Count - 1;
                 // 1.57079637 rad is a quarter turn. The -1 px nudges the marker left of the cell
                 // centre.
-                this._ice_create.Draw(this.spriteBatch, 1.57079637f, new Vector2((float)(leftGap + this._listOfIce[count].Y * imageWidth + imageWidth / 2 - 1), (float)(upperGap + this._listOfIce[count].X * imageHeight + imageHeight / 2)), new Vector2(0.5f, 0.55f));
+                this._ice_create.Draw(this.spriteBatch, 1.57079637f, new Vector2((float)(leftGap + this._listOfIce[lastIceIndex].Y * imageWidth + imageWidth / 2 - 1), (float)(upperGap + this._listOfIce[lastIceIndex].X * imageHeight + imageHeight / 2)), new Vector2(0.5f, 0.55f));
             }
             // While no match is possible, each swap element is drawn at its current image position
             // rather than its grid cell, so it can be shown mid-move.
@@ -317,7 +317,7 @@ namespace Toy_Blast
                         GemsTypeDraw(i, j);
                         imageName = "Cage";
                         texture_index = 13;
-                        _ice_shine.Draw(spriteBatch, 0.0f, new Vector2((float)(leftGap + j * imageWidth + imageWidth / 2), (float)(upperGap + i * imageHeight + imageHeight / 2 + 2.5f)), 0.55f);
+                        _ice_shine.Draw(spriteBatch, 0.0f, new Vector2((float)(leftGap + j * imageWidth + imageWidth / 2), upperGap + i * imageHeight + imageHeight / 2 + 2.5f), 0.55f);
                     }
                     else if (Convert.ToString(_matrix[i, j][0]) == "M")
                     {
@@ -342,7 +342,7 @@ namespace Toy_Blast
                         spriteBatch.Draw(_assets[texture_index], new Vector2((float)(leftGap + j * imageWidth + imageWidth / 2), (float)(upperGap + i * imageHeight + imageHeight / 2)), new Rectangle?(_sprites[imageName]._source), Color.White, _sprites[imageName].angle, _sprites[imageName].center, _image_mapping_data["Fixed_Ice"].scale * scale_for_orientation, SpriteEffects.None, 0f);
                         imageName = "Cage";
                         texture_index = 13;
-                        _ice_shine.Draw(spriteBatch, 0.0f, new Vector2((float)(leftGap + j * imageWidth + imageWidth / 2), (float)(upperGap + i * imageHeight + imageHeight / 2 + 2.5f)), 0.55f);
+                        _ice_shine.Draw(spriteBatch, 0.0f, new Vector2((float)(leftGap + j * imageWidth + imageWidth / 2), upperGap + i * imageHeight + imageHeight / 2 + 2.5f), 0.55f);
                     }
                 }
             }
@@ -438,13 +438,13 @@ namespace Toy_Blast
                     _power_description[this.power_selected] = "Choose a color#rightward to#change cube's#color";
                     this.eyeScale = new Vector2(1.5f, 1.5f);
                     DrawEye(color_cube_row, color_cube_col);
-                    int count = (int)block_indexes.Count;
+                    int count = block_indexes.Count;
                     string img_name = "";
                     // The column is centred vertically. Each slot is 66 px tall with 6 px between
                     // slots, a stride of 72. With a height of 480 and 5 slots, the total is 5 × 66
                     // + 4 × 6 = 354 and start_y is (480 − 354) / 2 = 63. With no slots the loop
                     // does not run, so the value is unused.
-                    int start_y = ((int)Device_Height - (66 * count + 6 * (count - 1))) / 2;
+                    int start_y = (Device_Height - (66 * count + 6 * (count - 1))) / 2;
                     for (int i = 0; i < count; i++)
                     {
                         // Every entry of block_indexes needs a matching "Move_Block" key in

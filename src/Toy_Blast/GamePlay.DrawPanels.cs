@@ -180,15 +180,15 @@ namespace Toy_Blast
             // _tweenObject's Y drives the dim overlay alpha and its X (used below) slides the
             // panel vertically, so one tween animates both.
             spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * _tweenObject.Location.Y);
-            Vector2[] tmpScaleVector = new Vector2[4];
+            Vector2[] targetOffsets = new Vector2[4];
             // Centres up to four target icons spaced 75 apart. Example: with 2 targets the offset
-            // is 250 + (230 - 100) / 2 = 315, with 4 it is 250 + 15 = 265. tmpScaleVector has only
+            // is 250 + (230 - 100) / 2 = 315, with 4 it is 250 + 15 = 265. targetOffsets has only
             // four slots, so _list_of_target must never hold more than four entries here.
             float ImageOffset = 250 + (230 - (_list_of_target.Count * 50)) / 2;
-            tmpScaleVector[0] = new Vector2(ImageOffset, 150);
-            tmpScaleVector[1] = new Vector2(ImageOffset + 75, 150);
-            tmpScaleVector[2] = new Vector2(ImageOffset + 150, 150);
-            tmpScaleVector[3] = new Vector2(ImageOffset + 225, 150);
+            targetOffsets[0] = new Vector2(ImageOffset, 150);
+            targetOffsets[1] = new Vector2(ImageOffset + 75, 150);
+            targetOffsets[2] = new Vector2(ImageOffset + 150, 150);
+            targetOffsets[3] = new Vector2(ImageOffset + 225, 150);
 
             // Overwrites slot 0 of _assets with the goal panel sprite on every call.
             _assets[0] = SpriteArray[29];
@@ -203,16 +203,16 @@ namespace Toy_Blast
 
             for (int i = 0; i < _list_of_target.Count; i++)
             {
-                _list_of_target[i].Draw(spriteBatch, tmpScaleVector[i] + new Vector2(x, y) , 1.25f);
-                spriteBatch.DrawString(Bitmap_Font, "" + _list_of_target[i]._level_display_count, new Vector2(tmpScaleVector[i].X + x + 24 + (50 - 0.75f * Bitmap_Font.MeasureString("" + _list_of_target[i]._level_display_count).Width) / 2, tmpScaleVector[i].Y + y + 40), Color.DeepSkyBlue, 0, new Vector2(0, 0), 0.75f, SpriteEffects.None, 0);
+                _list_of_target[i].Draw(spriteBatch, targetOffsets[i] + new Vector2(x, y) , 1.25f);
+                spriteBatch.DrawString(Bitmap_Font, "" + _list_of_target[i]._level_display_count, new Vector2(targetOffsets[i].X + x + 24 + (50 - 0.75f * Bitmap_Font.MeasureString("" + _list_of_target[i]._level_display_count).Width) / 2, targetOffsets[i].Y + y + 40), Color.DeepSkyBlue, 0, new Vector2(0, 0), 0.75f, SpriteEffects.None, 0);
             }
         }
 
         
         private void DrawHeader(GameTime gameTime)
         {
-            // Girl
-            DrawGirl();
+            // Header panel
+            DrawHeaderPanel();
 
             // Moves
             spriteBatch.DrawString(Bitmap_Font, "Moves", new Vector2((358 + (120 - 0.55f * (Bitmap_Font.MeasureString("Moves")).Width) / 2), 60), Color.White, 0, new Vector2(0, 0), 0.55f, SpriteEffects.None, 0);
@@ -228,7 +228,7 @@ namespace Toy_Blast
             DrawPower(gameTime);
         }
 
-        private void DrawGirl()
+        private void DrawHeaderPanel()
         {
             // The panda is drawn between SpriteArray[6] and SpriteArray[7], so the second header
             // sprite overlays it.
@@ -555,8 +555,7 @@ namespace Toy_Blast
         /// </summary>
         bool CheckIndex(int i, int j)
         {
-            var patternExpected = "Move_Block";
-            return (_matrix[i, j].Contains(patternExpected));
+            return (_matrix[i, j].Contains("Move_Block"));
         }
 
         /// <summary>

@@ -227,11 +227,11 @@ namespace Toy_Blast
 									}
 									else
 									{
-										// NotInNewElements returns true when the cell is already
+										// InNewElements returns true when the cell is already
 										// listed. This adds each source cell once, records how far
 										// it falls, and blanks it in _matrix while the temp copy
 										// keeps simulating.
-										if (!NotInNewElements(l, j))
+										if (!InNewElements(l, j))
 										{
 											_list_of_new_created_blocks.Add(new NewBlock(l, j, countGap, true));
 											_matrix[l, j] = "Blank";
@@ -282,7 +282,7 @@ namespace Toy_Blast
 						// Blanks left after the simulation are filled from above with gap 1. This
 						// only happens when no "F" cell sits anywhere above in that column and the
 						// cell is not already listed.
-						if (!isFixedAvailable_In_Col(k, l) && !NotInNewElements(k, l))
+						if (!isFixedAvailable_In_Col(k, l) && !InNewElements(k, l))
 						{
 							_list_of_new_created_blocks.Add(new NewBlock(k, l, countGap, false));
 						}
@@ -302,7 +302,7 @@ namespace Toy_Blast
 			}
 		}
 
-		private bool NotInNewElements(int row, int col)
+		private bool InNewElements(int row, int col)
 		{
 			for (int i = 0; i < _list_of_new_created_blocks.Count; i++)
 			{
@@ -334,42 +334,42 @@ namespace Toy_Blast
 				// angle. In type 0, the scale pulse (up 0.5, back to _final_scale, 1s total) runs
 				// alongside a 1s move. The delay is scaled to 5%, so 10 gives 0.5s.
 				Timeline.createParallel().beginParallel().beginSequence()
-					   .push(Tween.to(_tweenObject, 3, 0.5f).target(_tweenObject.getScaleX() + 0.5f,
+					   .push(Tween.to(_tweenObject, (int)TweenTexture2DValues.SCALE, 0.5f).target(_tweenObject.getScaleX() + 0.5f,
 					   _tweenObject.getScaleY() + 0.5f).ease(TweenEquations.easeNone))
-					   .push(Tween.to(_tweenObject, 3, 0.5f).target(_tweenObject._final_scale,
+					   .push(Tween.to(_tweenObject, (int)TweenTexture2DValues.SCALE, 0.5f).target(_tweenObject._final_scale,
 					   _tweenObject._final_scale).ease(TweenEquations.easeNone))
 					   .end()
-					   .push(Tween.to(_tweenObject, 1, 1).target(pos.X, pos.Y).ease(TweenEquations.easeInBack))
+					   .push(Tween.to(_tweenObject, (int)TweenTexture2DValues.POSITION_X, 1).target(pos.X, pos.Y).ease(TweenEquations.easeInBack))
 					   .end()
 					   .Delay(delay * 5 / 100).start(screenManager.tweenManager);
 			}
 			else if (type == 3)
             {
 				// A 0.1s move with no delay.
-				Tween.to(_tweenObject, 1, 0.1f).target(pos.X, pos.Y).ease(TweenEquations.easeInBack).start(screenManager.tweenManager);
+				Tween.to(_tweenObject, (int)TweenTexture2DValues.POSITION_X, 0.1f).target(pos.X, pos.Y).ease(TweenEquations.easeInBack).start(screenManager.tweenManager);
 			}
 			else if (type == 2)
             {
-				Tween.to(_tweenObject, 1, 0.5f).target(pos.X, pos.Y).ease(TweenEquations.easeInBack).Delay(delay).start(screenManager.tweenManager);
+				Tween.to(_tweenObject, (int)TweenTexture2DValues.POSITION_X, 0.5f).target(pos.X, pos.Y).ease(TweenEquations.easeInBack).Delay(delay).start(screenManager.tweenManager);
 			}
 			else if (type == 4)
 			{
 				// Like type 0 but slower, with a 720-degree spin, and the delay is scaled to 10%.
 				Timeline.createParallel().beginParallel().beginSequence()
-					   .push(Tween.to(_tweenObject, 3, 0.75f).target(_tweenObject.getScaleX() + 0.5f,
+					   .push(Tween.to(_tweenObject, (int)TweenTexture2DValues.SCALE, 0.75f).target(_tweenObject.getScaleX() + 0.5f,
 					   _tweenObject.getScaleY() + 0.5f).ease(TweenEquations.easeNone))
-					   .push(Tween.to(_tweenObject, 3, 0.75f).target(_tweenObject._final_scale,
+					   .push(Tween.to(_tweenObject, (int)TweenTexture2DValues.SCALE, 0.75f).target(_tweenObject._final_scale,
 					   _tweenObject._final_scale).ease(TweenEquations.easeNone))
 					   .end()
-					   .push(Tween.to(_tweenObject, 4, 1.5f).target(MathHelper.ToRadians(720)).ease(TweenEquations.easeNone))
-					   .push(Tween.to(_tweenObject, 1, 1.5f).target(pos.X, pos.Y).ease(TweenEquations.easeInBack))
+					   .push(Tween.to(_tweenObject, (int)TweenTexture2DValues.ROTATION, 1.5f).target(MathHelper.ToRadians(720)).ease(TweenEquations.easeNone))
+					   .push(Tween.to(_tweenObject, (int)TweenTexture2DValues.POSITION_X, 1.5f).target(pos.X, pos.Y).ease(TweenEquations.easeInBack))
 					   .end()
 					   .Delay(delay * 10 / 100).start(screenManager.tweenManager);
 			}
             else
             {
-				Tween.set(_tweenObject, 3).target(0.2f, 0.2f).start(screenManager.tweenManager);
-				Tween.to(_tweenObject, 1, 0.5f).target(pos.X, pos.Y).ease(TweenEquations.easeInBack).Delay(delay).start(screenManager.tweenManager);
+				Tween.set(_tweenObject, (int)TweenTexture2DValues.SCALE).target(0.2f, 0.2f).start(screenManager.tweenManager);
+				Tween.to(_tweenObject, (int)TweenTexture2DValues.POSITION_X, 0.5f).target(pos.X, pos.Y).ease(TweenEquations.easeInBack).Delay(delay).start(screenManager.tweenManager);
 			}
 		}
 
@@ -431,7 +431,7 @@ namespace Toy_Blast
 		{
 			// The corner pieces are shifted 5 pixels. Inner pieces at the right or bottom edge
 			// move back inside the cell, and "_Out" pieces move outside it.
-			int corner_ajust = 5;
+			int corner_adjust = 5;
 			if(borderMatrix_above[i, j] == "Left_Up")
             {               
 				spriteBatch.Draw(textCorner[8], Vector2(leftGap + j * imageWidth,
@@ -440,32 +440,32 @@ namespace Toy_Blast
 			else if (borderMatrix_above[i, j] == "Left_Down")
 			{
 				spriteBatch.Draw(textCorner[11], Vector2(leftGap + j * imageWidth,
-					upperGap + (i + 1) * imageHeight - corner_ajust), _border_Color);
+					upperGap + (i + 1) * imageHeight - corner_adjust), _border_Color);
 			}
 			else if (borderMatrix_above[i, j] == "Right_Up")
 			{
-				spriteBatch.Draw(textCorner[9], Vector2(leftGap + (j + 1) * imageWidth - corner_ajust,
+				spriteBatch.Draw(textCorner[9], Vector2(leftGap + (j + 1) * imageWidth - corner_adjust,
 					upperGap + i * imageHeight), _border_Color);
 			}
 			else if (borderMatrix_above[i, j] == "Right_Down")
 			{
-				spriteBatch.Draw(textCorner[10], Vector2(leftGap + (j + 1) * imageWidth - corner_ajust,
-					upperGap + (i + 1) * imageHeight - corner_ajust), _border_Color);
+				spriteBatch.Draw(textCorner[10], Vector2(leftGap + (j + 1) * imageWidth - corner_adjust,
+					upperGap + (i + 1) * imageHeight - corner_adjust), _border_Color);
 			}
 			else if (borderMatrix_above[i, j] == "Left_Up_Out")
 			{
-				spriteBatch.Draw(textCorner[0], Vector2(leftGap + (j ) * imageWidth - corner_ajust,
-					upperGap + (i ) * imageHeight - corner_ajust), _border_Color);
+				spriteBatch.Draw(textCorner[0], Vector2(leftGap + (j ) * imageWidth - corner_adjust,
+					upperGap + (i ) * imageHeight - corner_adjust), _border_Color);
 			}
 			else if (borderMatrix_above[i, j] == "Left_Down_Out")
 			{
-				spriteBatch.Draw(textCorner[3], Vector2(leftGap + (j) * imageWidth - corner_ajust,
+				spriteBatch.Draw(textCorner[3], Vector2(leftGap + (j) * imageWidth - corner_adjust,
 					upperGap + (i + 1) * imageHeight), _border_Color);
 			}
 			else if (borderMatrix_above[i, j] == "Right_Up_Out")
 			{
 				spriteBatch.Draw(textCorner[1], Vector2(leftGap + (j + 1) * imageWidth,
-					upperGap + (i) * imageHeight - corner_ajust), _border_Color);
+					upperGap + (i) * imageHeight - corner_adjust), _border_Color);
 			}
 			else if (borderMatrix_above[i, j] == "Right_Down_Out")
 			{
@@ -478,35 +478,35 @@ namespace Toy_Blast
 					upperGap + i * imageHeight), _border_Color);
 
 				spriteBatch.Draw(textCorner[11], Vector2(leftGap + j * imageWidth,
-					upperGap + (i + 1) * imageHeight - corner_ajust), _border_Color);
+					upperGap + (i + 1) * imageHeight - corner_adjust), _border_Color);
 			}
 			else if (borderMatrix_above[i, j] == "Right_Corner")
 			{
-				spriteBatch.Draw(textCorner[9], Vector2(leftGap + (j + 1) * imageWidth - corner_ajust,
+				spriteBatch.Draw(textCorner[9], Vector2(leftGap + (j + 1) * imageWidth - corner_adjust,
 					upperGap + i * imageHeight), _border_Color);
 
-				spriteBatch.Draw(textCorner[10], Vector2(leftGap + (j + 1) * imageWidth - corner_ajust,
-					upperGap + (i + 1) * imageHeight - corner_ajust), _border_Color);
+				spriteBatch.Draw(textCorner[10], Vector2(leftGap + (j + 1) * imageWidth - corner_adjust,
+					upperGap + (i + 1) * imageHeight - corner_adjust), _border_Color);
 			}
 			else if (borderMatrix_above[i, j] == "Up_Corner")
 			{
 				spriteBatch.Draw(textCorner[8], Vector2(leftGap + j * imageWidth,
 					upperGap + i * imageHeight), _border_Color);
 
-				spriteBatch.Draw(textCorner[9], Vector2(leftGap + (j + 1) * imageWidth - corner_ajust,
+				spriteBatch.Draw(textCorner[9], Vector2(leftGap + (j + 1) * imageWidth - corner_adjust,
 					upperGap + i * imageHeight), _border_Color);
 			}
 			else if (borderMatrix_above[i, j] == "Up_Corner_Out")
 			{
-				spriteBatch.Draw(textCorner[0], Vector2(leftGap + (j) * imageWidth - corner_ajust,
-					upperGap + (i) * imageHeight - corner_ajust), _border_Color);
+				spriteBatch.Draw(textCorner[0], Vector2(leftGap + (j) * imageWidth - corner_adjust,
+					upperGap + (i) * imageHeight - corner_adjust), _border_Color);
 
 				spriteBatch.Draw(textCorner[1], Vector2(leftGap + (j + 1) * imageWidth,
-					upperGap + (i) * imageHeight - corner_ajust), _border_Color);
+					upperGap + (i) * imageHeight - corner_adjust), _border_Color);
 			}
 			else if (borderMatrix_above[i, j] == "Down_Corner_Out")
 			{
-				spriteBatch.Draw(textCorner[3], Vector2(leftGap + (j) * imageWidth - corner_ajust,
+				spriteBatch.Draw(textCorner[3], Vector2(leftGap + (j) * imageWidth - corner_adjust,
 					upperGap + (i + 1) * imageHeight), _border_Color);
 
 				spriteBatch.Draw(textCorner[2], Vector2(leftGap + (j + 1) * imageWidth,
@@ -515,24 +515,24 @@ namespace Toy_Blast
 			else if (borderMatrix_above[i, j] == "Down_Corner")
 			{
 				spriteBatch.Draw(textCorner[11], Vector2(leftGap + j * imageWidth,
-					upperGap + (i + 1) * imageHeight - corner_ajust), _border_Color);
+					upperGap + (i + 1) * imageHeight - corner_adjust), _border_Color);
 
-				spriteBatch.Draw(textCorner[10], Vector2(leftGap + (j + 1) * imageWidth - corner_ajust,
-					upperGap + (i + 1) * imageHeight - corner_ajust), _border_Color);
+				spriteBatch.Draw(textCorner[10], Vector2(leftGap + (j + 1) * imageWidth - corner_adjust,
+					upperGap + (i + 1) * imageHeight - corner_adjust), _border_Color);
 			}
 			else if (borderMatrix_above[i, j] == "All_Corner")
 			{
 				spriteBatch.Draw(textCorner[8], Vector2(leftGap + j * imageWidth,
 					upperGap + i * imageHeight), _border_Color);
 
-				spriteBatch.Draw(textCorner[9], Vector2(leftGap + (j + 1) * imageWidth - corner_ajust,
+				spriteBatch.Draw(textCorner[9], Vector2(leftGap + (j + 1) * imageWidth - corner_adjust,
 					upperGap + i * imageHeight), _border_Color);
 
-				spriteBatch.Draw(textCorner[10], Vector2(leftGap + (j + 1) * imageWidth - corner_ajust,
-					upperGap + (i + 1) * imageHeight - corner_ajust), _border_Color);
+				spriteBatch.Draw(textCorner[10], Vector2(leftGap + (j + 1) * imageWidth - corner_adjust,
+					upperGap + (i + 1) * imageHeight - corner_adjust), _border_Color);
 
 				spriteBatch.Draw(textCorner[11], Vector2(leftGap + j * imageWidth,
-					upperGap + (i + 1) * imageHeight - corner_ajust), _border_Color);
+					upperGap + (i + 1) * imageHeight - corner_adjust), _border_Color);
 			}
 		}
 
@@ -622,14 +622,14 @@ namespace Toy_Blast
 
 		public void BombGemDeletion(int row, int col, Boolean canCheckForCollect)
 		{
-			// Queued only when NotInMergedAction is false for this cell. The blast itself runs
+			// Queued only when InMergedAction is false for this cell. The blast itself runs
 			// later through the merge list.
-			if (!NotInMergedAction(row, col))
+			if (!InMergedAction(row, col))
 			{
 				_list_Of_Merge_Power.Add(new Toy_Blast.Code_Files.Merge_Power_Action(row, col, "Bomb", "", -1, canCheckForCollect));
 			}
 		}
-		private void BombBlast(int row, int col, Boolean canCheckforCollect)
+		private void BombBlast(int row, int col, Boolean canCheckForCollect)
 		{
 			small_bomb.PlaySound();
 			_listOfSpineAnimations.Add(new SpineAnimation(Vector2(leftGap + col * imageWidth + imageWidth / 2, upperGap + row * imageHeight + imageHeight / 2),
@@ -646,10 +646,10 @@ namespace Toy_Blast
 						&& _matrix[i, j] != "None" && _matrix[i, j] != "Blank" && !_matrix[i, j].Contains("Move_Toy"))
 					{
 						// The centre cell is blanked directly rather than queued, and counts
-						// toward the goal only when canCheckforCollect is set.
+						// toward the goal only when canCheckForCollect is set.
 						if (i == row && j == col)
 						{
-							if (canCheckforCollect)
+							if (canCheckForCollect)
 							{
 								int grid_index = -1;
 								if (Instance.ResourcesToCollect("Move_Bomb_Blast", out grid_index))

@@ -26,7 +26,7 @@ namespace Toy_Blast
         /// overlay and highlights and sets help_text, xHelp, yHelp and help_box_scale. The hint
         /// box, text and Continue button after the switch are shared by every case.
         /// </summary>
-        private void DrawHelpLandScape()
+        private void DrawHelpLandscape()
         {
             String help_text="";
             // Reset on every call so the scale of 1 applies when no case sets one.
@@ -34,8 +34,8 @@ namespace Toy_Blast
             // j picks the toolbar slot in the booster steps and is reused as the line index after
             // the switch.
             int j = 0;
-            int x = -1;
-            int y = -1;
+            int help_row = -1;
+            int help_col = -1;
             // A value with no case draws no overlay or highlight, but the box is still drawn. It
             // uses scale 1 and whatever xHelp and yHelp were left from before, since those fields
             // are not reset here.
@@ -87,27 +87,27 @@ namespace Toy_Blast
                     break;
                 case 4: 
                     spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height),Color.Black*0.5f);
-                    // The out values are a board row in x and a column in y. The eye position
-                    // below uses y for the horizontal offset and x for the vertical one.
-                    Draw_Help_element("Move_Horizontal_Blast",out x,out y);
+                    // The out values are a board row and a column. The eye position below uses
+                    // the column for the horizontal offset and the row for the vertical one.
+                    Draw_Help_element("Move_Horizontal_Blast",out help_row,out help_col);
                     // An out argument is always assigned by the callee, so the -1 set at the top
                     // of the method never reaches this test. Only a -1 written by
                     // Draw_Help_element sends the lookup on to the vertical rocket.
-                    if (x == -1)
+                    if (help_row == -1)
                     {
-                        Draw_Help_element("Move_Vertical_Blast", out x, out y);
+                        Draw_Help_element("Move_Vertical_Blast", out help_row, out help_col);
                     }                    
-                    // This is the centre of the cell at row x, column y. For example, with leftGap
-                    // 100, imageWidth 60 and y 2, the horizontal position is 100 + 2*60 + 30 = 250
+                    // This is the centre of the cell at help_row, help_col. For example, with leftGap
+                    // 100, imageWidth 60 and help_col 2, the horizontal position is 100 + 2*60 + 30 = 250
                     // px.
-                    eyePostion = new Vector2(leftGap + y * imageWidth + imageWidth / 2, upperGap + x * imageHeight + imageHeight / 2);
+                    eyePostion = new Vector2(leftGap + help_col * imageWidth + imageWidth / 2, upperGap + help_row * imageHeight + imageHeight / 2);
                     eyeScale = new Vector2(2.700002f, 2.6f);
                     spriteBatch.Draw(SpriteArray[3], eyePostion, null, Color.White, 0, new Vector2(SpriteArray[3].Width / 2, SpriteArray[3].Height / 2), eyeScale, SpriteEffects.None, 0);
                     help_text = "Great! Now click the Rocket#to see what it does!";
                     xHelp = 10;
                     yHelp = 70;
                     help_box_scale = .9f;
-                    DrawHand(x, y);
+                    DrawHand(help_row, help_col);
                     break;
                 case 5: 
                     spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height),Color.Black*0.5f);
@@ -122,23 +122,21 @@ namespace Toy_Blast
                     DrawEye(2, 3);
                     help_text = "Now click a match#of 7 cubes";
                     xHelp = 20;
-                    // SimpleGem is used as a pixel coordinate here, so changing that constant also
-                    // moves this box.
-                    yHelp = SimpleGem;
+                    yHelp = 100;
                     help_box_scale = .75f;
                     DrawHand(2, 3);
                     break;
                 case 6: 
                     spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height),Color.Black*0.5f);
-                    Draw_Help_element("Move_Bomb_Blast",out x, out y);
-                    eyePostion = new Vector2(leftGap + y * imageWidth + imageWidth / 2, upperGap + x * imageHeight + imageHeight / 2);
+                    Draw_Help_element("Move_Bomb_Blast",out help_row, out help_col);
+                    eyePostion = new Vector2(leftGap + help_col * imageWidth + imageWidth / 2, upperGap + help_row * imageHeight + imageHeight / 2);
                     eyeScale = new Vector2(2.700002f, 2.6f);
                     spriteBatch.Draw(SpriteArray[3], eyePostion, null, Color.White, 0, new Vector2(SpriteArray[3].Width / 2, SpriteArray[3].Height / 2), eyeScale, SpriteEffects.None, 0);
                     help_text = "Excellent! Click the BOMB#to clear its neighbours!";
                     xHelp = 10;
                     yHelp = 90;
                     help_box_scale = .9f;
-                    DrawHand(x, y);
+                    DrawHand(help_row, help_col);
                     break;
                 case 7: 
                     spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height),Color.Black*0.5f);
@@ -161,15 +159,15 @@ namespace Toy_Blast
                     break;
                 case 8: 
                     spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height),Color.Black*0.5f);
-                    Draw_Help_element("Move_Color_Blast_2", out x, out y);
-                    eyePostion = new Vector2(leftGap + y * imageWidth + imageWidth / 2, upperGap + x * imageHeight + imageHeight / 2);
+                    Draw_Help_element("Move_Color_Blast_2", out help_row, out help_col);
+                    eyePostion = new Vector2(leftGap + help_col * imageWidth + imageWidth / 2, upperGap + help_row * imageHeight + imageHeight / 2);
                     eyeScale = new Vector2(2.700002f, 2.6f);
                     spriteBatch.Draw(SpriteArray[3], eyePostion, null, Color.White, 0, new Vector2(SpriteArray[3].Width / 2, SpriteArray[3].Height / 2), eyeScale, SpriteEffects.None, 0);
                     help_text = "Amazing! Click the Color#Cube to collect every#cubes of that color!";
                     xHelp = 10;
                     yHelp = 80;
                     help_box_scale = .9f;
-                    DrawHand(x, y);
+                    DrawHand(help_row, help_col);
                     break;
                 case 9: 
                     spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height),Color.Black*0.5f);
@@ -181,7 +179,7 @@ namespace Toy_Blast
                     DrawEye(4, 5);
                     help_text = "Click 2 special items to#make a special effect";
                     xHelp = 40;
-                    yHelp = SimpleGem;
+                    yHelp = 100;
                     help_box_scale = .83f;
                     DrawHand(4, 5);
                     break;
@@ -190,10 +188,8 @@ namespace Toy_Blast
                     Draw_Help_element("Move_Toy_One");
                     Draw_Help_element("Move_Toy_Two");
                     help_text = "Bring the pets to the#ground to collect them";
-                    // BombGem serves as a pixel coordinate for both axes here. The same coupling
-                    // holds wherever xHelp takes it.
-                    xHelp = BombGem;
-                    yHelp = BombGem;
+                    xHelp = 200;
+                    yHelp = 200;
                     help_box_scale = .9f;
                     break;
                 case 11:
@@ -232,7 +228,7 @@ namespace Toy_Blast
                     DrawEye(4, 4);
                     Draw_Help_element("Move_Beach");
                     help_text = "Make a match next to an#acron to collect it";
-                    xHelp = BombGem;
+                    xHelp = 200;
                     yHelp = 80;
                     help_box_scale = .9f;
                     DrawHand(4, 4);
@@ -256,7 +252,7 @@ namespace Toy_Blast
                     eyeScale = new Vector2(24.10006f, 1.3f);
                     spriteBatch.Draw(SpriteArray[3], eyePostion, null, Color.White, 0, new Vector2(SpriteArray[3].Width / 2, SpriteArray[3].Height / 2), eyeScale, SpriteEffects.None, 0);
                     help_text = "Click here to clear#elements of this row";
-                    xHelp = BombGem;
+                    xHelp = 200;
                     yHelp = 80;
                     help_box_scale = 1f;
                     _hand_spine.Draw(spriteBatch, eyePostion.X, eyePostion.Y);
@@ -321,7 +317,7 @@ namespace Toy_Blast
                     DrawGems(3, 3);
                     Draw_Help_element("Fixed_Brick");
                     help_text = "Make a match next to#chocolate to collect it";
-                    xHelp = BombGem;
+                    xHelp = 200;
                     yHelp = 50;
                     help_box_scale = .8f;
                     DrawHand(3,2);
@@ -410,7 +406,7 @@ namespace Toy_Blast
                     spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.75f);
                     Draw_Help_element("Fixed_Ice");
                     help_text = "Watch out for the ice.#If you don't clear it,#the ice will expand.";
-                    xHelp = BombGem;
+                    xHelp = 200;
                     yHelp = 150;
                     help_box_scale = .9f;
                     break;
@@ -421,7 +417,7 @@ namespace Toy_Blast
                     Draw_Help_element("Fixed_Brick_Block3");
                     Draw_Help_element("Fixed_Brick_Block4");
                     help_text = "Make a color match next#to a Colored waffle#to collect it.";
-                    xHelp = BombGem;
+                    xHelp = 200;
                     yHelp = 80;
                     help_box_scale = .9f;
                     break;
@@ -518,9 +514,7 @@ namespace Toy_Blast
                     Draw_Help_element("Move_Thief_Pig");
                     help_text = "Clear the Sneaky Piggy by#using Rocket or Bomb#two times!";
                     xHelp = 220;
-                    // HorizontalGem is used as a pixel coordinate, so changing that constant also
-                    // moves this box.
-                    yHelp = HorizontalGem;
+                    yHelp = 300;
                     help_box_scale = .9f;
                     break;
                 case 38:
@@ -645,7 +639,7 @@ namespace Toy_Blast
                     spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.75f);
                     Draw_Help_element("Move_Soap");
                     help_text = "Clear Soap with Rocket or#Bomb to create Bubbles!";
-                    xHelp = BombGem;
+                    xHelp = 200;
                     yHelp = 70;
                     help_box_scale = .9f;
                     break;

@@ -47,7 +47,7 @@ namespace Toy_Blast
                         xHelp = 80;
                         // xHelp and yHelp are the top-left corner of the hint box in screen
                         // pixels. The box itself is drawn 70 pixels lower than yHelp.
-                        yHelp = (int)(40);
+                        yHelp = 40;
                         help_box_scale = 0.85f;
 
                         DrawHand(1, 5);
@@ -56,8 +56,8 @@ namespace Toy_Blast
                 case 2:
                     {
                         message = "Collect required#cubes to finish#the level!";
-                        xHelp = (int)(30);
-                        yHelp = (160);
+                        xHelp = 30;
+                        yHelp = 160;
                         help_box_scale = 0.85f;
                         eyePostion = new Vector2(250, 110);
                         eyeScale = new Vector2(4.500002f, 4f);
@@ -155,8 +155,8 @@ namespace Toy_Blast
                         spriteBatch.Draw(SpriteArray[3], eyePostion, null, Color.White, 0,
                                     new Vector2(SpriteArray[3].Width / 2, SpriteArray[3].Height / 2), eyeScale, SpriteEffects.None, 0);
                         message = "Excellent! Click#the BOMB to clear#its neighbours!";
-                        xHelp = (int)(70);
-                        yHelp = (int)(120);
+                        xHelp = 70;
+                        yHelp = 120;
                         help_box_scale = 0.8f;
                         help_text_scale = 0.35f;
                         DrawHand(help_row, help_col);
@@ -196,7 +196,7 @@ namespace Toy_Blast
                                     new Vector2(SpriteArray[3].Width / 2, SpriteArray[3].Height / 2), eyeScale, SpriteEffects.None, 0);
                         message = "Amazing! Click the#Color Magnet to#collect every cubes#of that color!";
                         xHelp = 40;
-                        yHelp = (int)(80);
+                        yHelp = 80;
                         help_box_scale = 0.90f;
                         help_text_scale = 0.35f;
                         DrawHand(help_row, help_col);
@@ -230,9 +230,7 @@ namespace Toy_Blast
                         Draw_Help_element("Move_Toy_Two");
                         message = "Bring the Cute toys#to the ground to#collect them";
                         xHelp = 50;
-                        // yHelp reuses the HorizontalGem value as a pixel position, so changing
-                        // that value also moves this hint box.
-                        yHelp = HorizontalGem;
+                        yHelp = 300;
                         help_box_scale = 0.9f;
                     }
                     break;
@@ -252,8 +250,8 @@ namespace Toy_Blast
                         spriteBatch.Draw(_assets[14 + index], new Vector2(88 + index * 77 - 40, 665), null, Color.White, 0,
                                     new Vector2(_assets[14 + index].Width / 2, _assets[14 + index].Height / 2), 0.75f, SpriteEffects.None, 0);
                         message = "Click here to#select the#Hammer!";
-                        xHelp = (int)(0);
-                        yHelp = (int)(350);
+                        xHelp = 0;
+                        yHelp = 350;
                         help_box_scale = 0.7f;
                         help_text_scale = 0.4f;
                         // The hand is placed at the same slot coordinates as the icon, so it
@@ -272,7 +270,7 @@ namespace Toy_Blast
                         DrawEye(4, 4);
                         message = "Click this cube#to blast it";
                         xHelp = 60;
-                        yHelp = (int)(120);
+                        yHelp = 120;
                         help_box_scale = 0.7f;
                         help_text_scale = 0.4f;
                         DrawHand(4, 4);
@@ -362,7 +360,7 @@ namespace Toy_Blast
                         }
                         message = "Make a match#on the Bubble#to clear it";
                         xHelp = 40;
-                        yHelp = (int)(60);
+                        yHelp = 60;
                         help_box_scale = 0.7f;
                         help_text_scale = 0.35f;
                         DrawHand(2, 3);
@@ -469,7 +467,7 @@ namespace Toy_Blast
                         DrawGems(0, 0);
                         message = "Make a color match#next to Ice to#break it";
                         xHelp = 20;
-                        yHelp = (int)(340);
+                        yHelp = 340;
                         help_box_scale = 0.75f;
                         help_text_scale = 0.35f;
                         DrawHand(1, 0);
@@ -538,8 +536,8 @@ namespace Toy_Blast
                             }
                         }
                         message = "Watch out for the#Spider-Web.If you#don't clear it,the#web will expand.";
-                        xHelp = (int)(40);
-                        yHelp = (int)(260);
+                        xHelp = 40;
+                        yHelp = 260;
                         help_box_scale = 0.9f;
                         help_text_scale = 0.35f;
                     }
@@ -555,8 +553,8 @@ namespace Toy_Blast
                         Draw_Help_element("Fixed_Brick_Block4");
 
                         message = "Make a color match#next to a Stone#to break it.";
-                        xHelp = (int)(40);
-                        yHelp = (int)(60);
+                        xHelp = 40;
+                        yHelp = 60;
                         help_box_scale = 0.8f;
                         help_text_scale = 0.35f;
                     }
@@ -570,8 +568,8 @@ namespace Toy_Blast
                         DrawGems(4, 4);
                         DrawGems(4, 7);
                         message = "Clear the bomb#cube before it#explodes.";
-                        xHelp = (int)(40);
-                        yHelp = (int)(460);
+                        xHelp = 40;
+                        yHelp = 460;
                         help_box_scale = 0.8f;
                         help_text_scale = 0.4f;
                     }
@@ -581,8 +579,8 @@ namespace Toy_Blast
                         spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.75f);
                         Draw_Help_element("Move_Pig_Bank");
                         message = "Turtle can be#cleared with#Rocket or Bomb";
-                        xHelp = (int)(40);
-                        yHelp = (int)(20);
+                        xHelp = 40;
+                        yHelp = 20;
                         help_box_scale = 0.7f;
                         help_text_scale = 0.33f;
                     }
@@ -595,8 +593,8 @@ namespace Toy_Blast
                             _listOfRotor[i].Draw(spriteBatch);
                         }
                         message = "Match all colors#next to the Rotor#to collect it!";
-                        xHelp = (int)(70);
-                        yHelp = (int)(30);
+                        xHelp = 70;
+                        yHelp = 30;
                         help_box_scale = 0.9f;
                         help_text_scale = 0.4f;
                     }
@@ -606,8 +604,8 @@ namespace Toy_Blast
                         spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.75f);
                         Draw_Help_Contains_String("Hat");
                         message = "Match same color#next to a Gift#Box to see#what's inside!";
-                        xHelp = (int)(40);
-                        yHelp = (int)(120);
+                        xHelp = 40;
+                        yHelp = 120;
                         help_box_scale = 0.9f;
                         help_text_scale = 0.32f;
                     }
@@ -617,10 +615,10 @@ namespace Toy_Blast
                         spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.75f);
                         Draw_Help_Contains_String("Crystal");
                         message = "These crystal cubes#changes color after#every move you#make!";
-                        xHelp = (int)(40);
+                        xHelp = 40;
                         // A negative yHelp is allowed, because the box is drawn 70 pixels lower,
                         // at y 50.
-                        yHelp = (int)(-20);
+                        yHelp = -20;
                         help_box_scale = 0.85f;
                         help_text_scale = 0.35f;
                     }
@@ -630,8 +628,8 @@ namespace Toy_Blast
                         spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.75f);
                         Draw_Help_element("Move_Easter_Egg");
                         message = "Make 2 matches next#to the Egg to collect#the chocolate egg!";
-                        xHelp = (int)(40);
-                        yHelp = (int)(30);
+                        xHelp = 40;
+                        yHelp = 30;
                         help_box_scale = 0.85f;
                         help_text_scale = 0.35f;
                     }
@@ -645,8 +643,8 @@ namespace Toy_Blast
                         }
 
                         message = "Make matches next#to Bread to make#Sandwich!";
-                        xHelp = (int)(20);
-                        yHelp = (int)(60);
+                        xHelp = 20;
+                        yHelp = 60;
                         help_box_scale = 0.8f;
                         help_text_scale = 0.35f;
 
@@ -658,8 +656,8 @@ namespace Toy_Blast
                         DrawGems(0, 3);
                         DrawGems(1, 3);
                         message = "Match 2 Glass-Case#together to break#the glass!";
-                        xHelp = (int)(40);
-                        yHelp = (int)(90);
+                        xHelp = 40;
+                        yHelp = 90;
                         help_box_scale = 0.9f;
                         help_text_scale = 0.33f;
                         DrawHand(1, 3);
@@ -671,8 +669,8 @@ namespace Toy_Blast
                         DrawGems(1, 3);
                         DrawGems(1, 4);
                         message = "Now match 2#breaked Glass-Case#to collect the#Butterfly!";
-                        xHelp = (int)(40);
-                        yHelp = (int)(90);
+                        xHelp = 40;
+                        yHelp = 90;
                         help_box_scale = 1.0f;
                         help_text_scale = 0.33f;
                         DrawHand(1, 3);
@@ -683,8 +681,8 @@ namespace Toy_Blast
                         spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.75f);
                         Draw_Help_element("Move_Thief_Pig");
                         message = "Collect Turtle by#using Rocket or#Bomb two times!";
-                        xHelp = (int)(20);
-                        yHelp = (int)(20);
+                        xHelp = 20;
+                        yHelp = 20;
                         help_box_scale = 0.8f;
                         help_text_scale = 0.35f;
                     }
@@ -697,8 +695,8 @@ namespace Toy_Blast
                             _list_of_fixed_items[i].DrawUpperLayer(spriteBatch);
                         }
                         message = "Watch out! The Spider#generates web and it#can not be cleared!";
-                        xHelp = (int)(20);
-                        yHelp = (int)(40);
+                        xHelp = 20;
+                        yHelp = 40;
                         help_box_scale = 0.9f;
                         help_text_scale = 0.35f;
                     }
@@ -708,8 +706,8 @@ namespace Toy_Blast
                         spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.75f);
                         Draw_Help_Fixed_Items("Fixed_Toaster");
                         message = "Make matches next#to the Carrot Field#to collect Carrots!";
-                        xHelp = (int)(40);
-                        yHelp = (int)(20);
+                        xHelp = 40;
+                        yHelp = 20;
                         help_box_scale = 0.9f;
                         help_text_scale = 0.35f;
                     }
@@ -724,8 +722,8 @@ namespace Toy_Blast
                         Draw_Help_element("Move_Jar5");
                         Draw_Help_element("Move_Jar6");
                         message = "Make a color match#next to Jelly Fish#to collect it!";
-                        xHelp = (int)(30);
-                        yHelp = (int)(30);
+                        xHelp = 30;
+                        yHelp = 30;
                         help_box_scale = 0.8f;
                         help_text_scale = 0.35f;
                     }
@@ -735,9 +733,8 @@ namespace Toy_Blast
                         spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.75f);
                         Draw_Help_Fixed_Items("Fixed_Canon_One");
                         message = "Make 3 matches#next to the#Acorn-Generator#to create Acorns!";
-                        xHelp = (int)(40);
-                        // yHelp reuses the SimpleGem value as a pixel position.
-                        yHelp = (int)(SimpleGem);
+                        xHelp = 40;
+                        yHelp = 100;
                         help_box_scale = 0.9f;
                         help_text_scale = 0.35f;
 
@@ -748,8 +745,8 @@ namespace Toy_Blast
                         spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.75f);
                         Draw_Help_element("Move_Pumpkin_One");
                         message = "Make 3 matches next#to the Shell to#collect the Pearl!";
-                        xHelp = (int)(20);
-                        yHelp = (int)(20);
+                        xHelp = 20;
+                        yHelp = 20;
                         help_box_scale = 0.9f;
                         help_text_scale = 0.35f;
                     }
@@ -759,8 +756,8 @@ namespace Toy_Blast
                         spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.75f);
                         Draw_Help_Fixed_Items("Fixed_Washer_One");
                         message = "Make 3 matches#next to a Washer#to generate#Bubbles!";
-                        xHelp = (int)(20);
-                        yHelp = (int)(60);
+                        xHelp = 20;
+                        yHelp = 60;
                         help_box_scale = 0.9f;
                         help_text_scale = 0.35f;
                     }
@@ -774,8 +771,8 @@ namespace Toy_Blast
                         }
 
                         message = "Make a color match#next to Bowling Pins#to knock them down!";
-                        xHelp = (int)(20);
-                        yHelp = (int)(120);
+                        xHelp = 20;
+                        yHelp = 120;
                         help_box_scale = 1.0f;
                         help_text_scale = 0.33f;
                     }
@@ -787,8 +784,8 @@ namespace Toy_Blast
                         Draw_Help_element("Move_Bomb_Blast");
                         Draw_Help_element("Move_Vertical_Blast");
                         message = "This Stone can#be cleared with#Rocket or Bomb!";
-                        xHelp = (int)(40);
-                        yHelp = (int)(90);
+                        xHelp = 40;
+                        yHelp = 90;
                         help_box_scale = 0.8f;
                         help_text_scale = 0.35f;
                     }
@@ -799,8 +796,8 @@ namespace Toy_Blast
 
                         Draw_Help_element("Move_Ufo_One");
                         message = "Match cubes next to#Lamps twice in a#row to collect them!";
-                        xHelp = (int)(40);
-                        yHelp = (int)(40);
+                        xHelp = 40;
+                        yHelp = 40;
                         help_box_scale = 0.85f;
                         help_text_scale = 0.35f;
                     }
@@ -811,8 +808,8 @@ namespace Toy_Blast
 
                         Draw_Help_Fixed_Items("Fixed_Carton_One");
                         message = "Make 3 matches#next to an Egg#Maker to generate#Easter eggs!";
-                        xHelp = (int)(40);
-                        yHelp = (int)(80);
+                        xHelp = 40;
+                        yHelp = 80;
                         help_box_scale = 0.9f;
                         help_text_scale = 0.33f;
                     }
@@ -824,8 +821,8 @@ namespace Toy_Blast
                         Draw_Help_Fixed_Items("Fixed_Toaster1");
                         Draw_Help_Fixed_Items("Fixed_Toaster2");
                         message = "Make a color match#next to jar to#collect the dolphins!";
-                        xHelp = (int)(20);
-                        yHelp = (int)(55);
+                        xHelp = 20;
+                        yHelp = 55;
                         help_box_scale = 1.0f;
                         help_text_scale = 0.33f;
                     }
@@ -836,8 +833,8 @@ namespace Toy_Blast
 
                         Draw_Help_element("Move_Crab");
                         message = "Butterfly swaps with a#cube on every move.#It can be cleared#with Rocket or Bomb!";
-                        xHelp = (int)(10);
-                        yHelp = (int)(120);
+                        xHelp = 10;
+                        yHelp = 120;
                         help_box_scale = 1.05f;
                         help_text_scale = 0.33f;
                     }
@@ -852,8 +849,8 @@ namespace Toy_Blast
                         }
 
                         message = "Make a color match#with the topmost#ring next to#the Stacker toys!";
-                        xHelp = (int)(20);
-                        yHelp = (int)(150);
+                        xHelp = 20;
+                        yHelp = 150;
                         help_box_scale = 1.0f;
                         help_text_scale = 0.33f;
                     }
@@ -863,8 +860,8 @@ namespace Toy_Blast
                         spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.75f);
                         Draw_Help_element("Move_Soap");
                         message = "Clear Soap with#Rocket or Bomb#to create Bubbles!";
-                        xHelp = (int)(40);
-                        yHelp = (int)(180);
+                        xHelp = 40;
+                        yHelp = 180;
                         help_box_scale = 0.9f;
                         help_text_scale = 0.33f;
                     }
@@ -875,8 +872,8 @@ namespace Toy_Blast
 
                         Draw_Help_Fixed_Items("Fixed_LaunchPad_One");
                         message = "Make 3 matches#next to a Launch-#Pad to launch#Rocket Toy!";
-                        xHelp = (int)(40);
-                        yHelp = (int)(150);
+                        xHelp = 40;
+                        yHelp = 150;
                         help_box_scale = 0.9f;
                         help_text_scale = 0.33f;
                     }
@@ -887,8 +884,8 @@ namespace Toy_Blast
 
                         Draw_Help_Contains_String("Fly");
                         message = "Make 2 color#matches next to#a box to break it!";
-                        xHelp = (int)(20);
-                        yHelp = (int)(60);
+                        xHelp = 20;
+                        yHelp = 60;
                         help_box_scale = 1.0f;
                         help_text_scale = 0.35f;
                     }
@@ -899,8 +896,8 @@ namespace Toy_Blast
 
                         Draw_Help_Contains_String("Teddy");
                         message = "Put Teddy Bear#in the box#to collect it!";
-                        xHelp = (int)(40);
-                        yHelp = (int)(80);
+                        xHelp = 40;
+                        yHelp = 80;
                         help_box_scale = 0.8f;
                         help_text_scale = 0.33f;
                     }
@@ -915,7 +912,7 @@ namespace Toy_Blast
             // the text area and the drawn box only stay aligned while that texture keeps its
             // expected size.
             int w_greyBox = (int)((SpriteArray[5].Width) * help_box_scale);
-            int h_grayBox = (int)((SpriteArray[5].Height) * help_box_scale);
+            int h_greyBox = (int)((SpriteArray[5].Height) * help_box_scale);
 
             // Line height is the scaled height of "W" plus 10% spacing. For example, a 60-pixel
             // glyph at scale 0.4 gives 26.4 pixels per line.
@@ -927,7 +924,7 @@ namespace Toy_Blast
 
             // Drawn 70 pixels below yHelp. The text, the continue button and its hit box in Update
             // use the same 70, so they must change together.
-            spriteBatch.Draw(SpriteArray[5], new Rectangle(xHelp, yHelp + 70, w_greyBox, h_grayBox), Color.White);
+            spriteBatch.Draw(SpriteArray[5], new Rectangle(xHelp, yHelp + 70, w_greyBox, h_greyBox), Color.White);
             String[] message_array = message.Split('#');
             for (index = 0; index < message_array.Length; ++index)
             {
@@ -943,11 +940,11 @@ namespace Toy_Blast
             }
             // The continue button is placed at the box's right edge, with its vertical centre on
             // the box's bottom edge.
-            spriteBatch.Draw(_assets[25], new Vector2(xHelp + w_greyBox - _assets[25].Width, yHelp + 70 + h_grayBox - _assets[25].Height / 2),
+            spriteBatch.Draw(_assets[25], new Vector2(xHelp + w_greyBox - _assets[25].Width, yHelp + 70 + h_greyBox - _assets[25].Height / 2),
                                     Color.White);
             // The label is centred on the button at a fixed scale of 0.35 and sits 13 pixels below
             // the button's top edge.
-            spriteBatch.DrawString(NEW_FONT, "CONTINUE", new Vector2(xHelp + w_greyBox - _assets[25].Width + (_assets[25].Width - 0.35f * NEW_FONT.MeasureString("CONTINUE").Width) / 2, yHelp + 70 + h_grayBox - _assets[25].Height / 2 + 13),
+            spriteBatch.DrawString(NEW_FONT, "CONTINUE", new Vector2(xHelp + w_greyBox - _assets[25].Width + (_assets[25].Width - 0.35f * NEW_FONT.MeasureString("CONTINUE").Width) / 2, yHelp + 70 + h_greyBox - _assets[25].Height / 2 + 13),
                 Color.White, 0.0f, new Vector2(0, 0), 0.35f, SpriteEffects.None, 0.0f);
         }
     }

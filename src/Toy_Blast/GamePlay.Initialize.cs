@@ -437,10 +437,10 @@ namespace Toy_Blast
         /// throws if matrix_index is already present, so every piece name must appear only once
         /// across CreateImageMapping.
         /// </summary>
-        void Add_Data_To_Image_Mapping(string matrix_index, string image_name, int _texure, float _scale)
+        void Add_Data_To_Image_Mapping(string matrix_index, string image_name, int _texture, float _scale)
         {
             _image_data.image_name = image_name;
-            _image_data.texture_index = _texure;
+            _image_data.texture_index = _texture;
             _image_data.scale = _scale;
             _image_mapping_data.Add(matrix_index, _image_data);
         }

@@ -88,18 +88,18 @@ namespace Toy_Blast {
             // level load above and after the clears.
             Add_Random_Indexes();
             CreateRandomMatrix();
-            int tempArray = valid_levels[levelNumber - 1];
+            int levelId = valid_levels[levelNumber - 1];
             // Tutorial levels by data id. The hand only shows when the level being played also
             // equals Shared.MainPage.LevelNumber.
-            if (tempArray == 2 || tempArray == 3 || tempArray == 4 || tempArray == 5 || tempArray == 6 ||
-                                  tempArray == 18 || tempArray == 9 || tempArray == 12 || tempArray == 16 || tempArray == 19 ||
-                                  tempArray == 23 || tempArray == 25 || tempArray == 31 || tempArray == 33 || tempArray == 46 ||
-                                  tempArray == 61 || tempArray == 76 || tempArray == 91 || tempArray == 106 || tempArray == 121 ||
-                                  tempArray == 136 || tempArray == 151 || tempArray == 166 || tempArray == 181 || tempArray == 221 ||
-                                  tempArray == 261 || tempArray == 341 || tempArray == 381 || tempArray == 418 || tempArray == 453 ||
-                                  tempArray == 490 || tempArray == 526 || tempArray == 563 || tempArray == 599 || tempArray == 635 ||
-                                  tempArray == 671 || tempArray == 709 || tempArray == 749 || tempArray == 788 || tempArray == 826 ||
-                                  tempArray == 866 || tempArray == 906 || tempArray == 946)
+            if (levelId == 2 || levelId == 3 || levelId == 4 || levelId == 5 || levelId == 6 ||
+                                  levelId == 18 || levelId == 9 || levelId == 12 || levelId == 16 || levelId == 19 ||
+                                  levelId == 23 || levelId == 25 || levelId == 31 || levelId == 33 || levelId == 46 ||
+                                  levelId == 61 || levelId == 76 || levelId == 91 || levelId == 106 || levelId == 121 ||
+                                  levelId == 136 || levelId == 151 || levelId == 166 || levelId == 181 || levelId == 221 ||
+                                  levelId == 261 || levelId == 341 || levelId == 381 || levelId == 418 || levelId == 453 ||
+                                  levelId == 490 || levelId == 526 || levelId == 563 || levelId == 599 || levelId == 635 ||
+                                  levelId == 671 || levelId == 709 || levelId == 749 || levelId == 788 || levelId == 826 ||
+                                  levelId == 866 || levelId == 906 || levelId == 946)
             {
                 if (Shared.MainPage.LevelNumber == levelNumber)
                     isDrawHelp = true;
@@ -114,7 +114,7 @@ namespace Toy_Blast {
             bonusGemsList.Clear();
             power_selected = -1;
             isBomb_available = false;
-            noOfTreasureAvaliable = 0;
+            noOfTreasureAvailable = 0;
             countGap = 0;
             color_cube_row = color_cube_col = -1;
             levelScore = 0;
@@ -150,7 +150,7 @@ namespace Toy_Blast {
             stepSize = ((_assets[24].Width * (1f)) / ((moves / 4f) * (1000f)));
             bar_length = 0;
             timerOffset = 1f;
-            istimerStart = false;
+            isTimerStart = false;
             delayForGoal = 0;
             canMove = false;
             // Counts every start and restart; it is not reset here.
@@ -195,8 +195,7 @@ namespace Toy_Blast {
             if (Shared.LevelPage.Instance.selected_power[0]) {
                 _generated_ball = 0;
                 // Horizontal or vertical is picked with even odds.
-                int temp_rand_row_col = ran.Next(0, 2);
-                if (temp_rand_row_col == 0) {
+                if (ran.Next(0, 2) == 0) {
                     Generate_Matrix_Values_On_Random_Block("Move_Horizontal_Blast");
                 }
                 else {
@@ -236,7 +235,7 @@ namespace Toy_Blast {
             }
             base.ReInitialize();
         }
-        void GetActualLevelNUmber() {
+        void GetActualLevelNumber() {
             string temp = "";
             int[] levels_with_3_star = {
                 118,
@@ -313,23 +312,23 @@ namespace Toy_Blast {
             }
         }
 
-        void AddtoDictionary(int total_target_count, params string[] indeces)
+        void AddtoDictionary(int total_target_count, params string[] indices)
         {
             // Repeated names in the counted list do not count twice, since the check is Contains.
-            string original_index = indeces[0];
+            string original_index = indices[0];
             List<string> similar_items = new List<string>();
-            for (int i = 1; i < indeces.Length; i++)
+            for (int i = 1; i < indices.Length; i++)
             {
-                similar_items.Add(indeces[i]);
+                similar_items.Add(indices[i]);
             }
-            int maxItemInBorad = 0;
+            int maxItemInBoard = 0;
             for (int i = 0; i < rows; i++)
             {
                 for (int j = 0; j < cols; j++)
                 {
                     if (similar_items.Contains(_matrix[i, j]))
                     {
-                        maxItemInBorad++;
+                        maxItemInBoard++;
                     }
                 }
             }
@@ -337,7 +336,7 @@ namespace Toy_Blast {
             // Pieces already on the board count against the target; e.g. target 10 with 3 on the
             // grid leaves 7 still to appear. It goes negative when the board holds more than the
             // target.
-            int actualtarget = total_target_count - maxItemInBorad;
+            int actualtarget = total_target_count - maxItemInBoard;
             if (original_index == "Move_Pig_Bank")
             {
                 // Uses the thief pig as the key only when thief pigs are among the random pieces
@@ -441,7 +440,7 @@ namespace Toy_Blast {
                     // FormatException.
                     if (Convert.ToInt32(toy_blocks[0]) == levelNumber)
                     {
-                        int[,] var = new int[toy_blocks.Length - 1, toy_blocks[1].Split(',').Length];
+                        int[,] grid = new int[toy_blocks.Length - 1, toy_blocks[1].Split(',').Length];
                         for (int i = 1; i < toy_blocks.Length; i++)
                         {
                             if (toy_blocks[i] != "")
@@ -449,25 +448,25 @@ namespace Toy_Blast {
                                 string[] toy_block_value = toy_blocks[i].Split(',');
                                 for (int j = 0; j < toy_block_value.Length; j++)
                                 {
-                                    var[i - 1, j] = Convert.ToInt32(toy_block_value[j]);
+                                    grid[i - 1, j] = Convert.ToInt32(toy_block_value[j]);
                                 }
                             }
                         }
-                        return var;
+                        return grid;
                     }
                 }
             }
             return new int[1, 1];
         }
 
-        private void AssignBorder(string v)
+        private void AssignBorder(string entry)
         {
-            string[] values = v.Split(',');
+            string[] values = entry.Split(',');
             // Row and column must lie inside borderMatrix_above; the value is stored as its
             // string.
             borderMatrix_above[Convert.ToInt32(values[0]), Convert.ToInt32(values[1])] = values[2];
         }
-        public void Generate_Matrix_Values_On_Random_Block(string matrix_value) //called
+        public void Generate_Matrix_Values_On_Random_Block(string matrix_value)
         {
             // Places exactly one piece, and only while _generated_ball is below 1, so callers
             // reset it to 0 first. It keeps recursing on random cells until CheckSimpleBlock

@@ -51,7 +51,7 @@ namespace Toy_Blast
         /// <summary>
         /// True when a merge action already waits on the cell.
         /// </summary>
-        bool NotInMergedAction(int row, int col)
+        bool InMergedAction(int row, int col)
         {
             return _list_Of_Merge_Power.Exists(m => m.Row == row && m.Col == col);
         }
@@ -220,9 +220,9 @@ namespace Toy_Blast
         {
             if (_Bubble_matrix[row, col])
             {
-                int p;
-                if (ResourcesToCollect("Bubble", out p))
-                    _listOfCollect.Add(new Collect(row, col, p, 13, "Bubble", _image_mapping_data["Bubble"].scale, 0f));
+                int position;
+                if (ResourcesToCollect("Bubble", out position))
+                    _listOfCollect.Add(new Collect(row, col, position, 13, "Bubble", _image_mapping_data["Bubble"].scale, 0f));
                 _xml_animations.Add(new Xml_Animation(row, col, "bubble", true, false));
                 _Bubble_matrix[row, col] = false;
             }

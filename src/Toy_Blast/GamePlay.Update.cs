@@ -75,11 +75,11 @@ namespace Toy_Blast
                         else
                         {
                             canMove = true;
-                            // This starts two tweens in parallel on the same object: type 0 goes
-                            // to 600 with elastic easing over one second, and type 1 goes to 0.1
+                            // This starts two tweens in parallel on the same object: X goes
+                            // to 600 with elastic easing over one second, and Y goes to 0.1
                             // linearly.
-                            Timeline.createParallel().beginParallel().push(Tween.to(_tweenObject, 0, 1f).ease(TweenEquations.easeInOutElastic).target(600))
-                                .push(Tween.to(_tweenObject, 1, 1f).ease(TweenEquations.easeNone).target(0.1f)).end().start(screenManager.tweenManager);
+                            Timeline.createParallel().beginParallel().push(Tween.to(_tweenObject, (int)TweenObjectValues.POSITION_X, 1f).ease(TweenEquations.easeInOutElastic).target(600))
+                                .push(Tween.to(_tweenObject, (int)TweenObjectValues.POSITION_Y, 1f).ease(TweenEquations.easeNone).target(0.1f)).end().start(screenManager.tweenManager);
                         }
                     }
                 }
@@ -379,7 +379,7 @@ namespace Toy_Blast
                 }
             }
             // These checks run every frame, including while the goal intro is showing.
-            ReArrangeMentDone();
+            ReArrangementDone();
             GameStatus();
             for (int _i = 0; _i < line_Bullets.Count; _i++)
             {
@@ -516,9 +516,9 @@ namespace Toy_Blast
                     {
                         // The close button's hit box sits at the right edge of the scaled help
                         // box, drawn 70 pixels below yHelp, centred vertically on its bottom edge.
-                        int _textWidth = (int)(SpriteArray[5].Width * help_box_scale);
-                        int _textHeight = (int)(SpriteArray[5].Height * help_box_scale);
-                        if (screenManager.checkPoints(Vector2(xHelp + _textWidth - _assets[25].Width, yHelp + 70 + _textHeight - _assets[25].Height / 2), _assets[25].Width, _assets[25].Height))
+                        int _helpBoxWidth = (int)(SpriteArray[5].Width * help_box_scale);
+                        int _helpBoxHeight = (int)(SpriteArray[5].Height * help_box_scale);
+                        if (screenManager.checkPoints(Vector2(xHelp + _helpBoxWidth - _assets[25].Width, yHelp + 70 + _helpBoxHeight - _assets[25].Height / 2), _assets[25].Width, _assets[25].Height))
                         {
                             _DrawHelp = false;
                             isDrawHelp = false;
@@ -659,9 +659,9 @@ namespace Toy_Blast
                             // offsets, anchored near (473, 705).
                             int _power_width = (int)(SpriteArray[18].Width * .6f);
                             int _power_height = (int)(SpriteArray[18].Height * .6f);
-                            int _pwower_x = -40;
+                            int _power_x = -40;
                             int _power_y = -30;
-                            if (screenManager.checkPoints(Vector2(473 - _power_width / 2 + _pwower_x, 705 - _power_height / 2 + _power_y), _power_width, _power_height))
+                            if (screenManager.checkPoints(Vector2(473 - _power_width / 2 + _power_x, 705 - _power_height / 2 + _power_y), _power_width, _power_height))
                             {
                                 // The flag is set before the video is shown. The ad call is posted
                                 // to the Android UI thread because views may only be touched from
@@ -679,7 +679,7 @@ namespace Toy_Blast
                                     {
                                         for (int i = 0; i < 5; i++)
                                         {
-                                            if (screenManager.checkPoints(Vector2(705 - _power_width / 2, 88 + i * 77 - _power_height / 2 + _pwower_x), _power_width, _power_height))
+                                            if (screenManager.checkPoints(Vector2(705 - _power_width / 2, 88 + i * 77 - _power_height / 2 + _power_x), _power_width, _power_height))
                                             {
                                                 if (_DrawHelp)
                                                 {
@@ -726,7 +726,7 @@ namespace Toy_Blast
                                     {
                                         for (int i = 0; i < 5; i++)
                                         {
-                                            if (screenManager.checkPoints(Vector2(88 + i * 77 - _power_width / 2 + _pwower_x, 705 - _power_height / 2 + _power_y), _power_width, _power_height))
+                                            if (screenManager.checkPoints(Vector2(88 + i * 77 - _power_width / 2 + _power_x, 705 - _power_height / 2 + _power_y), _power_width, _power_height))
                                             {
                                                 if (_DrawHelp)
                                                 {
@@ -777,18 +777,18 @@ namespace Toy_Blast
                                         // positions. Slot i maps to color_cube_change[i].
                                         for (int i = 0; i < color_cube_change.Count; i++)
                                         {
-                                            if (screenManager.checkPoints(Vector2(88 + i * 77 - _power_width / 2 + _pwower_x, 705 - _power_height / 2 + _power_y), _power_width, _power_height))
+                                            if (screenManager.checkPoints(Vector2(88 + i * 77 - _power_width / 2 + _power_x, 705 - _power_height / 2 + _power_y), _power_width, _power_height))
                                             {
                                                 string _initial_value = _matrix[color_cube_row, color_cube_col];
                                                 // The last character of a cube name is its colour
                                                 // digit. Replace strips every occurrence of that
                                                 // character, so this rebuild holds only while the
                                                 // digit appears nowhere else in the name. Example:
-                                                // "Move_Block_3" gives data "3", then becomes
+                                                // "Move_Block_3" gives color_digit "3", then becomes
                                                 // "Move_Block_" plus the chosen colour.
-                                                string data = _initial_value[_initial_value.Length - 1].ToString();
+                                                string color_digit = _initial_value[_initial_value.Length - 1].ToString();
                                                 AudioManager.PlaySound("ring");
-                                                _matrix[color_cube_row, color_cube_col] = _initial_value.Replace(data, "") + color_cube_change[i];
+                                                _matrix[color_cube_row, color_cube_col] = _initial_value.Replace(color_digit, "") + color_cube_change[i];
                                                 power_selected = -1;
                                                 is_cube_color_change = false;
                                                 color_cube_change.Clear();
@@ -1007,7 +1007,7 @@ namespace Toy_Blast
             {
                 int _count_for_rotor = 0;//horizontal or vertical
                 int _count_for_bomb = 0; // bomb
-                int _count_for_color = 0; // color plast
+                int _count_for_color = 0; // color blast
                 // Holds the digit of the last colour special seen. With exactly one colour special
                 // in the group, that is its own colour.
                 string _color_number = "";
@@ -1100,12 +1100,10 @@ namespace Toy_Blast
                 _listOfMatchedBlock.Clear();
                 if (_matrix[_row, _col].Contains("Move_Color"))//multi color
                 {
-                    int i = _row;
-                    int j = _col;
                     char _color_number = _matrix[_row, _col][_matrix[_row, _col].Length - 1];
 
 
-                    ColorBlastCode(i, j, _color_number.ToString(), false, false);
+                    ColorBlastCode(_row, _col, _color_number.ToString(), false, false);
                 }
                 else
                 {

@@ -181,7 +181,7 @@ namespace Toy_Blast
         public bool isDrawHelp;
         int max_help_number;
 
-        public int noOfTreasureAvaliable;
+        public int noOfTreasureAvailable;
         bool movesBonus;
         public int pet_rescued_count;
         /// <summary>
@@ -223,8 +223,8 @@ namespace Toy_Blast
 
         public int currentTreasureIndex;
         public int secondTreasureIndex;
-        public int calCulateLevel;
-        bool istimerStart;
+        public int calculateLevel;
+        bool isTimerStart;
 
         Texture2D gameBackground;
         Rectangle gameBackgroundSource;
@@ -314,7 +314,7 @@ namespace Toy_Blast
         /// <summary>
         /// Spine colour sprite indexes follow the same six-colour order as _blocks_color.
         /// </summary>
-        public int[] _spine_COlor_Index = new int[] { (int)sprite.Blue_L, (int)sprite.Green_L, (int)sprite.Yellow_L, (int)sprite.Red_L, (int)sprite.Purple_L, (int)sprite.Orange_L };
+        public int[] _spine_Color_Index = new int[] { (int)sprite.Blue_L, (int)sprite.Green_L, (int)sprite.Yellow_L, (int)sprite.Red_L, (int)sprite.Purple_L, (int)sprite.Orange_L };
         public int special_Collect_type;
 
         public Dictionary<string, Vector3> toy_string_to_list_index = new Dictionary<string, Vector3>();

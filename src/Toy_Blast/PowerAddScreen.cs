@@ -44,7 +44,7 @@ namespace Toy_Blast
             _tween = new TweenObject();
             _tween.Location = new Vector2(0, -300);
             _tween.Equation = TweenEquations.easeOutBack;
-            Tween.to(_tween, 1, 1f).target(0).ease(_tween.Equation).start(screenManager.tweenManager);
+            Tween.to(_tween, (int)GamePlay.TweenObjectValues.POSITION_Y, 1f).target(0).ease(_tween.Equation).start(screenManager.tweenManager);
 
             base.ReInitialize();
         }
@@ -85,7 +85,7 @@ namespace Toy_Blast
         {
             spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.7f);
 
-            Texture2D panel = GamePlay.Instance.SpriteArray[10];
+            Texture2D panel = GamePlay.Instance.SpriteArray[(int)SpriteEnum.Bg_Popup];
             spriteBatch.Draw(panel, new Vector2(Device_Width / 2, Device_Height / 2) + _tween.Location, null, Color.White, 0f,
                 new Vector2(panel.Width / 2, panel.Height / 2), 0.8f, SpriteEffects.None, 0f);
 

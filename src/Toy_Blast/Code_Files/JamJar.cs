@@ -12,7 +12,7 @@ namespace Toy_Blast.Code_Files
     {
         int _start_row;
         int _start_col;
-        int element_per_row_coloumn;
+        int element_per_row_column;
         List<Point> _listOfPoints = new List<Point>();
         public JamJar(int _row, int _col, int element_per_row, int element_per_col)
         {

@@ -69,8 +69,8 @@ namespace Toy_Blast.Code_Files
                 Toys_Available(_current_row, _current_col);
                 if (matrix_index == "")
                 {
-                    bool is_spcific;
-                    matrix_index = ReturnIndex(_current_col, out is_spcific);
+                    bool is_specific;
+                    matrix_index = ReturnIndex(_current_col, out is_specific);
                     // Bomb, hat, jar, crystal and fly pieces are turned into their falling forms
                     // with a random colour suffix, which Draw later reads as the last character.
                     if (matrix_index.Contains("Block_Bmb"))
@@ -82,7 +82,7 @@ namespace Toy_Blast.Code_Files
                     {
                         matrix_index = "Move_Hat" + GamePlay.Instance._initial_indexes[Shared.MainPage.ran.Next(0, GamePlay.Instance._initial_indexes.Count)];
                     }
-                    else if (matrix_index.Contains("Jar") && !is_spcific)
+                    else if (matrix_index.Contains("Jar") && !is_specific)
                     {
                         matrix_index = "Move_Jar" + GamePlay.Instance._initial_indexes[Shared.MainPage.ran.Next(0, GamePlay.Instance._initial_indexes.Count)];
                     }
@@ -120,7 +120,7 @@ namespace Toy_Blast.Code_Files
             // Staggered start: the third piece in a column waits 3 / 10 = 0.3 s, so a column falls
             // in order.
             TweenEngine.Tween.to(movement, (int)GamePlay.TweenObjectValues.POSITION_XY, 0.5f).target(_final_position.X, _final_position.Y)
-                .ease(TweenEngine.TweenEquations.easeNone).Delay((float)_gap[_current_col] / (float)10)
+                .ease(TweenEngine.TweenEquations.easeNone).Delay((float)_gap[_current_col] / 10)
                 .start(GamePlay.Instance.screenManager.tweenManager);
             isToy = false;
             if (matrix_index == "Move_Toy_One" || matrix_index == "Move_Toy_Two" || matrix_index == "Move_Toy_Three" || matrix_index == "Move_Toy_Four")

@@ -24,12 +24,12 @@ namespace Pet_Blast_Rescue.Script.Code_Files
         float _fog;
         List<Block> _blocks = new List<Block>();
 
-        public Rocket(string direction, int row, int col, int bullet_number, bool show_rocket, bool create_fog, int rocket, bool can_blank, bool check_collect)
+        public Rocket(string direction, int row, int col, int bullet_number, bool show_rocket, bool create_fog, int speed, bool can_blank, bool check_collect)
         {
             _direction = direction;
             _tag = (direction == "H" ? "Horizontal_Blast" : "Vertical_Blast") + bullet_number;
             _show_rocket = show_rocket;
-            _speed = rocket;
+            _speed = speed;
             _fog = create_fog ? 1f : 0f;
             _origin = new Vector2(GamePlay.leftGap + col * GamePlay.imageWidth + GamePlay.imageWidth / 2, GamePlay.upperGap + row * GamePlay.imageHeight + GamePlay.imageHeight / 2);
 
@@ -43,10 +43,10 @@ namespace Pet_Blast_Rescue.Script.Code_Files
             // cells, which its rows and columns then clear as usual.
             if (can_blank && !VerticalBullet.is_Big_Cross_Blast && GamePlay._matrix[row, col] != "None" && GamePlay._matrix[row, col] != "Blank")
             {
-                int grid_index = -1;
-                if (check_collect && GamePlay.Instance.ResourcesToCollect(GamePlay._matrix[row, col], out grid_index))
+                int collect_index = -1;
+                if (check_collect && GamePlay.Instance.ResourcesToCollect(GamePlay._matrix[row, col], out collect_index))
                 {
-                    GamePlay.Instance._listOfCollect.Add(new Collect(row, col, grid_index, 0f, false, false));
+                    GamePlay.Instance._listOfCollect.Add(new Collect(row, col, collect_index, 0f, false, false));
                 }
                 GamePlay._matrix[row, col] = "Blank";
             }

@@ -60,10 +60,10 @@ namespace Toy_Blast.Code_Files
             if (Array.IndexOf(is_lit, false) == -1)
             {
                 is_complete = true;
-                int p = -1;
-                if (GamePlay.Instance.ResourcesToCollect(image, out p))
+                int collect_index = -1;
+                if (GamePlay.Instance.ResourcesToCollect(image, out collect_index))
                 {
-                    GamePlay.Instance._listOfCollect.Add(new Collect(position, p));
+                    GamePlay.Instance._listOfCollect.Add(new Collect(position, collect_index));
                 }
                 GamePlay._matrix[row, col] = "Blank";
             }

@@ -61,10 +61,10 @@ namespace Toy_Blast.Code_Files
                         Tween.to(_shake, (int)GamePlay.TweenObjectValues.POSITION_XY, 0.3f).ease(TweenEquations.easeOutBack).target(0, 0).start(GamePlay.Instance.screenManager.tweenManager);
                         if (rings.Count == 0)
                         {
-                            int p = -1;
-                            if (GamePlay.Instance.ResourcesToCollect("Tube", out p))
+                            int collect_index = -1;
+                            if (GamePlay.Instance.ResourcesToCollect("Tube", out collect_index))
                             {
-                                GamePlay.Instance._listOfCollect.Add(new Collect(position, p));
+                                GamePlay.Instance._listOfCollect.Add(new Collect(position, collect_index));
                             }
                             for (int j = 0; j < _listOfPoint.Length; j++)
                             {

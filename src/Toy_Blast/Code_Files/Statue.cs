@@ -47,7 +47,7 @@ namespace Toy_Blast.Code_Files
                 {
                     if (_row == _listOfPoint[i].X && _col == _listOfPoint[i].Y)
                     {
-                        int p = -1;
+                        int collect_index = -1;
                         if (current_index == "Fixed_Ring_One")
                         {
                             current_index = "Fixed_Ring_Two";
@@ -63,9 +63,9 @@ namespace Toy_Blast.Code_Files
                             is_index_set = true;
                             // The collect effect is added only when rings are still a goal; the
                             // four cells are cleared either way.
-                            if (GamePlay.Instance.ResourcesToCollect("Ring", out p))
+                            if (GamePlay.Instance.ResourcesToCollect("Ring", out collect_index))
                             {
-                                GamePlay.Instance._listOfCollect.Add(new Collect(position, p));
+                                GamePlay.Instance._listOfCollect.Add(new Collect(position, collect_index));
                             }
                             for (int j = 0; j < _listOfPoint.Length; j++)
                             {

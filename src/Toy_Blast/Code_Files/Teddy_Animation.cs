@@ -30,10 +30,10 @@ namespace Toy_Blast.Code_Files
         {
             if (_complete.is_finished)
             {
-                int p = -1;
-                if (GamePlay.Instance.ResourcesToCollect("Box_Teddy", out p))
+                int collect_index = -1;
+                if (GamePlay.Instance.ResourcesToCollect("Box_Teddy", out collect_index))
                 {
-                    GamePlay.Instance._listOfCollect.Add(new Collect(box, p));
+                    GamePlay.Instance._listOfCollect.Add(new Collect(box, collect_index));
                 }
                 GamePlay.Instance.teddy_animations.RemoveAt(remove);
                 GamePlay.canSetMoveindexMatrix = true;

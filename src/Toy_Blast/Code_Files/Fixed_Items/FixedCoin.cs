@@ -21,10 +21,10 @@ namespace Panda_Farm_Rescue.Toy_Blast_Mode.Fixed_Items
             charge++;
             if (charge == 3)
             {
-                int p = -1;
-                if (GamePlay.Instance.ResourcesToCollect("Fixed_Coin_Four", out p))
+                int collect_index = -1;
+                if (GamePlay.Instance.ResourcesToCollect("Fixed_Coin_Four", out collect_index))
                 {
-                    GamePlay.Instance._listOfCollect.Add(new Collect(position, p));
+                    GamePlay.Instance._listOfCollect.Add(new Collect(position, collect_index));
                 }
                 GamePlay._matrix[row, col] = "Blank";
                 is_done = true;

@@ -21,10 +21,10 @@ namespace Panda_Farm_Rescue.Toy_Blast_Mode.Fixed_Items
             {
                 charge = 0;
                 Shared.AudioManager.PlaySound("rocket");
-                int p = -1;
-                if (GamePlay.Instance.ResourcesToCollect("Move_Toy_Five", out p))
+                int collect_index = -1;
+                if (GamePlay.Instance.ResourcesToCollect("Move_Toy_Five", out collect_index))
                 {
-                    GamePlay.Instance._listOfCollect.Add(new Collect(row, col, p));
+                    GamePlay.Instance._listOfCollect.Add(new Collect(row, col, collect_index));
                 }
             }
             return true;

@@ -21,10 +21,10 @@ namespace Panda_Farm_Rescue.Toy_Blast_Mode.Fixed_Items
         {
             if (toast_color != "" && _color != "" && _color != toast_color)
                 return false;
-            int p = -1;
-            if (GamePlay.Instance.ResourcesToCollect("Toast", out p))
+            int collect_index = -1;
+            if (GamePlay.Instance.ResourcesToCollect("Toast", out collect_index))
             {
-                GamePlay.Instance._listOfCollect.Add(new Collect(position, p, 13, "Toast", GamePlay.Instance._image_mapping_data["Toast"].scale));
+                GamePlay.Instance._listOfCollect.Add(new Collect(position, collect_index, 13, "Toast", GamePlay.Instance._image_mapping_data["Toast"].scale));
             }
             return true;
         }
