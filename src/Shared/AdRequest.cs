@@ -34,7 +34,7 @@ namespace Shared
             adProviderCount = 0;
             UserAgent = _userAgent;
         }
-        public string CLickURL
+        public string ClickURL
         {
             get
             {
@@ -42,7 +42,7 @@ namespace Shared
             }
         }
         bool UrlAvailable;
-        public Texture2D Adimage
+        public Texture2D AdImage
         {
             get
             {
@@ -164,7 +164,7 @@ namespace Shared
             }
         }
         /// <summary>
-        /// The texture stays null on failure or cancel, so Adimage falls back to
+        /// The texture stays null on failure or cancel, so AdImage falls back to
         /// screenManager.blank.
         /// </summary>
         private void OnWebClientOpenReadCompleted(object sender, OpenReadCompletedEventArgs args)
@@ -262,7 +262,7 @@ namespace Shared
             {
                 screenManager.Do_full_screen();
             });
-            screenManager._activiy.RunOnUiThread(() => {
+            screenManager._activity.RunOnUiThread(() => {
                  alert.Show();
             });
         }

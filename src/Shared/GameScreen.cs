@@ -13,9 +13,9 @@ namespace Shared
     public abstract class GameScreen
     {
         public ScreenManager screenManager;
-        public bool isTopAddAvailable;
-        public bool isBottomAddAvailable;
-        public bool isServerAddAvailable;
+        public bool isTopAdAvailable;
+        public bool isBottomAdAvailable;
+        public bool isServerAdAvailable;
         public List<string> wordsList = new List<string>();
 
         protected float Text_Scaling;
@@ -113,12 +113,12 @@ namespace Shared
         }
 
         // Every screen calls this last: a screen with the house ad draws its image where a tap opens its
-        // link (ScreenManager.isClickOnAdd).
+        // link (ScreenManager.isClickOnAd).
         public virtual void Draw(GameTime gameTime)
         {
-            if (isServerAddAvailable)
+            if (isServerAdAvailable)
             {
-                spriteBatch.Draw(screenManager._bannerAd.Adimage, screenManager.adProviderRectangle, Color.White);
+                spriteBatch.Draw(screenManager._bannerAd.AdImage, screenManager.adProviderRectangle, Color.White);
             }
         }
 

@@ -297,9 +297,9 @@ namespace Shared
                 x_extra_gap_orientation = 160;
                 screenManager.adProviderRectangle = new Rectangle(0, 0, 0, 0);
 
-                isTopAddAvailable = true;
-                isBottomAddAvailable = false;
-                isServerAddAvailable = false;
+                isTopAdAvailable = true;
+                isBottomAdAvailable = false;
+                isServerAdAvailable = false;
 
                 _stars[0].SetPosition(144+x_extra_gap_orientation, 296 + y_extra_gap_orientation);
                 _stars[1].SetPosition(238 + x_extra_gap_orientation, 253 + y_extra_gap_orientation);
@@ -307,9 +307,9 @@ namespace Shared
             }
             else
             {
-                isTopAddAvailable = false;
-                isBottomAddAvailable = true;
-                isServerAddAvailable = true;
+                isTopAdAvailable = false;
+                isBottomAdAvailable = true;
+                isServerAdAvailable = true;
 
                 y_extra_gap_orientation =20-10;
                 x_extra_gap_orientation = 0;
@@ -454,7 +454,7 @@ namespace Shared
                                ease(TweenEquations.easeNone)).
 
                                 end().
-                                push(Tween.to(_coins[i], (int)GamePlay.TweenTexture2DValues.POSITION_X, 1.5f).target(47f, 44f).      //47,44
+                                push(Tween.to(_coins[i], (int)GamePlay.TweenTexture2DValues.POSITION, 1.5f).target(47f, 44f).      //47,44
                                 ease(TweenEquations.easeInBack)).
                                 end().
 
@@ -575,7 +575,7 @@ namespace Shared
                 {
                     // A tap on the ad area ends gesture reading for this frame, and any gestures
                     // still queued wait until the next update.
-                    if (screenManager.isClickOnAdd())
+                    if (screenManager.isClickOnAd())
 				    {
 					   break;
 				    }

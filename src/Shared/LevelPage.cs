@@ -116,9 +116,9 @@ namespace Shared
 
         private LevelPage()
         {
-            isTopAddAvailable = false;
-            isBottomAddAvailable = false;
-            isServerAddAvailable = false;
+            isTopAdAvailable = false;
+            isBottomAdAvailable = false;
+            isServerAdAvailable = false;
         }
 
         public static LevelPage Instance

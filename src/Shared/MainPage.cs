@@ -117,9 +117,9 @@ namespace Shared
 
         MainPage()
         {
-            isTopAddAvailable = false;
-            isBottomAddAvailable = false;
-            isServerAddAvailable = false;
+            isTopAdAvailable = false;
+            isBottomAdAvailable = false;
+            isServerAdAvailable = false;
             myGestureType = GestureType.Tap;
         }
 

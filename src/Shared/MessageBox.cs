@@ -32,9 +32,9 @@ namespace Shared
 
         MessageBox()
         {
-            isTopAddAvailable = false;
-            isBottomAddAvailable = false;
-            isServerAddAvailable = false;
+            isTopAdAvailable = false;
+            isBottomAdAvailable = false;
+            isServerAdAvailable = false;
             myGestureType = GestureType.Tap;
         }
 

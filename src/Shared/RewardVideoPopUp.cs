@@ -34,9 +34,9 @@ namespace Shared
         }
         public RewardVideoPopUp()
         {
-            isBottomAddAvailable = true;
-            isTopAddAvailable = true;
-            isServerAddAvailable = false;
+            isBottomAdAvailable = true;
+            isTopAdAvailable = true;
+            isServerAdAvailable = false;
             myGestureType = GestureType.Tap;
         }
 
@@ -83,7 +83,7 @@ namespace Shared
                     if (screenManager.checkPoints(new Rectangle((Device_Width - GamePlay.Instance._assets[10].Width) / 2, 520 + (int)_tween.Location.Y, GamePlay.Instance._assets[10].Width, GamePlay.Instance._assets[10].Height)))
                     {
                         Activity1.free_coins = false;
-                        ((Android.App.Activity)screenManager._activiy).RunOnUiThread(screenManager.ShowRewardedVideo);
+                        ((Android.App.Activity)screenManager._activity).RunOnUiThread(screenManager.ShowRewardedVideo);
                         break;
                     }
                     else if (screenManager.checkPoints(new Rectangle(370, 310 + (int)_tween.Location.Y, LevelPage.Instance._textures[10].Width, LevelPage.Instance._textures[10].Height)))

@@ -101,7 +101,7 @@ namespace Shared
         }
 
         public RewardPriorityFirst _reward_priority;
-        public Activity1 _activiy;
+        public Activity1 _activity;
         public static ScreenManager _instance;
 
         #region Initialisation
@@ -123,7 +123,7 @@ namespace Shared
             isNewVersionAvailable = false;
             Game_Name = "Ocean Blast";
             GameVersion = 4;
-            _activiy = Activity1._instance;
+            _activity = Activity1._instance;
             MainPage.GetCScoreList();
             // The banner request is made once here; after that the timer in adTimer_Elapsed repeats it.
             _bannerAd = new AdRequest(this,"");
@@ -177,7 +177,7 @@ namespace Shared
                 if (requestInterstitial)
                 {
                     requestInterstitial = false;
-                    _activiy.RunOnUiThread(LoadFullScreenAd);
+                    _activity.RunOnUiThread(LoadFullScreenAd);
                 }
 
                 // Reward loading is a one-shot triggered from elsewhere by setting the static flag
@@ -185,7 +185,7 @@ namespace Shared
                 if(can_load_reward_video)
                 {
                     can_load_reward_video = false;
-                    _activiy.RunOnUiThread(LoadRewardAd);
+                    _activity.RunOnUiThread(LoadRewardAd);
                 }
 
             }
@@ -208,9 +208,9 @@ namespace Shared
         }
         void LoadRewardAd()
         {
-            if (_activiy.reward.IsLoaded == false)
+            if (_activity.reward.IsLoaded == false)
             {
-                _activiy.reward.LoadAd(_activiy.rewarded_videoID, new Android.Gms.Ads.AdRequest.Builder().AddTestDevice(_activiy.test_device_id).Build());                    
+                _activity.reward.LoadAd(_activity.rewarded_videoID, new Android.Gms.Ads.AdRequest.Builder().AddTestDevice(_activity.test_device_id).Build());                    
             }
             
         }
@@ -232,8 +232,8 @@ namespace Shared
                     }
                     else
                     {
-                        if(_activiy.reward.IsLoaded){
-                            _activiy.reward.Show();
+                        if(_activity.reward.IsLoaded){
+                            _activity.reward.Show();
                         }
                         else
                         {
@@ -243,9 +243,9 @@ namespace Shared
                     break;
 
                 case RewardPriorityFirst.Google:
-                    if (_activiy.reward.IsLoaded)
+                    if (_activity.reward.IsLoaded)
                     {
-                        _activiy.reward.Show();
+                        _activity.reward.Show();
                     }
                     else
                     {
@@ -264,11 +264,11 @@ namespace Shared
 
         public bool IsRewardLoaded()
         {
-            return _activiy.reward.IsLoaded;
+            return _activity.reward.IsLoaded;
         }
-        public bool Is_Any_Vidoe_Ad_Available()
+        public bool Is_Any_Video_Ad_Available()
         {
-            return _activiy.reward.IsLoaded || IronSource.IsRewardedVideoAvailable;
+            return _activity.reward.IsLoaded || IronSource.IsRewardedVideoAvailable;
         }
 
         /// <summary>
@@ -279,7 +279,7 @@ namespace Shared
         {
             {
                 currentLevel = level;
-                _activiy.RunOnUiThread(ShowFullScreenAd);
+                _activity.RunOnUiThread(ShowFullScreenAd);
             }
         }
         void ShowFullScreenAd() {
@@ -398,7 +398,7 @@ namespace Shared
             }
             if (updateableGameScreen != null)
             {
-                UpdateAds(updateableGameScreen.isTopAddAvailable, updateableGameScreen.isBottomAddAvailable);
+                UpdateAds(updateableGameScreen.isTopAdAvailable, updateableGameScreen.isBottomAdAvailable);
             }
 
             skeleton_projection = Matrix.CreateOrthographicOffCenter(0, device_width, device_height, 0, 1, 0);
@@ -543,7 +543,7 @@ namespace Shared
                     .push(Tween.to(_tweenObject, (int)Toy_Blast.GamePlay.TweenTexture2DValues.ALPHA, 1.5f).target(1).ease(TweenEquations.easeNone))
                     .end()
                     .beginParallel()
-                    .push(Tween.to(_tweenObject, (int)Toy_Blast.GamePlay.TweenTexture2DValues.POSITION_X, 1).target(target.X, target.Y).ease(TweenEquations.easeInSine))
+                    .push(Tween.to(_tweenObject, (int)Toy_Blast.GamePlay.TweenTexture2DValues.POSITION, 1).target(target.X, target.Y).ease(TweenEquations.easeInSine))
                     .push(Tween.to(_tweenObject, (int)Toy_Blast.GamePlay.TweenTexture2DValues.SCALE, 1).target(scale, scale).ease(TweenEquations.easeInSine))
                     .end().start(tweenManager);
             
@@ -554,7 +554,7 @@ namespace Shared
             TweenEngine.Timeline.createSequence()
                      .push(Tween.to(_tweenObject, (int)Toy_Blast.GamePlay.TweenTexture2DValues.SCALE, 1f).target(1f, 1f).ease(TweenEquations.easeOutBack))
                     .beginParallel()
-                    .push(Tween.to(_tweenObject, (int)Toy_Blast.GamePlay.TweenTexture2DValues.POSITION_X, .75f).target(target.X, target.Y).ease(TweenEquations.easeInSine))
+                    .push(Tween.to(_tweenObject, (int)Toy_Blast.GamePlay.TweenTexture2DValues.POSITION, .75f).target(target.X, target.Y).ease(TweenEquations.easeInSine))
                     .push(Tween.to(_tweenObject, (int)Toy_Blast.GamePlay.TweenTexture2DValues.ALPHA, .75f).target(0).ease(TweenEquations.easeInSine))
                     .end().start(tweenManager);
             
@@ -577,7 +577,7 @@ namespace Shared
                   .start(tweenManager);
             else 
             TweenEngine.Timeline.createParallel().beginParallel()
-            .push(Tween.to(_tweenObject, (int)Toy_Blast.GamePlay.TweenTexture2DValues.POSITION_X, 1).target(target.X, target.Y).ease(TweenEquations.easeNone))
+            .push(Tween.to(_tweenObject, (int)Toy_Blast.GamePlay.TweenTexture2DValues.POSITION, 1).target(target.X, target.Y).ease(TweenEquations.easeNone))
             .push(Tween.to(_tweenObject, (int)Toy_Blast.GamePlay.TweenTexture2DValues.ALPHA, 2).target(.1f, .1f).ease(TweenEquations.easeNone))
             .end()
             .Delay(0)
@@ -662,7 +662,7 @@ namespace Shared
             // Immersive mode is reapplied on each screen change because system dialogs can bring
             // the bars back.
             Do_full_screen();
-            UpdateAds(updateableGameScreen.isTopAddAvailable, updateableGameScreen.isBottomAddAvailable);
+            UpdateAds(updateableGameScreen.isTopAdAvailable, updateableGameScreen.isBottomAdAvailable);
         }
         /// <summary>
         /// method which brings fadded screen to drawable screen and vice verca
@@ -679,7 +679,7 @@ namespace Shared
                 drawableGameScreen = updateableGameScreen;
                 fadedGameScreen = null;
                 isScreenChange = true;
-                UpdateAds(updateableGameScreen.isTopAddAvailable, updateableGameScreen.isBottomAddAvailable);
+                UpdateAds(updateableGameScreen.isTopAdAvailable, updateableGameScreen.isBottomAdAvailable);
                 Do_full_screen();
             }
         }
@@ -687,9 +687,9 @@ namespace Shared
         public void UpdateAds(bool isTopAd, bool isBottomAd)
         {
             if (isBottomAd)
-                _activiy.layoutBottom.Visibility = ViewStates.Visible;
+                _activity.layoutBottom.Visibility = ViewStates.Visible;
             else
-                _activiy.layoutBottom.Visibility = ViewStates.Invisible;
+                _activity.layoutBottom.Visibility = ViewStates.Invisible;
         }
         public bool checkPoints(Rectangle rectangle)
         {
@@ -754,19 +754,19 @@ namespace Shared
 
         #endregion
 
-        public bool isClickOnAdd()
+        public bool isClickOnAd()
         {
-            if (updateableGameScreen.isServerAddAvailable)
+            if (updateableGameScreen.isServerAdAvailable)
             {
 
                 if (checkPoints(adProviderRectangle) == true)
                 {
                     try
                     {
-                        if (_bannerAd.CLickURL != null && _bannerAd.CLickURL != "")
+                        if (_bannerAd.ClickURL != null && _bannerAd.ClickURL != "")
                         {
 
-                            Android.Net.Uri uri = Android.Net.Uri.Parse(_bannerAd.CLickURL);
+                            Android.Net.Uri uri = Android.Net.Uri.Parse(_bannerAd.ClickURL);
                             Android.Content.Intent intent = new Android.Content.Intent(Intent.ActionView, uri);
                             // The link is opened only if some app can handle the intent, which
                             // avoids an ActivityNotFoundException.
@@ -848,8 +848,8 @@ namespace Shared
             // With cancel disabled, back and outside taps do not close the dialog; only Yes or No
             // does.
             alert.SetCancelable(false);
-            alert.SetOnCancelListener(_activiy);
-            _activiy.RunOnUiThread(() =>
+            alert.SetOnCancelListener(_activity);
+            _activity.RunOnUiThread(() =>
             {
                 alert.Show();
             });
@@ -858,12 +858,12 @@ namespace Shared
         {
             // OR-ing into the current flags keeps any flags already set. ImmersiveSticky hides the
             // bars again after a swipe shows them.
-            int uiVisibilityImmersive = (int)_activiy.Window.DecorView.SystemUiVisibility;
+            int uiVisibilityImmersive = (int)_activity.Window.DecorView.SystemUiVisibility;
             uiVisibilityImmersive |= (int)SystemUiFlags.LowProfile;
             uiVisibilityImmersive |= (int)SystemUiFlags.Fullscreen;
             uiVisibilityImmersive |= (int)SystemUiFlags.HideNavigation;
             uiVisibilityImmersive |= (int)SystemUiFlags.ImmersiveSticky;
-            _activiy.Window.DecorView.SystemUiVisibility = (StatusBarVisibility)uiVisibilityImmersive;
+            _activity.Window.DecorView.SystemUiVisibility = (StatusBarVisibility)uiVisibilityImmersive;
         }
 
         private ParticleEngine waterBubbles;

@@ -23,9 +23,9 @@ namespace Shared
         bool LoadedAsset;
         SplashScreen()
         {
-            isBottomAddAvailable = false;
-            isTopAddAvailable = false;
-            isServerAddAvailable = false;
+            isBottomAdAvailable = false;
+            isTopAdAvailable = false;
+            isServerAdAvailable = false;
         }
 
         public static SplashScreen Instance

@@ -10,7 +10,7 @@ namespace Toy_Blast
     class Bubble_Shoot : Shared.StaticThing
     {
         public TweenAccesors.TweenObject _position = new TweenAccesors.TweenObject();
-        public OnComlpete comlpete = new OnComlpete();
+        public OnComplete complete = new OnComplete();
         public int row, col;
 
         public Bubble_Shoot(Vector2 _start, int _row, int _col, float _delay)
@@ -20,7 +20,7 @@ namespace Toy_Blast
             _position.Location = _start;
             Tween.to(_position, (int)GamePlay.TweenObjectValues.POSITION_XY, 0.6f).ease(TweenEquations.easeInBack)
                 .target(GamePlay.leftGap + _col * GamePlay.imageWidth + GamePlay.imageWidth / 2, GamePlay.upperGap + _row * GamePlay.imageHeight + GamePlay.imageHeight / 2)
-                .Delay(_delay).start(GamePlay.Instance.screenManager.tweenManager).setCallback(comlpete);
+                .Delay(_delay).start(GamePlay.Instance.screenManager.tweenManager).setCallback(complete);
         }
     }
 }

@@ -30,7 +30,7 @@ namespace Toy_Blast
             {
                 for (int j = 0; j < cols; j++)
                 {
-                    if (_matrix[i, j] != "None" && _matrix[i, j] != "Blank" && !_matrix[i, j].Contains("Move_Toy") && !NotInMatchedBlocks(i, j))
+                    if (_matrix[i, j] != "None" && _matrix[i, j] != "Blank" && !_matrix[i, j].Contains("Move_Toy") && !InMatchedBlocks(i, j))
                     {
                         _listOfMatchedBlock.Add(new Block(i, j, ""));
                     }

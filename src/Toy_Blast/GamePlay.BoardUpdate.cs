@@ -438,7 +438,7 @@ namespace Toy_Blast
         }
         private bool CheckIceCreation(int rowIndex, int colIndex)
         {
-            if (_matrix[rowIndex, colIndex] == "Blank" || CheckIndex(rowIndex, colIndex))
+            if (_matrix[rowIndex, colIndex] == "Blank" || CheckMoveBlock(rowIndex, colIndex))
             {
                 return true;
             }
@@ -500,7 +500,7 @@ namespace Toy_Blast
         }
         private bool IceCreation(int rowIndex, int colIndex)
         {
-            if (_matrix[rowIndex, colIndex] == "Blank" || CheckIndex(rowIndex, colIndex))
+            if (_matrix[rowIndex, colIndex] == "Blank" || CheckMoveBlock(rowIndex, colIndex))
             {
                 // X holds the row and Y the column, matching how _listOfIce is read everywhere in
                 // this class.
@@ -553,7 +553,7 @@ namespace Toy_Blast
                             isRearrangementDone = false;
                             screenManager.setCurrentScreen(BuyScreen.Instance, true, false);
                         }
-                        else if (screenManager.Is_Any_Vidoe_Ad_Available())
+                        else if (screenManager.Is_Any_Video_Ad_Available())
                         {
                             retry_count = 0;
                             isRearrangementDone = false;                           

@@ -251,7 +251,7 @@ namespace Toy_Blast
                       .beginSequence()
                         .push(Tween.to(_no_more_match, (int)TweenTexture2DValues.SCALE, 0.25f).target(0.9f, 0.9f).ease(TweenEquations.easeNone))
                         .beginParallel()
-                        .push(Tween.to(_no_more_match, (int)TweenTexture2DValues.POSITION_X, 1.25f)
+                        .push(Tween.to(_no_more_match, (int)TweenTexture2DValues.POSITION, 1.25f)
                              .target(_no_more_match.getPosition().X + 10, _no_more_match.getPosition().Y - 100)
                             .ease(TweenEquations.easeNone)
                             .waypoint(_no_more_match.getPosition().X + 10, _no_more_match.getPosition().Y - 10)
@@ -381,13 +381,13 @@ namespace Toy_Blast
         /// </summary>
         private void CreateRandomMatrix()
         {
-            if (specific_colmun_element.Count > 0)
+            if (specific_column_element.Count > 0)
             {
                 for (int j = 0; j < cols; j++)
                 {
                     // Columns with their own element list draw from that list instead of
                     // _initial_indexes.
-                    if (specific_colmun_element.ContainsKey(j))
+                    if (specific_column_element.ContainsKey(j))
                     {
                         for (int i = 0; i < rows; i++)
                         {
@@ -395,9 +395,9 @@ namespace Toy_Blast
                             // other value ending in 1 is replaced by the mapped value alone,
                             // dropping its tens and hundreds.
                             if (virtualMatrix[i, j] == 11)
-                                virtualMatrix[i, j] = 10 + AssignIntegerValueCorrespondToStringValue(specific_colmun_element[j][ran.Next(0, specific_colmun_element[j].Count)]);//assign value 11 corresponding to Toys
+                                virtualMatrix[i, j] = 10 + AssignIntegerValueCorrespondToStringValue(specific_column_element[j][ran.Next(0, specific_column_element[j].Count)]);//assign value 11 corresponding to Toys
                             else if (virtualMatrix[i, j] % 10 == 1)
-                                virtualMatrix[i, j] = AssignIntegerValueCorrespondToStringValue(specific_colmun_element[j][ran.Next(0, specific_colmun_element[j].Count)]);
+                                virtualMatrix[i, j] = AssignIntegerValueCorrespondToStringValue(specific_column_element[j][ran.Next(0, specific_column_element[j].Count)]);
                             else if (virtualMatrix[i, j] == 410 || virtualMatrix[i, j] == 910)
                                 virtualMatrix[i, j] = virtualMatrix[i, j] / 100 * 100 + 10 * _initial_indexes[ran.Next(0, _initial_indexes.Count)];
                         }
@@ -522,7 +522,7 @@ namespace Toy_Blast
                 for(int i=0;i<_list_of_swap_elements.Count;i++)
                 {
                     _matrix[_swap_elements[i].Row, _swap_elements[i].Col] = "Blank";
-                    UpdateTween(_list_of_swap_elements[i]._image, (int)TweenTexture2DValues.POSITION_X, 0.75f, _list_of_swap_elements[i]._image.getScale(), TweenEquations.easeInBack);
+                    UpdateTween(_list_of_swap_elements[i]._image, (int)TweenTexture2DValues.POSITION, 0.75f, _list_of_swap_elements[i]._image.getScale(), TweenEquations.easeInBack);
                 }
                 _swap_elements.Clear();
             }

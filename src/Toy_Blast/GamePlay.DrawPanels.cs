@@ -150,7 +150,7 @@ namespace Toy_Blast
             }
         }
 
-        public void InterSectWithBar(float score)
+        public void IntersectWithBar(float score)
         {
             for (int i = 0; i < 3; ++i)
             {
@@ -283,7 +283,7 @@ namespace Toy_Blast
             spriteBatch.Draw(SpriteArray[4], new Vector2(473 + start_x, 705 + down_margin_value), null, Color.White, 0.0f, new Vector2(SpriteArray[4].Width / 2, SpriteArray[4].Height / 2), 0.7f * 1.0f, SpriteEffects.None, 0);
             // Without an available video ad the sixth slot shows the same placeholder as an
             // inactive power-up.
-            if (screenManager.Is_Any_Vidoe_Ad_Available())
+            if (screenManager.Is_Any_Video_Ad_Available())
             {
                 _video_ad_back.UpdatePosition(gameTime);
                 _video_ad_back.Draw(gameTime, spriteBatch, screenManager, new Vector2(473 + start_x, 685 + down_margin_value));
@@ -553,7 +553,7 @@ namespace Toy_Blast
         /// True for any cell whose value contains "Move_Block", including variants beyond the six
         /// plain blocks that CheckSimpleBlock accepts.
         /// </summary>
-        bool CheckIndex(int i, int j)
+        bool CheckMoveBlock(int i, int j)
         {
             return (_matrix[i, j].Contains("Move_Block"));
         }

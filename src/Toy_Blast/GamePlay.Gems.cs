@@ -48,7 +48,7 @@ namespace Toy_Blast
 				// digit. A name ending in "3" uses entry 2.
 				int index = Convert.ToInt32(_matrix[i, j][_matrix[i, j].Length - 1].ToString());
 
-				// With 5 or fewer moves left, the count is drawn with the extra scal_bomb_effect
+				// With 5 or fewer moves left, the count is drawn with the extra scale_bomb_effect
 				// factor and isBomb_available is raised.
 				if (_bombMovesMatrix[i, j] <= 5)
 				{
@@ -58,9 +58,9 @@ namespace Toy_Blast
 					// down 12 * scale_for_orientation. For example, with a cell 80 wide, text 40
 					// wide and scale 1, the left offset is (80 - 20) / 2 = 30.
 					spriteBatch.DrawString(Bitmap_Font, time,
-								 Vector2(leftGap + j * imageWidth + (imageWidth - 0.5f * scale_for_orientation * scal_bomb_effect * Bitmap_Font.MeasureString(time).Width) / 2,
-										 upperGap + i * imageHeight + (imageHeight - 0.5f * scale_for_orientation * scal_bomb_effect * Bitmap_Font.MeasureString(time).Height) / 2 + 12 * scale_for_orientation),
-								 _timer_bomb_moves_color_actual[index - 1], 0, new Vector2(0, 0), 0.5f * scale_for_orientation * scal_bomb_effect, SpriteEffects.None, 0);
+								 Vector2(leftGap + j * imageWidth + (imageWidth - 0.5f * scale_for_orientation * scale_bomb_effect * Bitmap_Font.MeasureString(time).Width) / 2,
+										 upperGap + i * imageHeight + (imageHeight - 0.5f * scale_for_orientation * scale_bomb_effect * Bitmap_Font.MeasureString(time).Height) / 2 + 12 * scale_for_orientation),
+								 _timer_bomb_moves_color_actual[index - 1], 0, new Vector2(0, 0), 0.5f * scale_for_orientation * scale_bomb_effect, SpriteEffects.None, 0);
 				}
 				else
 				{
@@ -125,7 +125,7 @@ namespace Toy_Blast
 
 		/// <summary>
 		/// Draws a tile by its name at a given centre. bomb_count of -1 means no timer bomb. There
-		/// is no toy or crab branch and no scal_bomb_effect scaling here.
+		/// is no toy or crab branch and no scale_bomb_effect scaling here.
 		/// </summary>
 		private void GemsTypeDrawForNoMoreMatch(String matrixIndex, int row, int col, Vector2 _position, int bomb_count)
         {
@@ -339,18 +339,18 @@ namespace Toy_Blast
 					   .push(Tween.to(_tweenObject, (int)TweenTexture2DValues.SCALE, 0.5f).target(_tweenObject._final_scale,
 					   _tweenObject._final_scale).ease(TweenEquations.easeNone))
 					   .end()
-					   .push(Tween.to(_tweenObject, (int)TweenTexture2DValues.POSITION_X, 1).target(pos.X, pos.Y).ease(TweenEquations.easeInBack))
+					   .push(Tween.to(_tweenObject, (int)TweenTexture2DValues.POSITION, 1).target(pos.X, pos.Y).ease(TweenEquations.easeInBack))
 					   .end()
 					   .Delay(delay * 5 / 100).start(screenManager.tweenManager);
 			}
 			else if (type == 3)
             {
 				// A 0.1s move with no delay.
-				Tween.to(_tweenObject, (int)TweenTexture2DValues.POSITION_X, 0.1f).target(pos.X, pos.Y).ease(TweenEquations.easeInBack).start(screenManager.tweenManager);
+				Tween.to(_tweenObject, (int)TweenTexture2DValues.POSITION, 0.1f).target(pos.X, pos.Y).ease(TweenEquations.easeInBack).start(screenManager.tweenManager);
 			}
 			else if (type == 2)
             {
-				Tween.to(_tweenObject, (int)TweenTexture2DValues.POSITION_X, 0.5f).target(pos.X, pos.Y).ease(TweenEquations.easeInBack).Delay(delay).start(screenManager.tweenManager);
+				Tween.to(_tweenObject, (int)TweenTexture2DValues.POSITION, 0.5f).target(pos.X, pos.Y).ease(TweenEquations.easeInBack).Delay(delay).start(screenManager.tweenManager);
 			}
 			else if (type == 4)
 			{
@@ -362,14 +362,14 @@ namespace Toy_Blast
 					   _tweenObject._final_scale).ease(TweenEquations.easeNone))
 					   .end()
 					   .push(Tween.to(_tweenObject, (int)TweenTexture2DValues.ROTATION, 1.5f).target(MathHelper.ToRadians(720)).ease(TweenEquations.easeNone))
-					   .push(Tween.to(_tweenObject, (int)TweenTexture2DValues.POSITION_X, 1.5f).target(pos.X, pos.Y).ease(TweenEquations.easeInBack))
+					   .push(Tween.to(_tweenObject, (int)TweenTexture2DValues.POSITION, 1.5f).target(pos.X, pos.Y).ease(TweenEquations.easeInBack))
 					   .end()
 					   .Delay(delay * 10 / 100).start(screenManager.tweenManager);
 			}
             else
             {
 				Tween.set(_tweenObject, (int)TweenTexture2DValues.SCALE).target(0.2f, 0.2f).start(screenManager.tweenManager);
-				Tween.to(_tweenObject, (int)TweenTexture2DValues.POSITION_X, 0.5f).target(pos.X, pos.Y).ease(TweenEquations.easeInBack).Delay(delay).start(screenManager.tweenManager);
+				Tween.to(_tweenObject, (int)TweenTexture2DValues.POSITION, 0.5f).target(pos.X, pos.Y).ease(TweenEquations.easeInBack).Delay(delay).start(screenManager.tweenManager);
 			}
 		}
 
@@ -554,7 +554,7 @@ namespace Toy_Blast
 			for (int i = 0; i < rows; i++)
 			{
 				if ( _matrix[i, col] != "None"
-					 && _matrix[i, col] != "Blank" && !NotInMatchedBlocks(i, col))
+					 && _matrix[i, col] != "Blank" && !InMatchedBlocks(i, col))
 				{
 					// The tag carries the rocket number, so blocks from different rockets can be
 					// told apart.
@@ -613,7 +613,7 @@ namespace Toy_Blast
 			for (int i = 0; i < cols; i++)
 			{
 				if ( _matrix[row, i] != "None"
-					 && _matrix[row, i] != "Blank" && !NotInMatchedBlocks(row, i))
+					 && _matrix[row, i] != "Blank" && !InMatchedBlocks(row, i))
 				{
 					_listOfMatchedBlock.Add(new Block(row, i, "Horizontal_Blast" + bullet_number));
 				}
@@ -660,7 +660,7 @@ namespace Toy_Blast
 
 							_matrix[row, col] = "Blank";
 						}
-						else if(!NotInMatchedBlocks(i, j))
+						else if(!InMatchedBlocks(i, j))
                         {
 							remove_blocks_in_list.Add(new Block(i, j, "Bomb_Blast"));
 						}
@@ -713,7 +713,7 @@ namespace Toy_Blast
 				for (int j = col - 2; j <= col + 2; j++)
 				{
 					if (i >= 0 && i < rows && j >= 0 && j < cols 
-						&& _matrix[i, j] != "None" && _matrix[i, j] != "Blank" && !_matrix[i, j].Contains("Move_Toy") && !NotInMatchedBlocks(i, j))
+						&& _matrix[i, j] != "None" && _matrix[i, j] != "Blank" && !_matrix[i, j].Contains("Move_Toy") && !InMatchedBlocks(i, j))
 					{
 						_listOfMatchedBlock.Add(new Block(i, j, ""));
 					}
@@ -738,7 +738,7 @@ namespace Toy_Blast
 
 		}
 
-		private void Color_TO_Change_Code(int rowIndex, int colIndex, string change, string color)
+		private void Color_To_Change_Code(int rowIndex, int colIndex, string change, string color)
         {
 			// Unlike ColorBlastCode, this passes a change value and initialises achievement 26.
 			Instance.Initialize_Achievement(26);

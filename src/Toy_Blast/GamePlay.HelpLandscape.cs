@@ -61,11 +61,11 @@ namespace Toy_Blast
                     yHelp = 160;
                     help_box_scale = 1f;
                     // This eye is placed at a fixed screen point, not at a board cell.
-                    eyePostion = new Vector2(86, 240);
+                    eyePosition = new Vector2(86, 240);
                     eyeScale = new Vector2(3.200002f, 2f);
-                    // The origin is the sprite centre, so eyePostion is the centre of the
+                    // The origin is the sprite centre, so eyePosition is the centre of the
                     // highlight and eyeScale stretches around that point.
-                    spriteBatch.Draw(SpriteArray[3], eyePostion, null, Color.White, 0, new Vector2(SpriteArray[3].Width / 2, SpriteArray[3].Height / 2), eyeScale, SpriteEffects.None, 0);
+                    spriteBatch.Draw(SpriteArray[3], eyePosition, null, Color.White, 0, new Vector2(SpriteArray[3].Width / 2, SpriteArray[3].Height / 2), eyeScale, SpriteEffects.None, 0);
                     break;
                 case 3: 
                     // The dim overlay is drawn before the highlighted pieces. Anything drawn after
@@ -100,9 +100,9 @@ namespace Toy_Blast
                     // This is the centre of the cell at help_row, help_col. For example, with leftGap
                     // 100, imageWidth 60 and help_col 2, the horizontal position is 100 + 2*60 + 30 = 250
                     // px.
-                    eyePostion = new Vector2(leftGap + help_col * imageWidth + imageWidth / 2, upperGap + help_row * imageHeight + imageHeight / 2);
+                    eyePosition = new Vector2(leftGap + help_col * imageWidth + imageWidth / 2, upperGap + help_row * imageHeight + imageHeight / 2);
                     eyeScale = new Vector2(2.700002f, 2.6f);
-                    spriteBatch.Draw(SpriteArray[3], eyePostion, null, Color.White, 0, new Vector2(SpriteArray[3].Width / 2, SpriteArray[3].Height / 2), eyeScale, SpriteEffects.None, 0);
+                    spriteBatch.Draw(SpriteArray[3], eyePosition, null, Color.White, 0, new Vector2(SpriteArray[3].Width / 2, SpriteArray[3].Height / 2), eyeScale, SpriteEffects.None, 0);
                     help_text = "Great! Now click the Rocket#to see what it does!";
                     xHelp = 10;
                     yHelp = 70;
@@ -129,9 +129,9 @@ namespace Toy_Blast
                 case 6: 
                     spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height),Color.Black*0.5f);
                     Draw_Help_element("Move_Bomb_Blast",out help_row, out help_col);
-                    eyePostion = new Vector2(leftGap + help_col * imageWidth + imageWidth / 2, upperGap + help_row * imageHeight + imageHeight / 2);
+                    eyePosition = new Vector2(leftGap + help_col * imageWidth + imageWidth / 2, upperGap + help_row * imageHeight + imageHeight / 2);
                     eyeScale = new Vector2(2.700002f, 2.6f);
-                    spriteBatch.Draw(SpriteArray[3], eyePostion, null, Color.White, 0, new Vector2(SpriteArray[3].Width / 2, SpriteArray[3].Height / 2), eyeScale, SpriteEffects.None, 0);
+                    spriteBatch.Draw(SpriteArray[3], eyePosition, null, Color.White, 0, new Vector2(SpriteArray[3].Width / 2, SpriteArray[3].Height / 2), eyeScale, SpriteEffects.None, 0);
                     help_text = "Excellent! Click the BOMB#to clear its neighbours!";
                     xHelp = 10;
                     yHelp = 90;
@@ -160,9 +160,9 @@ namespace Toy_Blast
                 case 8: 
                     spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height),Color.Black*0.5f);
                     Draw_Help_element("Move_Color_Blast_2", out help_row, out help_col);
-                    eyePostion = new Vector2(leftGap + help_col * imageWidth + imageWidth / 2, upperGap + help_row * imageHeight + imageHeight / 2);
+                    eyePosition = new Vector2(leftGap + help_col * imageWidth + imageWidth / 2, upperGap + help_row * imageHeight + imageHeight / 2);
                     eyeScale = new Vector2(2.700002f, 2.6f);
-                    spriteBatch.Draw(SpriteArray[3], eyePostion, null, Color.White, 0, new Vector2(SpriteArray[3].Width / 2, SpriteArray[3].Height / 2), eyeScale, SpriteEffects.None, 0);
+                    spriteBatch.Draw(SpriteArray[3], eyePosition, null, Color.White, 0, new Vector2(SpriteArray[3].Width / 2, SpriteArray[3].Height / 2), eyeScale, SpriteEffects.None, 0);
                     help_text = "Amazing! Click the Color#Cube to collect every#cubes of that color!";
                     xHelp = 10;
                     yHelp = 80;
@@ -248,14 +248,14 @@ namespace Toy_Blast
                 case 15: 
                     // The eye is fixed at screen x 400 and stretched 24.1 times wide so it spans
                     // row 4. The hand is then drawn at its centre.
-                    eyePostion = new Vector2(400, upperGap + 4 * imageHeight + imageHeight / 2);
+                    eyePosition = new Vector2(400, upperGap + 4 * imageHeight + imageHeight / 2);
                     eyeScale = new Vector2(24.10006f, 1.3f);
-                    spriteBatch.Draw(SpriteArray[3], eyePostion, null, Color.White, 0, new Vector2(SpriteArray[3].Width / 2, SpriteArray[3].Height / 2), eyeScale, SpriteEffects.None, 0);
+                    spriteBatch.Draw(SpriteArray[3], eyePosition, null, Color.White, 0, new Vector2(SpriteArray[3].Width / 2, SpriteArray[3].Height / 2), eyeScale, SpriteEffects.None, 0);
                     help_text = "Click here to clear#elements of this row";
                     xHelp = 200;
                     yHelp = 80;
                     help_box_scale = 1f;
-                    _hand_spine.Draw(spriteBatch, eyePostion.X, eyePostion.Y);
+                    _hand_spine.Draw(spriteBatch, eyePosition.X, eyePosition.Y);
                     break;
                 case 16: 
                     spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height),Color.Black*0.75f);

@@ -38,7 +38,7 @@ namespace Toy_Blast
             {
                 case 1:
                     {
-                        eyePostion = new Vector2(273, 367);
+                        eyePosition = new Vector2(273, 367);
                         eyeScale = new Vector2(5.7f, 1.5f);
                         DrawEye(1, 5);
                         // In each message, '#' marks a line break; the text is split on '#' after
@@ -59,12 +59,12 @@ namespace Toy_Blast
                         xHelp = 30;
                         yHelp = 160;
                         help_box_scale = 0.85f;
-                        eyePostion = new Vector2(250, 110);
+                        eyePosition = new Vector2(250, 110);
                         eyeScale = new Vector2(4.500002f, 4f);
-                        // SpriteArray[3] is drawn with its origin at its centre, so eyePostion is
+                        // SpriteArray[3] is drawn with its origin at its centre, so eyePosition is
                         // the centre of the highlight and eyeScale stretches it on each axis
                         // separately, for example 4.5 wide by 4 high here.
-                        spriteBatch.Draw(SpriteArray[3], eyePostion, null, Color.White, 0,
+                        spriteBatch.Draw(SpriteArray[3], eyePosition, null, Color.White, 0,
                                     new Vector2(SpriteArray[3].Width / 2, SpriteArray[3].Height / 2), eyeScale, SpriteEffects.None, 0);
 
                     }
@@ -80,9 +80,9 @@ namespace Toy_Blast
                         DrawGems(3, 4);
                         DrawGems(2, 3);
                         DrawGems(2, 4);
-                        eyePostion = new Vector2(258, 385);
+                        eyePosition = new Vector2(258, 385);
                         eyeScale = new Vector2(4.6f, 4.5f);
-                        spriteBatch.Draw(SpriteArray[3], eyePostion, null, Color.White, 0,
+                        spriteBatch.Draw(SpriteArray[3], eyePosition, null, Color.White, 0,
                                     new Vector2(SpriteArray[3].Width / 2, SpriteArray[3].Height / 2), eyeScale, SpriteEffects.None, 0);
                         message = "Try matching 5#cubes to see#what happens!";
                         xHelp = 80;
@@ -107,9 +107,9 @@ namespace Toy_Blast
                         // column 3, x = 20 + 150 + 25 = 195. If neither rocket was found, row and
                         // column stay -1 and the highlight is placed half a cell above and left of
                         // the board.
-                        eyePostion = new Vector2(leftGap + help_col * imageWidth + imageWidth / 2, upperGap + help_row * imageHeight + imageHeight / 2);
+                        eyePosition = new Vector2(leftGap + help_col * imageWidth + imageWidth / 2, upperGap + help_row * imageHeight + imageHeight / 2);
                         eyeScale = new Vector2(2.700002f, 2.6f);
-                        spriteBatch.Draw(SpriteArray[3], eyePostion, null, Color.White, 0,
+                        spriteBatch.Draw(SpriteArray[3], eyePosition, null, Color.White, 0,
                                     new Vector2(SpriteArray[3].Width / 2, SpriteArray[3].Height / 2), eyeScale, SpriteEffects.None, 0);
                         message = "Great! Now click#the Rocket to#see what it does!";
                         xHelp = 60;
@@ -132,9 +132,9 @@ namespace Toy_Blast
                         DrawGems(2, 4);
                         DrawGems(1, 3);
 
-                        eyePostion = new Vector2(253, 380);
+                        eyePosition = new Vector2(253, 380);
                         eyeScale = new Vector2(5.0f, 5.0f);
-                        spriteBatch.Draw(SpriteArray[3], eyePostion, null, Color.White, 0,
+                        spriteBatch.Draw(SpriteArray[3], eyePosition, null, Color.White, 0,
                                     new Vector2(SpriteArray[3].Width / 2, SpriteArray[3].Height / 2), eyeScale, SpriteEffects.None, 0);
                         message = "Now click a#match of 7#cubes";
                         xHelp = 60;
@@ -150,9 +150,9 @@ namespace Toy_Blast
                         // board holds a bomb; otherwise the highlight uses row and column -1.
                         Draw_Help_element("Move_Bomb_Blast", out help_row, out help_col);
 
-                        eyePostion = new Vector2(leftGap + help_col * imageWidth + imageWidth / 2, upperGap + help_row * imageHeight + imageHeight / 2);
+                        eyePosition = new Vector2(leftGap + help_col * imageWidth + imageWidth / 2, upperGap + help_row * imageHeight + imageHeight / 2);
                         eyeScale = new Vector2(2.700002f, 2.6f);
-                        spriteBatch.Draw(SpriteArray[3], eyePostion, null, Color.White, 0,
+                        spriteBatch.Draw(SpriteArray[3], eyePosition, null, Color.White, 0,
                                     new Vector2(SpriteArray[3].Width / 2, SpriteArray[3].Height / 2), eyeScale, SpriteEffects.None, 0);
                         message = "Excellent! Click#the BOMB to clear#its neighbours!";
                         xHelp = 70;
@@ -174,9 +174,9 @@ namespace Toy_Blast
                         DrawGems(2, 3);
                         DrawGems(2, 4);
                         DrawGems(2, 5);
-                        eyePostion = new Vector2(248, 375);
+                        eyePosition = new Vector2(248, 375);
                         eyeScale = new Vector2(4.6f, 6.099997f);
-                        spriteBatch.Draw(SpriteArray[3], eyePostion, null, Color.White, 0,
+                        spriteBatch.Draw(SpriteArray[3], eyePosition, null, Color.White, 0,
                                     new Vector2(SpriteArray[3].Width / 2, SpriteArray[3].Height / 2), eyeScale, SpriteEffects.None, 0);
                         message = "Match 9 cubes to#create a very#special item!";
                         xHelp = 60;
@@ -190,9 +190,9 @@ namespace Toy_Blast
                         spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.5f);
                         Draw_Help_element("Move_Color_Blast_2", out help_row, out help_col);
 
-                        eyePostion = new Vector2(leftGap + help_col * imageWidth + imageWidth / 2, upperGap + help_row * imageHeight + imageHeight / 2);
+                        eyePosition = new Vector2(leftGap + help_col * imageWidth + imageWidth / 2, upperGap + help_row * imageHeight + imageHeight / 2);
                         eyeScale = new Vector2(2.700002f, 2.6f);
-                        spriteBatch.Draw(SpriteArray[3], eyePostion, null, Color.White, 0,
+                        spriteBatch.Draw(SpriteArray[3], eyePosition, null, Color.White, 0,
                                     new Vector2(SpriteArray[3].Width / 2, SpriteArray[3].Height / 2), eyeScale, SpriteEffects.None, 0);
                         message = "Amazing! Click the#Color Magnet to#collect every cubes#of that color!";
                         xHelp = 40;
@@ -210,9 +210,9 @@ namespace Toy_Blast
                         // these items there.
                         Draw_Help_element("Move_Horizontal_Blast");
                         Draw_Help_element("Move_Bomb_Blast");
-                        eyePostion = new Vector2(274, 400);
+                        eyePosition = new Vector2(274, 400);
                         eyeScale = new Vector2(3.700001f, 2.6f);
-                        spriteBatch.Draw(SpriteArray[3], eyePostion, null, Color.White, 0,
+                        spriteBatch.Draw(SpriteArray[3], eyePosition, null, Color.White, 0,
                                     new Vector2(SpriteArray[3].Width / 2, SpriteArray[3].Height / 2), eyeScale, SpriteEffects.None, 0);
                         message = "Click 2 special#items to make#a special effect";
                         xHelp = 60;
@@ -312,11 +312,11 @@ namespace Toy_Blast
                     break;
                 case 15:
                     {
-                        eyePostion = new Vector2(240, 420);
+                        eyePosition = new Vector2(240, 420);
                         // A very wide, flat highlight (24.1 by 1.3) covers a whole row. This case
                         // and case 18 do not dim the screen first.
                         eyeScale = new Vector2(24.10006f, 1.3f);
-                        spriteBatch.Draw(SpriteArray[3], eyePostion, null, Color.White, 0,
+                        spriteBatch.Draw(SpriteArray[3], eyePosition, null, Color.White, 0,
                                     new Vector2(SpriteArray[3].Width / 2, SpriteArray[3].Height / 2), eyeScale, SpriteEffects.None, 0);
                         message = "Click here to clear#elements of this#row";
                         xHelp = 40;
@@ -325,7 +325,7 @@ namespace Toy_Blast
                         help_text_scale = 0.35f;
                         // The hand points at the centre of the row highlight instead of at a grid
                         // cell.
-                        _hand_spine.Draw(spriteBatch, eyePostion.X, eyePostion.Y);
+                        _hand_spine.Draw(spriteBatch, eyePosition.X, eyePosition.Y);
                     }
                     break;
                 case 16:
@@ -385,10 +385,10 @@ namespace Toy_Blast
                     break;
                 case 18:
                     {
-                        eyePostion = new Vector2(247, 445);
+                        eyePosition = new Vector2(247, 445);
                         // A tall, thin highlight (1.3 by 12.1) covers a column centred near x 247.
                         eyeScale = new Vector2(1.300003f, 12.10006f);
-                        spriteBatch.Draw(SpriteArray[3], eyePostion, null, Color.White, 0,
+                        spriteBatch.Draw(SpriteArray[3], eyePosition, null, Color.White, 0,
                                     new Vector2(SpriteArray[3].Width / 2, SpriteArray[3].Height / 2), eyeScale, SpriteEffects.None, 0);
                         message = "Click here to clear#elements of this#column";
                         xHelp = 50;

@@ -32,7 +32,7 @@ namespace Toy_Blast
             // Centred on the screen; Device_Width / 2 and Device_Height / 2 are integer halves
             // when those values are ints.
             _no_more_match = new TweenTexture2D(_assets[27], new Vector2(Device_Width / 2, Device_Height / 2), new Vector2(0, 0), 0.0f, Color.White);
-            _no_match_callback = new OnComlpete();
+            _no_match_callback = new OnComplete();
 
             _animation = new Particle_Animation(new Vector2(240, 400));
             _achievement_text = new TweenTexture2D(Instance._assets[22], new Vector2(0, 0), new Vector2(0, 0), 0.0f,

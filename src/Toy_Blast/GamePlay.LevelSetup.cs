@@ -52,7 +52,7 @@ namespace Toy_Blast {
             _remaining_new_resource_count.Clear();
             color_cube_change.Clear();
             teddy_animations.Clear();
-            specific_colmun_element.Clear();
+            specific_column_element.Clear();
             _crystal_indexes.Clear();
             block_indexes.Clear();
             treasureBorder.Clear();
@@ -104,7 +104,7 @@ namespace Toy_Blast {
                 if (Shared.MainPage.LevelNumber == levelNumber)
                     isDrawHelp = true;
             }
-            scal_bomb_effect = 1f;
+            scale_bomb_effect = 1f;
             rotation = 0;
             index = 0;
             delay = 0;
@@ -226,7 +226,7 @@ namespace Toy_Blast {
             {
                 screenManager.requestInterstitial = true;
             }
-            eyePostion = new Vector2(240, 400);
+            eyePosition = new Vector2(240, 400);
             eyeScale = new Vector2(5f, 2.5f);
             if (isDrawHelp)
             {
@@ -358,7 +358,7 @@ namespace Toy_Blast {
 
             for (int levels = 663; levels <= 1065; levels++)
             {
-                specific_colmun_element.Clear();
+                specific_column_element.Clear();
                 LevelMatrix.Instance.Level(levels);
                 string temp = "";
                 for (int i = 0; i < rows; i++)
@@ -555,7 +555,7 @@ namespace Toy_Blast {
         /// Values 1..6 add "Move_Block" plus the number, 7 adds "Move_Beach", anything else is
         /// ignored. Repeats are kept.
         /// </summary>
-        public void Addindex_to_list(params int[] list)
+        public void AddIndex_to_list(params int[] list)
         {
             for (int i = 0; i < list.Length; i++)
             {

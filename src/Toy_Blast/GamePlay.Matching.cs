@@ -13,7 +13,7 @@ namespace Toy_Blast
         /// </summary>
         public enum TweenTexture2DValues
         {
-            POSITION_X = 1,
+            POSITION = 1,
             SCALE = 3,
             ROTATION = 4,
             ALPHA = 5
@@ -43,7 +43,7 @@ namespace Toy_Blast
         /// <summary>
         /// True when the cell is already in _listOfMatchedBlock.
         /// </summary>
-        bool NotInMatchedBlocks(int row, int col)
+        bool InMatchedBlocks(int row, int col)
         {
             return _listOfMatchedBlock.Exists(b => b.Row == row && b.Col == col);
         }
@@ -71,7 +71,7 @@ namespace Toy_Blast
             foreach (Point side in _sides)
             {
                 int r = row + side.X, c = col + side.Y;
-                if (InBoard(r, c) && _matching_mapping.TryGetValue(_matrix[r, c], out other) && other == color && !NotInMatchedBlocks(r, c))
+                if (InBoard(r, c) && _matching_mapping.TryGetValue(_matrix[r, c], out other) && other == color && !InMatchedBlocks(r, c))
                     _listOfMatchedBlock.Add(new Block(r, c, ""));
             }
         }
@@ -84,7 +84,7 @@ namespace Toy_Blast
             foreach (Point side in _sides)
             {
                 int r = row + side.X, c = col + side.Y;
-                if (InBoard(r, c) && _matrix[r, c][0] == 'M' && _matrix[r, c].Contains("Blast") && !NotInMatchedBlocks(r, c))
+                if (InBoard(r, c) && _matrix[r, c][0] == 'M' && _matrix[r, c].Contains("Blast") && !InMatchedBlocks(r, c))
                     _listOfMatchedBlock.Add(new Block(r, c, ""));
             }
         }
@@ -129,7 +129,7 @@ namespace Toy_Blast
                     foreach (Point side in _sides)
                     {
                         int r = block.Row + side.X, c = block.Col + side.Y;
-                        if (InBoard(r, c) && !_is_adjacent_touch[r, c] && !NotInMatchedBlocks(r, c))
+                        if (InBoard(r, c) && !_is_adjacent_touch[r, c] && !InMatchedBlocks(r, c))
                         {
                             _is_adjacent_touch[r, c] = true;
                             HitCell(r, c, color);

@@ -108,21 +108,21 @@ namespace Toy_Blast
 
                     if (canGrow)
                     {
-                        if (scal_bomb_effect + 0.08f < 1.2f)
-                            scal_bomb_effect = scal_bomb_effect + 0.08f;
+                        if (scale_bomb_effect + 0.08f < 1.2f)
+                            scale_bomb_effect = scale_bomb_effect + 0.08f;
                         else
                         {
-                            scal_bomb_effect = 1.2f;
+                            scale_bomb_effect = 1.2f;
                             canGrow = false;
                         }
                     }
                     else
                     {
-                        if (scal_bomb_effect - 0.08f > 1)
-                            scal_bomb_effect = scal_bomb_effect - 0.08f;
+                        if (scale_bomb_effect - 0.08f > 1)
+                            scale_bomb_effect = scale_bomb_effect - 0.08f;
                         else
                         {
-                            scal_bomb_effect = 1;
+                            scale_bomb_effect = 1;
                             canGrow = true;
                         }
                     }
@@ -261,7 +261,7 @@ namespace Toy_Blast
 
                 for (int i = 0; i < items_to_shoot.Count; i++)
                 {
-                    if (items_to_shoot[i].comlpete.is_finished)
+                    if (items_to_shoot[i].complete.is_finished)
                     {
                         screenManager.tweenManager.killTarget(items_to_shoot[i]._position);
                         // The tween on the shot's position is killed before the bubble cell is
@@ -442,9 +442,9 @@ namespace Toy_Blast
             }
             #endregion
             #region add moves initialize
-            isTopAddAvailable = false;
-            isBottomAddAvailable = true;
-            isServerAddAvailable = false;
+            isTopAdAvailable = false;
+            isBottomAdAvailable = true;
+            isServerAdAvailable = false;
             #endregion
             #region power description set for global usage
             _power_description[0] = "Tap any item to remove it!";
@@ -500,7 +500,7 @@ namespace Toy_Blast
                 if (gesture.GestureType == GestureType.Tap)
                 {
                     // Taps on the ad area are swallowed and never reach the board.
-                    if (screenManager.isClickOnAdd())
+                    if (screenManager.isClickOnAd())
                         return;
                     if (isGoalScreen)
                     {
@@ -602,7 +602,7 @@ namespace Toy_Blast
                                     return;
                             }
                         }
-                        if (CheckIndex(previousRow, previousCol))
+                        if (CheckMoveBlock(previousRow, previousCol))
                         {
                             GemsMatching(previousRow, previousCol, "Block");
                         }
@@ -667,7 +667,7 @@ namespace Toy_Blast
                                 // to the Android UI thread because views may only be touched from
                                 // there.
                                 Activity1.free_coins = true;
-                                ((Android.App.Activity)screenManager._activiy).RunOnUiThread(screenManager.ShowRewardedVideo);
+                                ((Android.App.Activity)screenManager._activity).RunOnUiThread(screenManager.ShowRewardedVideo);
                                 return;
                                 #region powers menu
                             }
@@ -1159,17 +1159,17 @@ namespace Toy_Blast
             else if (_action_name == "Color_to_bomb_Blast")
             {
 
-                Color_TO_Change_Code(_row, _col, "Bomb", _color);
+                Color_To_Change_Code(_row, _col, "Bomb", _color);
             }
             else if (_action_name == "Color_to_rotor_Blast")
             {
 
-                Color_TO_Change_Code(_row, _col, "Rotor", _color);
+                Color_To_Change_Code(_row, _col, "Rotor", _color);
             }
             else if (_action_name == "Color_to_bomb_rotor_Blast")
             {
 
-                Color_TO_Change_Code(_row, _col, "Rotor_Bomb", _color);
+                Color_To_Change_Code(_row, _col, "Rotor_Bomb", _color);
             }
             else if (_action_name == "All_Blast")
             {

@@ -37,7 +37,7 @@ namespace Toy_Blast
         int comboSound;
        public Dictionary<string, int> _remaining_new_resource_count = new Dictionary<string, int>();
         public Dictionary<string, int> _max_element_in_board = new Dictionary<string, int>();
-         public Dictionary<int, List<string>> specific_colmun_element = new Dictionary<int, List<string>>();
+         public Dictionary<int, List<string>> specific_column_element = new Dictionary<int, List<string>>();
         public List<Target> _list_of_target = new List<Target>();
         public List<Collect> _listOfCollect = new List<Collect>();
         public List<Point> _listOfIce = new List<Point>();
@@ -250,7 +250,7 @@ namespace Toy_Blast
 
         int help_block_value;
         public int max_counter_for_toys;
-        Vector2 eyePostion;
+        Vector2 eyePosition;
         Vector2 eyeScale;
 
         float help_box_scale;
@@ -279,7 +279,7 @@ namespace Toy_Blast
 
         int color_cube_row, color_cube_col;
         bool is_cube_color_change;
-        OnComlpete _no_match_callback;
+        OnComplete _no_match_callback;
         bool isReinitializeMethod;
 
         public List<int> _treasuresToCollect = new List<int>();
@@ -362,7 +362,7 @@ namespace Toy_Blast
         public bool isIceDeleted;
         public List<JumpingMatrixObjects> _listOfJumping = new List<JumpingMatrixObjects>();
        
-        float scal_bomb_effect;
+        float scale_bomb_effect;
         public SuperNova_Particle_Effect _rope_burn;
         bool is_bomb_explode;
         List<int> color_cube_change = new List<int>();
@@ -373,8 +373,8 @@ namespace Toy_Blast
 
         private GamePlay()
         {
-            isBottomAddAvailable = false;
-            isTopAddAvailable = true;
+            isBottomAdAvailable = false;
+            isTopAdAvailable = true;
             myGestureType = GestureType.Tap;
         }
 

@@ -98,7 +98,7 @@ namespace Toy_Blast
             for (int c = 1; c <= colours; c++)
             {
                 gp._initial_indexes.Add(c);
-                gp.Addindex_to_list(c);
+                gp.AddIndex_to_list(c);
             }
 
             int total = 0;

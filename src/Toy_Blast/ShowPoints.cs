@@ -27,7 +27,7 @@ namespace Toy_Blast
 
             GamePlay.levelScore += points;
             GamePlay.Instance.bar_length = Math.Min(GamePlay.Instance.bar_total_width, GamePlay.Instance.bar_length + GamePlay.stepSize * points);
-            GamePlay.Instance.InterSectWithBar(GamePlay.Instance.bar_length);
+            GamePlay.Instance.IntersectWithBar(GamePlay.Instance.bar_length);
         }
 
         public void Update()

@@ -50,13 +50,13 @@ namespace ToyBlast.Tests
                 Environment.SetEnvironmentVariable("TOYBLAST_SERVER_URL", url);
                 AdRequest ad = game.Get(() => new AdRequest(ScreenManager._instance, ""));
                 ad.RequestAd();
-                game.Until(() => ad.Adimage != ScreenManager._instance.blank, 600);
+                game.Until(() => ad.AdImage != ScreenManager._instance.blank, 600);
                 Assert.Contains("Update Available", said.ToString());
                 game.Press(Microsoft.Xna.Framework.Input.Keys.Y);
                 Assert.Contains("StartActivity: android.intent.action.VIEW market://details?id=ToyBlast", said.ToString());
                 Assert.True(ScreenManager.isNewVersionAvailable);
                 Assert.Equal(ScreenManager.RewardPriorityFirst.Unity, ScreenManager._instance._reward_priority);
-                Assert.Equal("https://example.org/ad", ad.CLickURL);
+                Assert.Equal("https://example.org/ad", ad.ClickURL);
 
                 // A tap on the summary's ad area opens the ad's link.
                 game.Do(() =>
@@ -92,8 +92,8 @@ namespace ToyBlast.Tests
             AdRequest ad = game.Get(() => new AdRequest(ScreenManager._instance, ""));
             ad.RequestAd();
             game.Frames(30);
-            Assert.Equal("", ad.CLickURL);
-            Assert.Same(ScreenManager._instance.blank, ad.Adimage);
+            Assert.Equal("", ad.ClickURL);
+            Assert.Same(ScreenManager._instance.blank, ad.AdImage);
             Assert.False(ScreenManager.isNewVersionAvailable);
         }
     }

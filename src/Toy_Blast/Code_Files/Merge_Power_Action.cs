@@ -15,7 +15,7 @@ namespace Toy_Blast.Code_Files
         TweenAccesors.TweenTexture2D _image;
         TweenAccesors.TweenTexture2D _rocket;
         string _action;
-        OnComlpete _complete;
+        OnComplete _complete;
         int action_count;
         int block_index;
         bool checkForCollect;
@@ -31,7 +31,7 @@ namespace Toy_Blast.Code_Files
             checkForCollect = _canCheckForCollect;
             // One callback per instance; Update only acts on an action once this reports a
             // completed tween.
-            _complete = new OnComlpete();
+            _complete = new OnComplete();
             switch (_action_name)
             {
 
@@ -57,14 +57,14 @@ namespace Toy_Blast.Code_Files
 
                     // Both rockets share the same callback, so the first one to finish marks the
                     // phase finished.
-                    TweenEngine.Tween.to(_image, (int)GamePlay.TweenTexture2DValues.POSITION_X, 0.5f).ease(TweenEngine.TweenEquations.easeNone).target(GamePlay.Instance.screenManager.device_width + 150, Position.Y)
+                    TweenEngine.Tween.to(_image, (int)GamePlay.TweenTexture2DValues.POSITION, 0.5f).ease(TweenEngine.TweenEquations.easeNone).target(GamePlay.Instance.screenManager.device_width + 150, Position.Y)
                         .start(GamePlay.Instance.screenManager.tweenManager).Delay(0.2f).setCallback(_complete);
 
                     // Mirrored by the 180 degree rotation, so this rocket faces left while the
                     // first faces right.
                     _rocket = new TweenAccesors.TweenTexture2D(GamePlay.Instance._assets[8], Position, new Vector2(0f, 1f), MathHelper.ToRadians(180), Color.White, "");
 
-                    TweenEngine.Tween.to(_rocket, (int)GamePlay.TweenTexture2DValues.POSITION_X, 0.5f).ease(TweenEngine.TweenEquations.easeNone).target(-150f, Position.Y)
+                    TweenEngine.Tween.to(_rocket, (int)GamePlay.TweenTexture2DValues.POSITION, 0.5f).ease(TweenEngine.TweenEquations.easeNone).target(-150f, Position.Y)
                         .start(GamePlay.Instance.screenManager.tweenManager).Delay(0.2f).setCallback(_complete);
                     // The flag is raised only around each single row blast and lowered straight
                     // after, so only that call sees it.
@@ -176,10 +176,10 @@ namespace Toy_Blast.Code_Files
                         _rocket.setPosition(Position);
                         _rocket.setRotation(MathHelper.ToRadians(90f));
 
-                        TweenEngine.Tween.to(_image, (int)GamePlay.TweenTexture2DValues.POSITION_X, 0.5f).ease(TweenEngine.TweenEquations.easeNone).target(Position.X, -100)
+                        TweenEngine.Tween.to(_image, (int)GamePlay.TweenTexture2DValues.POSITION, 0.5f).ease(TweenEngine.TweenEquations.easeNone).target(Position.X, -100)
                          .start(GamePlay.Instance.screenManager.tweenManager).setCallback(_complete);
 
-                        TweenEngine.Tween.to(_rocket, (int)GamePlay.TweenTexture2DValues.POSITION_X, 0.5f).ease(TweenEngine.TweenEquations.easeNone).target(Position.X, GamePlay.Instance.screenManager.device_height + 150f)
+                        TweenEngine.Tween.to(_rocket, (int)GamePlay.TweenTexture2DValues.POSITION, 0.5f).ease(TweenEngine.TweenEquations.easeNone).target(Position.X, GamePlay.Instance.screenManager.device_height + 150f)
                         .start(GamePlay.Instance.screenManager.tweenManager).setCallback(_complete);
                         VerticalBullet.is_Big_Cross_Blast = true;
                         // Mirrors the row pass in the constructor: neighbouring columns are
@@ -240,7 +240,7 @@ namespace Toy_Blast.Code_Files
     /// Flips is_finished on tween completion only; other callback events are ignored. Callers reset
     /// the flag by hand when reusing it.
     /// </summary>
-    public class OnComlpete : TweenEngine.TweenCallback
+    public class OnComplete : TweenEngine.TweenCallback
     {
         public bool is_finished;
         public override void onEvent(int type, TweenEngine.IBaseTween source)

@@ -233,9 +233,9 @@ namespace Toy_Blast.Code_Files
         private string ReturnIndex(int specific_column, out bool is_specific)
         {
             is_specific = false;
-            if (GamePlay.Instance.specific_colmun_element.ContainsKey(specific_column))
+            if (GamePlay.Instance.specific_column_element.ContainsKey(specific_column))
             {
-                string _specific_attached = GamePlay.Instance.specific_colmun_element[specific_column][Shared.MainPage.ran.Next(0, GamePlay.Instance.specific_colmun_element[specific_column].Count)];
+                string _specific_attached = GamePlay.Instance.specific_column_element[specific_column][Shared.MainPage.ran.Next(0, GamePlay.Instance.specific_column_element[specific_column].Count)];
                 is_specific = true;
                 return _specific_attached;
             }

@@ -17,7 +17,7 @@ namespace Toy_Blast.Code_Files
         private bool other_is_toy, other_ufo;
         private TweenAccesors.TweenObject _mover = new TweenAccesors.TweenObject();
         private TweenAccesors.TweenObject _other = new TweenAccesors.TweenObject();
-        private OnComlpete _complete = new OnComlpete();
+        private OnComplete _complete = new OnComplete();
 
         public SwapObjects(int _row, int _col, bool _is_crab, string _direction)
         {

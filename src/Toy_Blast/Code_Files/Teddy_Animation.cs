@@ -12,7 +12,7 @@ namespace Toy_Blast.Code_Files
     {
         private Vector2 box;
         private TweenAccesors.TweenObject _teddy = new TweenAccesors.TweenObject();
-        private OnComlpete _complete = new OnComlpete();
+        private OnComplete _complete = new OnComplete();
 
         public Teddy_Animation(int _row, int _col)
         {
