@@ -35,7 +35,7 @@ namespace Shared
         IRewardedVideoListener, IOfferwallListener, IInterstitialListener, IBannerListener
     {
         /// <summary>
-        /// Only the first created activity is kept here; later OnCreate calls leave it as it is.
+        /// The activity whose OnCreate ran last; each OnCreate sets it.
         /// </summary>
         public static Activity1 _instance = null;
         string fullScreenID = "YOUR_ADMOB_INTERSTITIAL_ID";

@@ -13,7 +13,6 @@ using TweenAccesors;
 using MonoGame.Extended.TextureAtlases;
 using MonoGame.Extended;
 using Toy_Blast;
-using Shared.Pages;
 using Penguin_Rescue;
 
 

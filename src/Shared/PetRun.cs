@@ -1,7 +1,6 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Toy_Blast;
-using Spine_Team_XNA;
 using Path = System.IO.Path;
 using Spine;
 

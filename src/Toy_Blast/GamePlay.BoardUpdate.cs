@@ -5,7 +5,6 @@ using Shared;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using TweenEngine;
-using Panda_Farm_Rescue.Toy_Blast_Mode;
 using Toy_Blast.Code_Files;
 using String = System.String;
 namespace Toy_Blast

@@ -5,7 +5,6 @@ using Microsoft.Xna.Framework.Graphics;
 using Shared;
 using TweenEngine;
 using Microsoft.Xna.Framework.Content;
-using LargestRectangle;
 using MonoGame.Extended.BitmapFonts;
 
 namespace Toy_Blast

@@ -8,7 +8,6 @@ using Microsoft.Xna.Framework.Media;
 using TweenAccesors;
 using Shared;
 
-using Shared.Raycast;
 using static TweenEngine.Tween;
 using Toy_Blast.Code_Files;
 using Microsoft.Xna.Framework.Input.Touch;

@@ -10,12 +10,10 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using Toy_Blast_2.Code_Files;
 
 using Toy_Blast.Code_Files.Fixed_Items;
 using Panda_Farm_Rescue.Toy_Blast_Mode.Fixed_Items;
 using Microsoft.Xna.Framework.Audio;
-using Panda_Farm_Rescue.Toy_Blast_Mode;
 using GestureType = Microsoft.Xna.Framework.Input.Touch.GestureType;
 
 namespace Toy_Blast {

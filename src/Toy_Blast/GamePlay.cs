@@ -20,14 +20,11 @@ using Java.Lang;
 using Microsoft.Xna.Framework.Content;
 using MonoGame.Extended.BitmapFonts;
 using MonoGame.Extended;
-using Panda_Farm_Rescue.Toy_Blast_Mode;
 using Toy_Blast.Code_Files.Fixed_Items;
 using Xamarin.Android;
 using Spine;
 using Microsoft.Xna.Framework.Input.Touch;
 using Penguin_Rescue;
-using Pet_Crush_Legend.Code_Files;
-using Pet_Crush_Legend;
 using Pet_Blast_Rescue.Script.Code_Files;
 
 namespace Toy_Blast
