@@ -189,8 +189,8 @@ namespace Shared
             screenManager.tweenManager.killTarget(_tweenObject);
             _tweenObject.Equation = TweenEngine.TweenEquations.easeOutElastic;
             _tweenObject.Location = new Vector2(-500f, 0f);
-            // The tween is set up with duration 500 here. The outgoing tween in UpdateScale uses
-            // 600.
+            // The tween moves X by 500 over one second, from -500 to 0. The outgoing tween in
+            // UpdateScale moves it by 600.
             screenManager.UpdateTween(_tweenObject, (int)GamePlay.TweenObjectValues.POSITION_X, 1, 500);
 
 		    base.ReInitialize();

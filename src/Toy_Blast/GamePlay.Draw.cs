@@ -67,7 +67,7 @@ namespace Toy_Blast
                     {
                         imageName = this._image_mapping_data[_matrix[i, j]].image_name;
                         texture_index = this._image_mapping_data[_matrix[i, j]].texture_index;
-                        this.spriteBatch.Draw(this._assets[texture_index], new Vector2((float)(leftGap + j * imageWidth + imageWidth / 2), (float)(upperGap + i * imageHeight + imageHeight / 2)), new Rectangle?(_sprites[imageName]._source), Color.White, _sprites[imageName].angle, _sprites[imageName].center, this._image_mapping_data[_matrix[i, j]].scale * scale_for_orientation, SpriteEffects.None, 0f);
+                        this.spriteBatch.Draw(this._assets[texture_index], new Vector2(leftGap + j * imageWidth + imageWidth / 2, upperGap + i * imageHeight + imageHeight / 2), new Rectangle?(_sprites[imageName]._source), Color.White, _sprites[imageName].angle, _sprites[imageName].center, this._image_mapping_data[_matrix[i, j]].scale * scale_for_orientation, SpriteEffects.None, 0f);
                     }
                     else if (CheckForCage(i, j))
                     {
@@ -76,7 +76,7 @@ namespace Toy_Blast
                         GemsTypeDraw(i, j);
                         imageName = "Cage";
                         texture_index = 13;
-                        _ice_shine.Draw(spriteBatch, 0.0f, new Vector2((float)(leftGap + j * imageWidth + imageWidth / 2), upperGap + i * imageHeight + imageHeight / 2 + 2.5f), 0.55f);
+                        _ice_shine.Draw(spriteBatch, 0.0f, new Vector2(leftGap + j * imageWidth + imageWidth / 2, upperGap + i * imageHeight + imageHeight / 2 + 2.5f), 0.55f);
                     }
                     else if (Convert.ToString(_matrix[i, j][0]) == "M")
                     {
@@ -105,7 +105,7 @@ namespace Toy_Blast
                     {
                         imageName = this._image_mapping_data[_matrix[i, j]].image_name;
                         texture_index = this._image_mapping_data[_matrix[i, j]].texture_index;
-                        this.spriteBatch.Draw(this._assets[texture_index], new Vector2((float)(leftGap + j * imageWidth + imageWidth / 2), (float)(upperGap + i * imageHeight + imageHeight / 2)), new Rectangle?(_sprites[imageName]._source), Color.White, _sprites[imageName].angle + MathHelper.ToRadians(90f), _sprites[imageName].center, new Vector2(this._image_mapping_data[_matrix[i, j]].scale * scale_for_orientation, this._image_mapping_data[_matrix[i, j]].scale * 1.1f * scale_for_orientation), SpriteEffects.None, 0f);
+                        this.spriteBatch.Draw(this._assets[texture_index], new Vector2(leftGap + j * imageWidth + imageWidth / 2, upperGap + i * imageHeight + imageHeight / 2), new Rectangle?(_sprites[imageName]._source), Color.White, _sprites[imageName].angle + MathHelper.ToRadians(90f), _sprites[imageName].center, new Vector2(this._image_mapping_data[_matrix[i, j]].scale * scale_for_orientation, this._image_mapping_data[_matrix[i, j]].scale * 1.1f * scale_for_orientation), SpriteEffects.None, 0f);
                     }
                     else if (_matrix[i, j] == "Fixed_Cage_Ice")
                     {
@@ -113,10 +113,10 @@ namespace Toy_Blast
                         // then the cage shine.
                         imageName = _image_mapping_data["Fixed_Ice"].image_name;
                         texture_index = _image_mapping_data["Fixed_Ice"].texture_index;
-                        spriteBatch.Draw(_assets[texture_index], new Vector2((float)(leftGap + j * imageWidth + imageWidth / 2), (float)(upperGap + i * imageHeight + imageHeight / 2)), new Rectangle?(_sprites[imageName]._source), Color.White, _sprites[imageName].angle, _sprites[imageName].center, _image_mapping_data["Fixed_Ice"].scale * scale_for_orientation, SpriteEffects.None, 0f);
+                        spriteBatch.Draw(_assets[texture_index], new Vector2(leftGap + j * imageWidth + imageWidth / 2, upperGap + i * imageHeight + imageHeight / 2), new Rectangle?(_sprites[imageName]._source), Color.White, _sprites[imageName].angle, _sprites[imageName].center, _image_mapping_data["Fixed_Ice"].scale * scale_for_orientation, SpriteEffects.None, 0f);
                         imageName = "Cage";
                         texture_index = 13;
-                        _ice_shine.Draw(spriteBatch, 0.0f, new Vector2((float)(leftGap + j * imageWidth + imageWidth / 2), upperGap + i * imageHeight + imageHeight / 2 + 2.5f), 0.55f);
+                        _ice_shine.Draw(spriteBatch, 0.0f, new Vector2(leftGap + j * imageWidth + imageWidth / 2, upperGap + i * imageHeight + imageHeight / 2 + 2.5f), 0.55f);
                     }
                 }
             }
@@ -132,7 +132,7 @@ namespace Toy_Blast
                 int lastIceIndex = this._listOfIce.Count - 1;
                 // 1.57079637 rad is a quarter turn. The -1 px nudges the marker left of the cell
                 // centre.
-                this._ice_create.Draw(this.spriteBatch, 1.57079637f, new Vector2((float)(leftGap + this._listOfIce[lastIceIndex].Y * imageWidth + imageWidth / 2 - 1), (float)(upperGap + this._listOfIce[lastIceIndex].X * imageHeight + imageHeight / 2)), new Vector2(0.5f, 0.55f));
+                this._ice_create.Draw(this.spriteBatch, 1.57079637f, new Vector2(leftGap + this._listOfIce[lastIceIndex].Y * imageWidth + imageWidth / 2 - 1, upperGap + this._listOfIce[lastIceIndex].X * imageHeight + imageHeight / 2), new Vector2(0.5f, 0.55f));
             }
             // While no match is possible, each swap element is drawn at its current image position
             // rather than its grid cell, so it can be shown mid-move.
@@ -163,7 +163,7 @@ namespace Toy_Blast
                     {
                         imageName = this._image_mapping_data["Bubble"].image_name;
                         texture_index = this._image_mapping_data["Bubble"].texture_index;
-                        this.spriteBatch.Draw(this._assets[texture_index], new Vector2((float)(leftGap + j * imageWidth + imageWidth / 2), (float)(upperGap + i * imageHeight + imageHeight / 2)), new Rectangle?(_sprites[imageName]._source), Color.White, _sprites[imageName].angle, _sprites[imageName].center, this._image_mapping_data["Bubble"].scale * scale_for_orientation, SpriteEffects.None, 0f);
+                        this.spriteBatch.Draw(this._assets[texture_index], new Vector2(leftGap + j * imageWidth + imageWidth / 2, upperGap + i * imageHeight + imageHeight / 2), new Rectangle?(_sprites[imageName]._source), Color.White, _sprites[imageName].angle, _sprites[imageName].center, this._image_mapping_data["Bubble"].scale * scale_for_orientation, SpriteEffects.None, 0f);
                     }
                 }
             }
@@ -279,7 +279,7 @@ namespace Toy_Blast
             this.DrawTextDialogue();
             // The achievement text is drawn about its own centre, so getPosition gives the middle
             // of the image.
-            this.spriteBatch.Draw(this._achievement_text._image, this._achievement_text.getPosition(), null, this._achievement_text.getColor(), 0.0f, new Vector2((float)(this._achievement_text._image.Width / 2), (float)(this._achievement_text._image.Height / 2)), this._achievement_text.getScale(), SpriteEffects.None, 0.0f);
+            this.spriteBatch.Draw(this._achievement_text._image, this._achievement_text.getPosition(), null, this._achievement_text.getColor(), 0.0f, new Vector2(this._achievement_text._image.Width / 2, this._achievement_text._image.Height / 2), this._achievement_text.getScale(), SpriteEffects.None, 0.0f);
             // The base screen draws last and ends up above everything drawn here.
             base.Draw(gameTime);
         }
@@ -310,14 +310,14 @@ namespace Toy_Blast
                     {
                         imageName = this._image_mapping_data[_matrix[i, j]].image_name;
                         texture_index = this._image_mapping_data[_matrix[i, j]].texture_index;
-                        this.spriteBatch.Draw(this._assets[texture_index], new Vector2((float)(leftGap + j * imageWidth + imageWidth / 2), (float)(upperGap + i * imageHeight + imageHeight / 2)), new Rectangle?(_sprites[imageName]._source), Color.White, _sprites[imageName].angle, _sprites[imageName].center, this._image_mapping_data[_matrix[i, j]].scale * scale_for_orientation, SpriteEffects.None, 0f);
+                        this.spriteBatch.Draw(this._assets[texture_index], new Vector2(leftGap + j * imageWidth + imageWidth / 2, upperGap + i * imageHeight + imageHeight / 2), new Rectangle?(_sprites[imageName]._source), Color.White, _sprites[imageName].angle, _sprites[imageName].center, this._image_mapping_data[_matrix[i, j]].scale * scale_for_orientation, SpriteEffects.None, 0f);
                     }
                     else if (CheckForCage(i, j))
                     {
                         GemsTypeDraw(i, j);
                         imageName = "Cage";
                         texture_index = 13;
-                        _ice_shine.Draw(spriteBatch, 0.0f, new Vector2((float)(leftGap + j * imageWidth + imageWidth / 2), upperGap + i * imageHeight + imageHeight / 2 + 2.5f), 0.55f);
+                        _ice_shine.Draw(spriteBatch, 0.0f, new Vector2(leftGap + j * imageWidth + imageWidth / 2, upperGap + i * imageHeight + imageHeight / 2 + 2.5f), 0.55f);
                     }
                     else if (Convert.ToString(_matrix[i, j][0]) == "M")
                     {
@@ -333,16 +333,16 @@ namespace Toy_Blast
                     {
                         imageName = this._image_mapping_data[_matrix[i, j]].image_name;
                         texture_index = this._image_mapping_data[_matrix[i, j]].texture_index;
-                        this.spriteBatch.Draw(this._assets[texture_index], new Vector2((float)(leftGap + j * imageWidth + imageWidth / 2), (float)(upperGap + i * imageHeight + imageHeight / 2)), new Rectangle?(_sprites[imageName]._source), Color.White, _sprites[imageName].angle + MathHelper.ToRadians(90f), _sprites[imageName].center, new Vector2(this._image_mapping_data[_matrix[i, j]].scale * scale_for_orientation, this._image_mapping_data[_matrix[i, j]].scale * 1.1f * scale_for_orientation), SpriteEffects.None, 0f);
+                        this.spriteBatch.Draw(this._assets[texture_index], new Vector2(leftGap + j * imageWidth + imageWidth / 2, upperGap + i * imageHeight + imageHeight / 2), new Rectangle?(_sprites[imageName]._source), Color.White, _sprites[imageName].angle + MathHelper.ToRadians(90f), _sprites[imageName].center, new Vector2(this._image_mapping_data[_matrix[i, j]].scale * scale_for_orientation, this._image_mapping_data[_matrix[i, j]].scale * 1.1f * scale_for_orientation), SpriteEffects.None, 0f);
                     }
                     else if (_matrix[i, j] == "Fixed_Cage_Ice")
                     {
                         imageName = _image_mapping_data["Fixed_Ice"].image_name;
                         texture_index = _image_mapping_data["Fixed_Ice"].texture_index;
-                        spriteBatch.Draw(_assets[texture_index], new Vector2((float)(leftGap + j * imageWidth + imageWidth / 2), (float)(upperGap + i * imageHeight + imageHeight / 2)), new Rectangle?(_sprites[imageName]._source), Color.White, _sprites[imageName].angle, _sprites[imageName].center, _image_mapping_data["Fixed_Ice"].scale * scale_for_orientation, SpriteEffects.None, 0f);
+                        spriteBatch.Draw(_assets[texture_index], new Vector2(leftGap + j * imageWidth + imageWidth / 2, upperGap + i * imageHeight + imageHeight / 2), new Rectangle?(_sprites[imageName]._source), Color.White, _sprites[imageName].angle, _sprites[imageName].center, _image_mapping_data["Fixed_Ice"].scale * scale_for_orientation, SpriteEffects.None, 0f);
                         imageName = "Cage";
                         texture_index = 13;
-                        _ice_shine.Draw(spriteBatch, 0.0f, new Vector2((float)(leftGap + j * imageWidth + imageWidth / 2), upperGap + i * imageHeight + imageHeight / 2 + 2.5f), 0.55f);
+                        _ice_shine.Draw(spriteBatch, 0.0f, new Vector2(leftGap + j * imageWidth + imageWidth / 2, upperGap + i * imageHeight + imageHeight / 2 + 2.5f), 0.55f);
                     }
                 }
             }
@@ -359,7 +359,7 @@ namespace Toy_Blast
                     {
                         imageName = this._image_mapping_data["Bubble"].image_name;
                         texture_index = this._image_mapping_data["Bubble"].texture_index;
-                        this.spriteBatch.Draw(this._assets[texture_index], new Vector2((float)(leftGap + j * imageWidth + imageWidth / 2), (float)(upperGap + i * imageHeight + imageHeight / 2)), new Rectangle?(_sprites[imageName]._source), Color.White, _sprites[imageName].angle, _sprites[imageName].center, this._image_mapping_data["Bubble"].scale * scale_for_orientation, SpriteEffects.None, 0f);
+                        this.spriteBatch.Draw(this._assets[texture_index], new Vector2(leftGap + j * imageWidth + imageWidth / 2, upperGap + i * imageHeight + imageHeight / 2), new Rectangle?(_sprites[imageName]._source), Color.White, _sprites[imageName].angle, _sprites[imageName].center, this._image_mapping_data["Bubble"].scale * scale_for_orientation, SpriteEffects.None, 0f);
                     }
                 }
             }
@@ -388,9 +388,9 @@ namespace Toy_Blast
                 {
                     // Slot x is 88 + i × 77 − 40, so slot 0 is at 48 and slot 1 at 125. The frame
                     // is centred at y 675 and the icon 10 px higher at 665.
-                    spriteBatch.Draw(this.SpriteArray[4], new Vector2((float)(88 + i * 77) + offsetX, 705f + offsetY), null, Color.White, 0.0f, new Vector2((float)(this.SpriteArray[4].Width / 2), (float)(this.SpriteArray[4].Height / 2)), 0.7f, SpriteEffects.None, 0.0f);
+                    spriteBatch.Draw(this.SpriteArray[4], new Vector2(88 + i * 77 + offsetX, 705f + offsetY), null, Color.White, 0.0f, new Vector2(this.SpriteArray[4].Width / 2, this.SpriteArray[4].Height / 2), 0.7f, SpriteEffects.None, 0.0f);
                     // Colour values are 1-based, so colour 1 uses SpriteArray[12].
-                    spriteBatch.Draw(this.SpriteArray[12 + (this.color_cube_change[i] - 1)], new Vector2((float)(88 + i * 77) + offsetX, 695f + offsetY), null, Color.White, 0.0f, new Vector2((float)(this.SpriteArray[12 + (this.color_cube_change[i] - 1)].Width / 2), (float)(this.SpriteArray[12 + (this.color_cube_change[i] - 1)].Height / 2)), 0.55f, SpriteEffects.None, 0.0f);
+                    spriteBatch.Draw(this.SpriteArray[12 + (this.color_cube_change[i] - 1)], new Vector2(88 + i * 77 + offsetX, 695f + offsetY), null, Color.White, 0.0f, new Vector2(this.SpriteArray[12 + (this.color_cube_change[i] - 1)].Width / 2, this.SpriteArray[12 + (this.color_cube_change[i] - 1)].Height / 2), 0.55f, SpriteEffects.None, 0.0f);
                 }
             }
             else
@@ -407,11 +407,11 @@ namespace Toy_Blast
                 float offsetY = -30f;
                 // _assets[20] is drawn behind the icon and turned by this.rotation, in the same
                 // slot spacing as the colour-change strip.
-                spriteBatch.Draw(this._assets[20], new Vector2((float)(88 + this.power_selected * 77) + offsetX, 695f + offsetY), null, Color.White, this.rotation, new Vector2((float)(this._assets[20].Width / 2), (float)(this._assets[20].Height / 2)), 0.6f, SpriteEffects.None, 0.0f);
-                spriteBatch.Draw(this._assets[14 + this.power_selected], new Vector2((float)(88 + this.power_selected * 77) + offsetX, 695f + offsetY), null, Color.White, 0.0f, new Vector2((float)(this._assets[14 + this.power_selected].Width / 2), (float)(this._assets[14 + this.power_selected].Height / 2)), scale[this.power_selected], SpriteEffects.None, 0.0f);
+                spriteBatch.Draw(this._assets[20], new Vector2(88 + this.power_selected * 77 + offsetX, 695f + offsetY), null, Color.White, this.rotation, new Vector2(this._assets[20].Width / 2, this._assets[20].Height / 2), 0.6f, SpriteEffects.None, 0.0f);
+                spriteBatch.Draw(this._assets[14 + this.power_selected], new Vector2(88 + this.power_selected * 77 + offsetX, 695f + offsetY), null, Color.White, 0.0f, new Vector2(this._assets[14 + this.power_selected].Width / 2, this._assets[14 + this.power_selected].Height / 2), scale[this.power_selected], SpriteEffects.None, 0.0f);
             }
             // A full-size copy of the selected icon sits beside the title at the top left.
-            spriteBatch.Draw(_assets[14 + this.power_selected], new Vector2(75, 110), null, Color.White, 0, new Vector2((float)(this._assets[14 + this.power_selected].Width / 2), (float)(this._assets[14 + this.power_selected].Height / 2)), 1f, SpriteEffects.None, 0.0f);
+            spriteBatch.Draw(_assets[14 + this.power_selected], new Vector2(75, 110), null, Color.White, 0, new Vector2(this._assets[14 + this.power_selected].Width / 2, this._assets[14 + this.power_selected].Height / 2), 1f, SpriteEffects.None, 0.0f);
             spriteBatch.DrawString(NEW_FONT, _power_titles[power_selected], new Vector2(150, 55), Color.Yellow, 0.0f, new Vector2(0.0f, 0.0f), 0.6f, SpriteEffects.None, 0.0f);
             // Each '#'-separated part is one line, 30 px apart from y 105, so the second line is
             // at 135.
@@ -421,7 +421,7 @@ namespace Toy_Blast
             });
             for (int i = 0; i < descriptionLines.Length; i++)
             {
-                spriteBatch.DrawString(NEW_FONT, descriptionLines[i], new Vector2(160f, (float)(105 + i * 30)), Color.White, 0.0f, new Vector2(0.0f, 0.0f), 0.4f, SpriteEffects.None, 0.0f);
+                spriteBatch.DrawString(NEW_FONT, descriptionLines[i], new Vector2(160f, 105 + i * 30), Color.White, 0.0f, new Vector2(0.0f, 0.0f), 0.4f, SpriteEffects.None, 0.0f);
             }
         }
 
@@ -469,10 +469,10 @@ namespace Toy_Blast
                     float offset = 0f;
                     // The landscape strip runs downward at x 705, with each booster 77 px below
                     // the previous one starting at y 88.
-                    spriteBatch.Draw(_assets[20], new Vector2(705f, (float)(88 + this.power_selected * 77) + offset), null, Color.White, this.rotation, new Vector2((float)(this._assets[20].Width / 2), (float)(this._assets[20].Height / 2)), 0.6f, SpriteEffects.None, 0.0f);
-                    spriteBatch.Draw(_assets[14 + this.power_selected], new Vector2(705f, (float)(88 + this.power_selected * 77) + offset), null, Color.White, 0.0f, new Vector2((float)(this._assets[14 + this.power_selected].Width / 2), (float)(this._assets[14 + this.power_selected].Height / 2)), scale[this.power_selected], SpriteEffects.None, 0.0f);
+                    spriteBatch.Draw(_assets[20], new Vector2(705f, 88 + this.power_selected * 77 + offset), null, Color.White, this.rotation, new Vector2(this._assets[20].Width / 2, this._assets[20].Height / 2), 0.6f, SpriteEffects.None, 0.0f);
+                    spriteBatch.Draw(_assets[14 + this.power_selected], new Vector2(705f, 88 + this.power_selected * 77 + offset), null, Color.White, 0.0f, new Vector2(this._assets[14 + this.power_selected].Width / 2, this._assets[14 + this.power_selected].Height / 2), scale[this.power_selected], SpriteEffects.None, 0.0f);
                 }
-                spriteBatch.Draw(_assets[14 + this.power_selected], new Vector2(45, 110), null, Color.White, 0, new Vector2((float)(this._assets[14 + this.power_selected].Width / 2), (float)(this._assets[14 + this.power_selected].Height / 2)), 0.45f, SpriteEffects.None, 0.0f);
+                spriteBatch.Draw(_assets[14 + this.power_selected], new Vector2(45, 110), null, Color.White, 0, new Vector2(this._assets[14 + this.power_selected].Width / 2, this._assets[14 + this.power_selected].Height / 2), 0.45f, SpriteEffects.None, 0.0f);
                 // The title is split on spaces and drawn one word per line, 25 px apart from y 95.
                 string[] titleWords = this._power_titles[this.power_selected].Split(new char[]
                 {
@@ -480,7 +480,7 @@ namespace Toy_Blast
                 });
                 for (int i = 0; i < titleWords.Length; i++)
                 {
-                    spriteBatch.DrawString(Bitmap_Font, titleWords[i], new Vector2(80f, (float)(95 + i * 25)), Color.Yellow, 0.0f, new Vector2(0.0f, 0.0f), 0.65f, SpriteEffects.None, 0.0f);
+                    spriteBatch.DrawString(Bitmap_Font, titleWords[i], new Vector2(80f, 95 + i * 25), Color.Yellow, 0.0f, new Vector2(0.0f, 0.0f), 0.65f, SpriteEffects.None, 0.0f);
                 }
                 string[] descriptionLines = this._power_description[this.power_selected].Split(new char[]
                 {
@@ -490,7 +490,7 @@ namespace Toy_Blast
                 // words.
                 for (int i = 0; i < descriptionLines.Length; i++)
                 {
-                    spriteBatch.DrawString(Bitmap_Font, descriptionLines[i], new Vector2(20f, (float)(155 + i * 30)), Color.White, 0.0f, new Vector2(0.0f, 0.0f), 0.6f, SpriteEffects.None, 0.0f);
+                    spriteBatch.DrawString(Bitmap_Font, descriptionLines[i], new Vector2(20f, 155 + i * 30), Color.White, 0.0f, new Vector2(0.0f, 0.0f), 0.6f, SpriteEffects.None, 0.0f);
                 }
             }
             else
@@ -504,8 +504,8 @@ namespace Toy_Blast
                     float offsetX = -40f;
                     for (int i = 0; i < this.color_cube_change.Count; i++)
                     {
-                        spriteBatch.Draw(this.SpriteArray[4], new Vector2((float)(88 + i * 77) + offsetX, 705f + offsetY), null, Color.White, 0.0f, new Vector2((float)(this.SpriteArray[4].Width / 2), (float)(this.SpriteArray[4].Height / 2)), 0.7f, SpriteEffects.None, 0.0f);
-                        spriteBatch.Draw(this.SpriteArray[12 + (this.color_cube_change[i] - 1)], new Vector2((float)(88 + i * 77) + offsetX, 695f + offsetY), null, Color.White, 0.0f, new Vector2((float)(this.SpriteArray[12 + (this.color_cube_change[i] - 1)].Width / 2), (float)(this.SpriteArray[12 + (this.color_cube_change[i] - 1)].Height / 2)), 0.55f, SpriteEffects.None, 0.0f);
+                        spriteBatch.Draw(this.SpriteArray[4], new Vector2(88 + i * 77 + offsetX, 705f + offsetY), null, Color.White, 0.0f, new Vector2(this.SpriteArray[4].Width / 2, this.SpriteArray[4].Height / 2), 0.7f, SpriteEffects.None, 0.0f);
+                        spriteBatch.Draw(this.SpriteArray[12 + (this.color_cube_change[i] - 1)], new Vector2(88 + i * 77 + offsetX, 695f + offsetY), null, Color.White, 0.0f, new Vector2(this.SpriteArray[12 + (this.color_cube_change[i] - 1)].Width / 2, this.SpriteArray[12 + (this.color_cube_change[i] - 1)].Height / 2), 0.55f, SpriteEffects.None, 0.0f);
                     }
                 }
                 else
@@ -520,10 +520,10 @@ namespace Toy_Blast
                     };
                     float offsetX = -40f;
                     float offsetY = -30f;
-                    spriteBatch.Draw(this._assets[20], new Vector2((float)(88 + this.power_selected * 77) + offsetX, 695f + offsetY), null, Color.White, this.rotation, new Vector2((float)(this._assets[20].Width / 2), (float)(this._assets[20].Height / 2)), 0.6f, SpriteEffects.None, 0.0f);
-                    spriteBatch.Draw(this._assets[14 + this.power_selected], new Vector2((float)(88 + this.power_selected * 77) + offsetX, 695f + offsetY), null, Color.White, 0.0f, new Vector2((float)(this._assets[14 + this.power_selected].Width / 2), (float)(this._assets[14 + this.power_selected].Height / 2)), scale[this.power_selected], SpriteEffects.None, 0.0f);
+                    spriteBatch.Draw(this._assets[20], new Vector2(88 + this.power_selected * 77 + offsetX, 695f + offsetY), null, Color.White, this.rotation, new Vector2(this._assets[20].Width / 2, this._assets[20].Height / 2), 0.6f, SpriteEffects.None, 0.0f);
+                    spriteBatch.Draw(this._assets[14 + this.power_selected], new Vector2(88 + this.power_selected * 77 + offsetX, 695f + offsetY), null, Color.White, 0.0f, new Vector2(this._assets[14 + this.power_selected].Width / 2, this._assets[14 + this.power_selected].Height / 2), scale[this.power_selected], SpriteEffects.None, 0.0f);
                 }
-                spriteBatch.Draw(_assets[14 + this.power_selected], new Vector2(75, 110), null, Color.White, 0, new Vector2((float)(this._assets[14 + this.power_selected].Width / 2), (float)(this._assets[14 + this.power_selected].Height / 2)), 1f, SpriteEffects.None, 0.0f);
+                spriteBatch.Draw(_assets[14 + this.power_selected], new Vector2(75, 110), null, Color.White, 0, new Vector2(this._assets[14 + this.power_selected].Width / 2, this._assets[14 + this.power_selected].Height / 2), 1f, SpriteEffects.None, 0.0f);
                 spriteBatch.DrawString(NEW_FONT, _power_titles[power_selected], new Vector2(150, 55), Color.Yellow, 0.0f, new Vector2(0.0f, 0.0f), 0.6f, SpriteEffects.None, 0.0f);
                 string[] descriptionLines = this._power_description[this.power_selected].Split(new char[]
                 {
@@ -531,7 +531,7 @@ namespace Toy_Blast
                 });
                 for (int i = 0; i < descriptionLines.Length; i++)
                 {
-                    spriteBatch.DrawString(NEW_FONT, descriptionLines[i], new Vector2(160f, (float)(105 + i * 30)), Color.White, 0.0f, new Vector2(0.0f, 0.0f), 0.4f, SpriteEffects.None, 0.0f);
+                    spriteBatch.DrawString(NEW_FONT, descriptionLines[i], new Vector2(160f, 105 + i * 30), Color.White, 0.0f, new Vector2(0.0f, 0.0f), 0.4f, SpriteEffects.None, 0.0f);
                 }
             }
         }
